@@ -1,0 +1,16 @@
+using GarsaVik.Casino.Header;
+using GarsaVik.BroadcastService;
+using GarsaVik.Notifications.Notification;
+
+public class CasinoHeaderHandler : AbstractGameHeaderHandler
+{
+
+    /// <summary>
+    /// Intentionally empty; this header does not react to home or back.
+    /// </summary>
+    public override void OnClickHomeOrBack()
+    {
+
+    }
+
+}

@@ -1,0 +1,15 @@
+using GarsaVik.Lobby;
+using UnityEngine;
+using GarsaVik.Casino.Header;
+using GarsaVik.SplashScreen;
+
+namespace GarsaVik.Casino.Lobby
+{
+    /// <summary>
+    /// Adds only the header reference to the base lobby manager.
+    /// </summary>
+    public class CasinoLobbyManager : AbstractLobbyManager
+    {
+        public CasinoHeaderHandler _casinoHeaderHandler;
+    }
+}

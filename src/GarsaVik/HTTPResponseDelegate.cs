@@ -1,0 +1,7 @@
+namespace GarsaVik
+{
+	/// <summary>
+	/// Callback that receives a completed HTTP response.
+	/// </summary>
+	public delegate void HTTPResponseDelegate(HTTPResponse response);
+}

@@ -1,0 +1,7 @@
+	public interface IWinnerRewardAnimaiton
+	{
+		/// <summary>
+		/// Signals that the reward animation has played; nothing is passed back.
+		/// </summary>
+		void WinnerRewardAnimationPlayed();
+	}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using GarsaVik.Asset;
+
+/// <summary>
+/// Holds the ToggleData tied to this toggle object.
+/// </summary>
+public class UIToggleItem : MonoBehaviour 
+{
+	public ToggleData _ThisData;
+}
