@@ -1,12 +1,11 @@
+using GarsaVik;
 using GarsaVik.Asset;
 using GarsaVik.GameData;
 using GarsaVik.GameDataFM;
 using GarsaVik.HTTPService;
-using GarsaVik.Networking;
 using GarsaVik.NetworkServices;
 using GarsaVik.Notifications;
 using GarsaVik.Pagination;
-using GarsaVik.Settings;
 using SFSAbstract;
 using SimpleJSON;
 using UnityEngine;

@@ -3,8 +3,6 @@ using GarsaVik;
 using GarsaVik.Notifications;
 using System.Collections.Generic;
 using GarsaVik.Payment;
-using GarsaVikGamePlay;
-using GarsaVik.BackButtonManagement;
 using SimpleJSON;
 
 public abstract class AbstractNotificationDisplay
@@ -264,7 +262,7 @@ public abstract class AbstractNotificationDisplay
 					if (viewName.Equals("BUY_CHIPS")) {
 						TransactionType transactionType = TransactionType.BUY_CHIP;
 						TransactionMethod transactionMethod = TransactionMethod.BUY_CHIP;
-						object resultData = null;
+						string resultData = null;
 						string productId = productid;
 						InAppPurchase.Instance.Init(transactionType, transactionMethod, resultData, productId);
 					}

@@ -1,16 +1,9 @@
+using GarsaVik;
 using GarsaVik.Asset;
 using GarsaVik.GamePlay;
-using GarsaVik.Maintainance;
-using GarsaVik.Music;
-using GarsaVik.Resource;
 using GarsaVik.UI;
-using ISFSClient;
 using SFSAbstract;
-using SFSSupport;
 using GarsaVik.Notifications;
-using SmartFoxClientAPI.Data;
-using SmartFoxClientAPI;
-using SmartFoxClientAPI.Requests;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -149,7 +142,7 @@ public abstract class AbstractPlayField : MonoBehaviour, IPlayField, IAddPicksLi
 
   //Send the request to the back-end for the json that would be used to create the GUI + check for retry flag
 
-  protected virtual void GetPicks(string type)
+  protected virtual void GetPicks(string type = null)
   {
     // Only one getpicks request can be in flight at a time. Further calls are dropped until
     // GetPicksListener clears the flag, and that happens on every response status.

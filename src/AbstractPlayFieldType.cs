@@ -1,3 +1,4 @@
+using GarsaVik;
 using System.Collections.Generic;
 using UnityEngine;
 using GarsaVik.GamePlay;

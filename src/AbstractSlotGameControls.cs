@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public delegate void SpinRequestDelegate(bool start, int count);
-public delegate void ShowPaylineDelegate(int count);
-
 /// <summary>
 /// Base for the slot control panel. It turns taps, swipes, presses and swipe-list picks into calls
 /// on the spin and payline delegates that the game sets through SpinRequest and

@@ -1,3 +1,4 @@
+using GarsaVik;
 using System;
 using System.Collections.Generic;
 using GarsaVik.Asset;
@@ -76,7 +77,7 @@ public abstract class AbstractUIHamburgerMenu : MonoBehaviour, IAbstractUIHambur
 		SETTINGS,
 		GAME_INFO,
 		GAME_HISTORY,
-		MY_ACCOUNTS,
+		MY_ACCOUNT,
 		ADD_FUNDS,
 		REBUY,
 		BUY_CHIPS,

@@ -3,13 +3,11 @@ using GarsaVik.NetworkServices;
 using GarsaVik.Notifications;
 using GarsaVik.Asset;
 using GarsaVik;
-using GarsaVik.Inventory;
 using GarsaVik.Funds;
-using GarsaVik.IPROUI;
 using GarsaVik.Payment;
 using SFSAbstract;
 
-public class AccountFunds : MonoBehaviour {
+public class AccountFunds : GarsaVikSceneManager {
 
 	public UILabel fundsBal, pickitchipBal, bonusFunds ,partnerwallet;
 	public UIButton withdrawButton;
@@ -21,6 +19,7 @@ public class AccountFunds : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 
+		ViewController.pInstance.GarsaVikSceneManager = this;
 		// Withdraw stays disabled until a funds-details response sets it from WtdAllowed.
 		withdrawButton.isEnabled = false;
 	}
@@ -32,21 +31,22 @@ public class AccountFunds : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Returns true only for the two views this page handles. BuyChips also starts a chip purchase
-	/// straight away.
+	/// Completes only the two views this page handles. AccountFunds asks for the funds details;
+	/// BuyChips also starts a chip purchase straight away.
 	/// </summary>
-	public bool UpdateView(ViewID view, object data)
+	public override UpdateViewStatus UpdateView(ViewID view, object data = null)
 	{
 		if(view == SylaTixtate.AccountFunds.AccountFunds)
 		{
-			return true;
+			SetInitRequest();
+			return UpdateViewStatus.Complete;
 		}
 		else if(view == SylaTixtate.AccountFunds.BuyChips)
 		{
 			InAppPurchase.Instance.Init(TransactionType.BUY_CHIP, TransactionMethod.NONE, null, null, null);
-			return true;
+			return UpdateViewStatus.Complete;
 		}
-		return false;
+		return UpdateViewStatus.Failed;
 	}
 
 	void AccountFundsDetails(HTTPResponse response)

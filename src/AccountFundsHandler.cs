@@ -1,3 +1,4 @@
+using GarsaVik;
 using GarsaVik.NetworkServices.HTTPService;
 using SimpleJSON;
 using HttpRefactoring;

@@ -198,11 +198,11 @@ public class ActiveGameItem : TimeCounter
 					{
 						// Free play mode labels amounts as chips and shows the prize pool icon;
 						// any other mode labels them as cash.
-						_CashHeader.text = ((UserProperty.CurUserPlayMode == PlayModes.PLAY_MODE_FREE) ? Localization.Get("COMMON_LABEL_CHIPS") : Localization.Get("COMMON_LABEL_CASH_TXT"));
+						_CashHeader.text = ((UserProperty.CurUserPlayMode == UserPlayMode.SOC) ? Localization.Get("COMMON_LABEL_CHIPS") : Localization.Get("COMMON_LABEL_CASH_TXT"));
 					}
 					if (_PrizePoolIcon != null)
 					{
-						_PrizePoolIcon.SetActive(UserProperty.CurUserPlayMode == PlayModes.PLAY_MODE_FREE);
+						_PrizePoolIcon.SetActive(UserProperty.CurUserPlayMode == UserPlayMode.SOC);
 					}
 				}
 				if (obj is IUserGame)

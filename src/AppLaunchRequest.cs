@@ -1,7 +1,8 @@
+using GarsaVik;
 using GarsaVik.NetworkServices;
 using GarsaVik.NetworkServices.HTTPService;
 using GarsaVik.NetworkServices.HTTPService.Auth;
-using GarsaVik.NetworkServices.HTTPService.HttpRefactoring;
+using HttpRefactoring;
 
 using UnityEngine;
 

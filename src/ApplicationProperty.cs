@@ -2,7 +2,6 @@ using UnityEngine;
 using GarsaVik.AssetBundleManagment.ResourceManagment;
 using SimpleJSON;
 using System;
-using GarsaVik.EncryptionService;
 using GarsaVik.UI;
 
 public static class ApplicationProperty
@@ -121,35 +120,35 @@ public static class ApplicationProperty
 	public static string AuthServerUrl 
 	{
 		get{
-			return "https://auth.casinoservice.example"; 
+			return PlayerPrefs.GetString(ACTIVE_AUTH_INSTANCE, "https://auth.casinoservice.example"); 
 		}
 	}
 	
 	public static string GiftServerUrl 
 	{
 		get{
-			return  "https://gift.casinoservice.example"; 
+			return PlayerPrefs.GetString(ACTIVE_GIFT_INSTANCE, "https://gift.casinoservice.example"); 
 		}
 	}
 
 	public static string GameServerUrl 
 	{
 		get{
-			return  "https://casino.casinoservice.example"; 
+			return PlayerPrefs.GetString(ACTIVE_GAME_INSTANCE, "https://casino.casinoservice.example"); 
 		}
 	}
 
 	public static string LogsServerUrl 
 	{
 		get{
-						return "https://logs.casinoservice.example"; 
+						return PlayerPrefs.GetString(ACTIVE_LOGS_INSTANCE, "https://logs.casinoservice.example"); 
 		}
 	}
 	
 	public static string LeaderBoardServerUrl 
 	{
 		get{
-						return "https://lbd.casinoservice.example"; 
+						return PlayerPrefs.GetString(ACTIVE_LBD_INSTANCE, "https://lbd.casinoservice.example"); 
 		}
 	}
 	
@@ -157,7 +156,7 @@ public static class ApplicationProperty
 	{
 		get
 		{
-						return "https://casino.casinoservice.example"; 
+						return PlayerPrefs.GetString(ACTIVE_CASINO_SLOT_INSTANCE, GameServerUrl);
 		}
 	}
 

@@ -1,6 +1,5 @@
 using GarsaVik.Casino.Header;
 using GarsaVik.BroadcastService;
-using GarsaVik.Notifications.Notification;
 
 public class CasinoHeaderHandler : AbstractGameHeaderHandler
 {

@@ -106,7 +106,7 @@ public class CasinoLobby : GarsaVikSceneManager
 
         if (view == SylaTixtate.SlotLobby.SlotLobbyView)
         {
-            CasinoSlotRequest req = CasinoSlotRequest.CreateSlotLobbyRequest(new HTTPResponseDelegate(LoadViewListener));
+            var req = CasinoSlotRequest.CreateSlotLobbyRequest(new HTTPResponseDelegate(LoadViewListener));
             req.SendReq();
 
 

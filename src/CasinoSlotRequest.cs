@@ -1,3 +1,4 @@
+using GarsaVik;
 using SimpleJSON;
 using System;
 using System.Collections.Generic;

@@ -69,4 +69,8 @@ public class CollectGiftItem : AssetParser
 		}
 	}
 
+	// Rows are filled through SetAsset; the older SetData, Reset and DeInit have nothing to do.
+	public override void SetData(MonoBehaviour target, object obj1 = null, object obj2 = null, object obj3 = null) { }
+	public override void Reset() { }
+	public override void DeInit() { }
 }

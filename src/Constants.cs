@@ -77,6 +77,15 @@ public class Constants
 	/// </summary>
 	public static bool isTestLocal = (PlayerPrefs.HasKey(SIMULATORKEY) && PlayerPrefs.GetInt(SIMULATORKEY) > 0);
     public static bool DEBUG_LOG = false;
+    /// <summary>
+    /// Log priorities for PickitUtils.Log, on the GARSAVIKLogLevel scale.
+    /// </summary>
+    public static class LOG_LEVEL { public const int LOG_TYPE_ERROR = 40, LOG_TYPE_WARNING = 60, LOG_TYPE_DEBUG = 800; }
+    public const string USER_FAVOURITE_TEAM = "USER_FAVOURITE_TEAM";
+    /// <summary>
+    /// Keys the app stored in PlayerPrefs for what the user did before.
+    /// </summary>
+    public static class UserPreviousBehaviour { public static bool ContainsImportantKey(string key) { return PlayerPrefs.HasKey(key); } }
 
     public static int LogPriority = 300;
 
@@ -486,10 +495,10 @@ public class Constants
 	public static bool APP_STATE = PlayerPrefs.HasKey(appState) && PlayerPrefs.GetInt(appState) > 0;
 	public const string NotificationSourceKey = "NofitySource";
     /// <summary>
-    /// A stored value of 0, a negative value, or a missing key all map to NotificationSource.Null.
+    /// A stored value of 0, a negative value, or a missing key all map to NotificationSource.NONE.
     /// Any positive int is cast without a range check, so it may not match a defined enum member.
     /// </summary>
-    public static NotificationSource NotifySource = PlayerPrefs.HasKey (NotificationSourceKey) && PlayerPrefs.GetInt (NotificationSourceKey) > 0 ? (NotificationSource)PlayerPrefs.GetInt (NotificationSourceKey) : NotificationSource.Null;
+    public static NotificationSource NotifySource = PlayerPrefs.HasKey (NotificationSourceKey) && PlayerPrefs.GetInt (NotificationSourceKey) > 0 ? (NotificationSource)PlayerPrefs.GetInt (NotificationSourceKey) : NotificationSource.NONE;
     public const string notificationText = "NotificationText";
     #endregion
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using GarsaVik.Asset;
-using Events.Predefined;
-using GarsaVik.Analytics;
 
 public class DOBHandler : AssetParser
 {

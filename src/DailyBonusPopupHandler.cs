@@ -1,3 +1,4 @@
+using GarsaVik;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

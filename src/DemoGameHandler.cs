@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using GarsaVik.Events;
 using GarsaVik.HTTPService;
-using GarsaVik.SlotsService;
 using GarsaVik.UI;
 using SFSAbstract;
 using SimpleJSON;
@@ -21,7 +19,7 @@ public interface IDemoGameInfo
 	string UserName {get; }
 	double ChipsBal {get; set;}
 	double MaxPrizeAmount { get; set; }
-
+	SylaTixDemo SelectGame { get; }
 }
 
 /// <summary>

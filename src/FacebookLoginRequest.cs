@@ -7,10 +7,8 @@ using Facebook.Unity;
 
 using GarsaVik.Notifications;
 using HttpRefactoring;
-using GarsaVik.Analytics;
 using SimpleJSON;
 using GarsaVik.Plugin.Authentication;
-using UnityProfile;
 
 public class FacebookLoginRequest : LoginRequest
 {

@@ -1,3 +1,4 @@
+using GarsaVik;
 using System;
 using SimpleJSON;
 using UnityEngine;

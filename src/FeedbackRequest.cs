@@ -1,3 +1,4 @@
+using GarsaVik;
 using UnityEngine;
 using SimpleJSON;
 using GarsaVik.NetworkServices.HTTPService;

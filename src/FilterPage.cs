@@ -106,9 +106,9 @@ public class FilterPage : AssetParser {
 		{
 			if(component.TxtLabel.TxtLabel != null)
 				component.TxtLabel.TxtLabel.text = text;
-			// The payout icon depends on the user's play mode, not on the game: WAGER shows the
+			// The payout icon depends on the user's play mode, not on the game: RMG shows the
 			// sprite and FAN shows the highlight.
-			if(UserProperty.CurUserPlayMode == UserPlayMode.WAGER)
+			if(UserProperty.CurUserPlayMode == UserPlayMode.RMG)
 			{
 				if(component.Sprite.SpriteItem != null)
 					component.Sprite.SpriteItem.enabled = true;

@@ -161,6 +161,15 @@ public class FootballDemoGamePlay : AbstractDemoGamePlay
         return retJson;
     }
 
+    // As DemoGameHandler serves them: results from the common game result, the recap from the
+    // picks data, and no demo data for the user-games history.
+    public override string GameResultFantasy(string jsonData) { return GameResult(jsonData); }
+    public override string GameResultRealMoney(string jsonData) { return GameResult(jsonData); }
+    public override string PlayRecap(string jsonData) { return GetPicks(jsonData); }
+    public override string GetUserGamesHistorySocial(string jsonData) { return string.Empty; }
+    public override string GetUserGamesHistoryFantasy(string jsonData) { return string.Empty; }
+    public override string GetUserGamesHistoryRealMoney(string jsonData) { return string.Empty; }
+
     public override string GameJoin()
     {
         string retJson = PickitUtils.ReadFile(RESOURCE_PATH + gameJoin);

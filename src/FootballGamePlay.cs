@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GarsaVik.Localize;
 using GarsaVik.GamePlay;
 using GarsaVik.NetworkServices;
 using GarsaVik.Notifications;

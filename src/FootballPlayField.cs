@@ -4,8 +4,6 @@ using GarsaVik;
 using GarsaVik.AddPicks;
 using GarsaVik.GamePlay; 
 using UnityEngine;
-using Constants = GarsaVik.Constants;
-using Localization = GarsaVik.Localization;
 
 
 public class FootballPlayField : AbstractPlayField
@@ -37,7 +35,7 @@ public class FootballPlayField : AbstractPlayField
 				gameEventCountDown.eventRecvTimeInMilliSec = GamePlayInfo.NextDriveInfo.eventRecvTime;
 				gameEventCountDown.pickType = UserGamePickType.DP;
 				mGameScreenHeaderHandler.StartPickTimer (gameEventCountDown);
-				if(GarsaVik.Constants.IsDemoGamePlay)
+				if(Constants.IsDemoGamePlay)
 					OnBoardViewController.ShowOnBoard(OnBoardViewId.CollapseBand);
 			}
 			string[] teamColors = new string[]{"2D2D2DFF","2D2D2DFF"};
@@ -84,9 +82,9 @@ public class FootballPlayField : AbstractPlayField
 
 	public override void OnClickPlayFieldRing (string pp) {
 		if(mGameScreenHeaderHandler.ChipsBalance<=0){
-			string balMsg = GarsaVik.Localization.Get("GAMEPLAY_ALERT_NO_GAME_BALANCE");
+			string balMsg = Localization.Get("GAMEPLAY_ALERT_NO_GAME_BALANCE");
 			if(UserProperty.CurUserPlayMode == UserPlayMode.RMG || UserProperty.CurUserPlayMode == UserPlayMode.FAN){
-				balMsg = GarsaVik.Localization.Get("GAMEPLAY_ALERT_NO_GAME_BALANCE_NO_ADD_CHIPS");
+				balMsg = Localization.Get("GAMEPLAY_ALERT_NO_GAME_BALANCE_NO_ADD_CHIPS");
 				mGameScreenHeaderHandler.StopPickTimer(true);
 			}
 			GarsaVik.Notifications.AlertDialogInfo alertInfo = GarsaVik.Notifications.AlertDialogInfo.GetSimpleAlertDialog(balMsg);
@@ -138,7 +136,7 @@ public class FootballPlayField : AbstractPlayField
 				}
 			}
 		} 
-		if(GarsaVik.Constants.IsDemoGamePlay)
+		if(Constants.IsDemoGamePlay)
 			OnBoardViewController.ShowOnBoard(OnBoardViewId.PickResolution);
 	}
 	

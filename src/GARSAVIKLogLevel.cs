@@ -6,6 +6,7 @@
 		/// </summary>
 		ALL = 1000,
 		DEBUG = 800,
+		INFO = 500,
 		WARNINGS = 60,
 		ERRORS = 40,
 		APPDATA = 300

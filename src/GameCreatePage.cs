@@ -61,13 +61,13 @@ public class GameCreatePage : MonoBehaviour
 		if (string.IsNullOrEmpty(strGameName))
 		{
 			nameOk = false;
-			_GameNameErr.text = GarsaVik.Localization.Get("COMMON_LABEL_VALIDATE_GAME_NAME");
+			_GameNameErr.text = Localization.Get("COMMON_LABEL_VALIDATE_GAME_NAME");
 			_GameNameErr.color = Color.red;
 		}
 		else if (strGameName.Length < 6 || strGameName.Length > 16)
 		{
 			nameOk = false;
-			_GameNameErr.text = GarsaVik.Localization.Get("GAME_NAME_MIN_MAX");
+			_GameNameErr.text = Localization.Get("GAME_NAME_MIN_MAX");
 			_GameNameErr.color = Color.red;
 		}
 		else
@@ -98,7 +98,7 @@ public class GameCreatePage : MonoBehaviour
 				}
 				else
 				{
-					_GameCnfrmPasswordErr.text = GarsaVik.Localization.Get("COMMON_LABEL_VALIDATE_PWD_MISMATCHED");
+					_GameCnfrmPasswordErr.text = Localization.Get("COMMON_LABEL_VALIDATE_PWD_MISMATCHED");
 					isPwdEqual = false;
 				}
 			}

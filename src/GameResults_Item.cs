@@ -88,7 +88,7 @@ public class GameResults_Item : AssetParser {
 				double orgchipScore = System.Convert.ToDouble(userData.PriceAmount);
 				// Chips mode shows a formatted number; any other mode shows the raw amount with
 				// the currency symbol in front.
-				if(UserProperty.CurUserPlayMode == PlayMode.Chips){
+				if(UserProperty.CurUserPlayMode == UserPlayMode.SOC){
 					priceAmount.text = PickitUtils.ConvertWesternFormat(orgchipScore);
 				}else{
 					priceAmount.text = (userData.CurrencySymbol != String.Empty) ? userData.CurrencySymbol + userData.PriceAmount : userData.PriceAmount;

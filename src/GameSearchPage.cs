@@ -138,7 +138,7 @@ public class GameSearchPage : AssetParser
 			}
 		}
 		
-		if(UserProperty.CurUserPlayMode == UserPlayMode.WAGER)
+		if(UserProperty.CurUserPlayMode == UserPlayMode.RMG)
 		{
 			for(int rebuyLoop  = 0; rebuyLoop < mGameSearchOptions.Rebuys.Count; rebuyLoop++)
 			{

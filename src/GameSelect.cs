@@ -4,10 +4,8 @@ using GarsaVik.HTTPService;
 using GarsaVik.NetworkServices;
 using GarsaVik.Notifications;
 using SimpleJSON;
-using GarsaVik.FilterView;
 using GarsaVik.Asset;
 using SFSAbstract;
-using Nat.GFModel;
 
 /// <summary>
 /// Screen controller for match and tournament selection; registers itself as the scene manager so

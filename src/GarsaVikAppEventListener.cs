@@ -1,5 +1,4 @@
 using Facebook.Unity;
-using GarsaVik.NetworkServices.CommandServices;
 using UnityEngine;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using GarsaVik;
 using HttpRefactoring;
 using SimpleJSON;
 using UnityEngine;
@@ -5,7 +6,6 @@ using GarsaVik.NetworkServices.HTTPService;
 using GarsaVik.NetworkServices.HTTPService.Auth;
 using GarsaVik.Asset;
 using GarsaVik.Notifications;
-using GarsaVik.Native;
 using HTTPService = GarsaVik.NetworkServices.HTTPService;
 
 /// <summary>

@@ -4,6 +4,7 @@ using HttpRefactoring;
 using GarsaVik.Auth.Request;
 using GarsaVik.NetworkServices;
 using GarsaVik.NetworkServices.HTTPService;
+using GarsaVik.NetworkServices.HTTPService.HttpRefactoring;
 using GarsaVik.Notifications;
 
 /// <summary>

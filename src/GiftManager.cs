@@ -1,6 +1,6 @@
+using GarsaVik;
 using System;
 using System.Collections.Generic;
-using DG.Tweening;
 using GarsaVik.Asset;
 using GarsaVik.BroadcastService;
 using GarsaVik.NetworkServices.HTTPService;
@@ -14,7 +14,7 @@ public class GiftManager : MonoBehaviour, IBroadcastListner{
 	[SerializeField] private UILabel      _NotificationCount     = null;
 	[SerializeField] private GameObject   _UIParent              = null;
 	[SerializeField] private UIButton     _GiftingButton         = null;
-	[SerializeField] private AbstractGameHeaderHandler _Lobby = null;
+	[SerializeField] private GarsaVik.Casino.Header.AbstractGameHeaderHandler _Lobby = null;
 
 	/// <summary>
 	/// Registers for gifting broadcasts for the whole lifetime of the object; OnDestroy removes it
@@ -175,7 +175,7 @@ public class GiftingRequest : HTTPRequest{
 	}
 
 	public override String REQUEST_METHOD{
-		get { return POST; }
+		get { return kk; }
 	}
 
 	protected override int RetryAttemptsCount{

@@ -5,8 +5,6 @@ using GarsaVik.Notifications;
 using HttpRefactoring;
 using SimpleJSON;
 using GarsaVik.Plugin.Authentication;
-using UnityProfile;
-using GarsaVik.Analytics;
 
 public class GoogleLoginRequest : LoginRequest
 {

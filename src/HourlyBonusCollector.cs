@@ -1,3 +1,4 @@
+using GarsaVik;
 using GarsaVik.BonusRewardService;
 using GarsaVik.BroadcastService;
 using GarsaVik.Notifications;
@@ -111,7 +112,7 @@ public class HourlyBonusCollector : MonoBehaviour
             // listener turns it back on.
             _collect.isEnabled = false;
         }
-        CollectBonusRequest collectHourlybonus = CollectBonusRequest.CollectHourlyBonus(CollectResponseListener);
+        HttpRefactoring.AuthRequest collectHourlybonus = CollectBonusRequest.CollectHourlyBonus(CollectResponseListener);
         collectHourlybonus.SendReq();
     }
 

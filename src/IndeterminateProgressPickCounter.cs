@@ -217,4 +217,7 @@ public class IndeterminateProgressPickCounter : AbstractPickCounter
 	{
 		StopAllCoroutines();
 	}
+	// The counter is driven through SetAsset and Reset; SetData and DeInit have nothing to do.
+	public override void SetData(MonoBehaviour target, object obj1 = null, object obj2 = null, object obj3 = null) { }
+	public override void DeInit() { }
 }

@@ -80,7 +80,7 @@ public class Language : MonoBehaviour {
         GarsaVik.SettingsMenuLinks.SettingsRequest.SettingReqParameter requestParameter;
         requestParameter.type = GarsaVik.SettingsMenuLinks.SettingsRequest.RequestParameterType.Language;
         requestParameter.value = count._ThisData.StringValue;
-        GarsaVik.SettingsMenuLinks.SettingsRequest setSettingsRequest = GarsaVik.SettingsMenuLinks.SettingsRequest.CreateSetUserSettingsRequest(requestParameter, LanguageListener);
+        var setSettingsRequest = GarsaVik.SettingsMenuLinks.SettingsRequest.CreateSetUserSettingsRequest(requestParameter, LanguageListener);
         setSettingsRequest.SendReq();
 	}
 

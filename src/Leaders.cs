@@ -1,7 +1,6 @@
 using UnityEngine;
 using GarsaVik.GamePlay;
 using GarsaVik.HTTPService;
-using GarsaVik.Sound;
 using GarsaVik.Notifications;
 using GarsaVik.NetworkServices;
 public class Leaders : MonoBehaviour {

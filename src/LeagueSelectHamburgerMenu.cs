@@ -95,8 +95,8 @@ public class LeagueSelectHamburgerMenu : AbstractUIHamburgerMenu
 		if(isHTPPlaying) yield break;
 		isHTPPlaying = true;
 		string howtoPlayURL = String.Empty;
-		// A URL is set only in sandbox play mode; in any other mode it stays empty.
-		if (UserProperty.CurUserPlayMode == UserProperty.prefPlayStatus.SANDBOX_PLAY_MODE) {
+		// A URL is set only in social (SOC) play mode; in any other mode it stays empty.
+		if (UserProperty.CurUserPlayMode == UserPlayMode.SOC) {
 			howtoPlayURL = Constants.FILE_MOVIE_HOW_TO_PLAY_SOC;
 		}
 		

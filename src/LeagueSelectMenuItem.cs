@@ -1,3 +1,4 @@
+using GarsaVik;
 using GarsaVik.Asset;
 using UnityEngine;
 

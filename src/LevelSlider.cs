@@ -1,3 +1,4 @@
+using GarsaVik;
 using UnityEngine;
 using GarsaVik.BroadcastService;
 using GarsaVik.Notifications;
@@ -146,7 +147,7 @@ public class LevelSlider : MonoBehaviour,IBroadcastListner {
 			{
 				CasinoSlotRequest.GetLoyaltyMatrixResponse Response = CasinoSlotRequest.GetLoyaltyMatrixResponse.Parse(response.responseData);
 
-					NGUITools.AddChild(PickitUtils.GoWithTag("UIRoot"),_loyaltyMatrix).GetComponent<AssetParser>().SetAsset(this,Response);
+					NGUITools.AddChild(PickitUtils.GoWithTag("UIRoot"),_loyaltyMatrix).GetComponent<GarsaVik.Asset.AssetParser>().SetAsset(this,Response);
 
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using SFSAbstract;
 using GarsaVik.GamePlay;
-using Pickit.GamePlay.V3.Dialogs;
 
 /// <summary>
 /// Each loader is kept in a static field, and a new load starts only while that field is null. The
@@ -19,7 +18,7 @@ public class LoadViewRequestHandler
 	public static PastTournamentLoader ptloader;
 	public static AbstractLoadView loader;
 
-	public void LoadActiveGames(string gameType, bool doLoadGameList, params object[] data)
+	public void LoadActiveGames(string gameType, bool doLoadGameList = false, params object[] data)
 	{
 		// A second call during a load is dropped, along with its arguments; data is never used.
 		if (agLoader == null)

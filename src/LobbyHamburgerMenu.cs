@@ -1,8 +1,7 @@
 using GarsaVik;
 using GarsaVik.NetworkServices;
 using GarsaVik.Notifications;
-using GarsaVik.Notifications.DeepLink;
-using GarsaVik.Sprites;
+using static GarsaVik.Notifications.DeepLink;
 using GarsaVik.Payment;
 using SFSAbstract;
 using System.Collections;
@@ -351,9 +350,9 @@ public class LobbyHamburgerMenu : AbstractUIHamburgerMenu
 
         isHTPPlaying = true;
 
-        // Only soccer mode has a video URL; in other modes an empty string is passed to OpenURL.
+        // Only social (SOC) mode has a video URL; in other modes an empty string is passed to OpenURL.
         string howtoPlayURL = string.Empty;
-        if (UserProperty.CurUserPlayMode == PlayMode.SOCCER)
+        if (UserProperty.CurUserPlayMode == UserPlayMode.SOC)
             howtoPlayURL = Constants.FILE_MOVIE_HOW_TO_PLAY_SOC;
 
         // The current scene name is saved so the app can return to it after the video.
@@ -385,5 +384,5 @@ public class LobbyMenuList
     public string dispName;
     public string spriteName;
     public int spriteId;
-    public MenuItems mItem = null;
+    public MenuItems? mItem = null;
 }

@@ -1,6 +1,4 @@
 using UnityEngine;
-using GarsaVik.CrashHandler.Internal;
-using GarsaVik.Settings;
 using SimpleJSON;
 
 /// <summary>

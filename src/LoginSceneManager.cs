@@ -3,17 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using HttpRefactoring;
-using SmartFoxClientAPI.Data;
-using SmartFoxClientAPI;
 using GarsaVik;
-using GarsaVikFacebookLib;
 using UnityEngine.SceneManagement;
 using GarsaVik.NetworkServices.HTTPService;
 using GarsaVik.Notifications;
 using GarsaVik.Logger;
 using GarsaVik.AssetBundleManagment.ResourceManagment;
 using GarsaVik.NetworkServices;
-using GarsaVik.Configuration.Response;
 
 /// <summary>
 /// Login scene controller. It switches panels for each login view, starts email and guest logins,

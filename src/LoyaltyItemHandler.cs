@@ -1,7 +1,5 @@
 using GarsaVik.Asset;
 using UnityEngine;
-using GarsaVik.Server.Jalvabex.Request;
-using GarsaVik.Server.Jalvabex;
 
 public class LoyaltyItemHandler : AssetParser {
 

@@ -1,3 +1,4 @@
+using GarsaVik;
 using System;
 using System.Collections;
 using System.Collections.Generic;

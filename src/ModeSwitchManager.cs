@@ -1,14 +1,11 @@
 using UnityEngine;
 using GarsaVik;
 using GarsaVik.NetworkServices;
-using GarsaVik.NetworkServices.CommandServices.RequestToJSON;
-using GarsaVik.NetworkServices.CommandServices.ResponseToJSON;
 using GarsaVik.Auth.Request;
 using GarsaVik.Notifications;
 using System.Collections;
 using System.Collections.Generic;
 using GarsaVik.NetworkServices.HTTPService.Auth;
-using GarsaVik.NetworkServices.CommandServices;
 
 /// <summary>
 /// Handles play mode switching between social and fantasy, and offers the fantasy app download.

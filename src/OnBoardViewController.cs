@@ -1,8 +1,5 @@
-using hOOt;
 using GarsaVik;
 using GarsaVik.AssetBundleManagment.ResourceManagment;
-using GarsaVik.SportsManagment.InstrumentReader;
-using GarsaVik.Game;
 using SimpleJSON;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,3 +1,4 @@
+using GarsaVik;
 using System;
 
 using UnityEngine;
@@ -113,7 +114,7 @@ public class PastTournamentListItem : AssetParser
                         {
                             // The chip icon is hidden in cash mode and shown in every other play
                             // mode.
-                            _Item._PrizePoolChipIcon.SetActive((UserProperty.CurUserPlayMode == PlayMode.Cash ? false : true));
+                            _Item._PrizePoolChipIcon.SetActive((UserProperty.CurUserPlayMode == UserPlayMode.RMG ? false : true));
                         }
                     }
                 }

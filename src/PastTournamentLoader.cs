@@ -20,7 +20,7 @@ public class PastTournamentLoader:AbstractLoadView
 
         HTTPRequest request = new HTTPRequest ();
         JSONNode sendData = JSONNode.Parse ("{}");
-        sendData.Add ("garsaVikToken", PlayerPrefs.GetString (ProConstants.SES_ID));
+        sendData.Add ("garsaVikToken", PlayerPrefs.GetString (Constants.SESSION_ID));
         sendData.Add ("fromIndx", fromIndex.ToString ());
         sendData.Add ("toIndx", toIndex.ToString ());
         request.jsonData = sendData.ToString ();

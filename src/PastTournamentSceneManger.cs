@@ -1,14 +1,12 @@
 using UnityEngine;
 using GarsaVik;
 using SimpleJSON;
-using GarsaVik.ActionManager;
 using GarsaVik.HTTPService;
 using GarsaVik.GameData;
 using GarsaVik.PastTournaments;
 using GarsaVik.GamePlay;
 using GarsaVik.Notifications;
-using BeatTheStreak;
-using Digit;
+using Pagination = GarsaVik.Pagination;
 
 /// <summary>
 /// Scene manager for the past tournaments flow: featured games list, then the user games of one

@@ -2,8 +2,6 @@ using UnityEngine;
 using SimpleJSON;
 using GarsaVik.GamePlay;
 using GarsaVik.NetworkServices;
-using GarsaVik.Scene;
-using GarsaVikUnity3dPlugin;
 
 public class PickTypePopup : MonoBehaviour {
 

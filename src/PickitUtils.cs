@@ -1,3 +1,4 @@
+global using JalvabexUtils = PickitUtils;
 using System;
 using System.Text;
 using System.IO;
@@ -98,7 +99,7 @@ public static class PickitUtils
 		return true;
 	}
 
-	public static string WrapText(string dispName, int stringLength )
+	public static string WrapText(this string dispName, int stringLength )
 	{
 		int MAX = MAX_NAME_SIZE;
 		// A length of zero or less falls back to MAX_NAME_SIZE.
@@ -218,7 +219,7 @@ public static class PickitUtils
 		}
 		return elappsedTime;
 	}
-	public static DateTime ConvertUTCToLocalTime(long milliseconds)
+	public static DateTime ConvertUTCToLocalTime(this long milliseconds)
 	{
 		// This DateTime has Kind Unspecified, which ToLocalTime treats as UTC. The input is read
 		// as epoch milliseconds in UTC and shifted to the device zone.
@@ -227,7 +228,7 @@ public static class PickitUtils
 		DateTime myLocalizedDateTime = newDay.ToLocalTime();
 		return myLocalizedDateTime;
 	}
-	public static long ConvertLocalTimeToUTC(DateTime dateTime)
+	public static long ConvertLocalTimeToUTC(this DateTime dateTime)
 	{
 		// Subtract ignores Kind, so no zone shift happens here. Integer division drops
 		// sub-millisecond ticks.
@@ -456,7 +457,7 @@ public static class PickitUtils
 	/// </summary>
 	/// <param name="log">message to be Logged.</param>
 	/// <param name="priority">Priority.</param>
-	public static void Log(string log, int priority = 300)
+	public static void Log(this string log, int priority = 300)
 	{
 		if(Constants.DEBUG_LOG)
 		{			
@@ -466,6 +467,17 @@ public static class PickitUtils
 				Debug.Log(log);	
 		}
 	}
+	public static void Log(string log, GARSAVIKLogLevel priority) { Log(log, (int)priority); }
+	/// <summary>
+	/// Logs at the default priority, with the message wrapped in a rich-text colour tag.
+	/// </summary>
+	public static void Log(string log, Color color)
+	{
+		Log(string.Format("<color=#{0:X2}{1:X2}{2:X2}>{3}</color>", (int)(color.r * 255), (int)(color.g * 255), (int)(color.b * 255), log));
+	}
+	public static class LogColor { public static readonly Color yellow = Color.yellow; }
+	public enum LogDescription { SEV_HIGH = 40 }
+	public static IconSet CurrentIconSet { get { return GarsaVik.AppData.ICON_ID; } }
 	/// <summary>
 	/// Logs a critical information within the Application where log priority cannot be used eg. Framework, Core library critical issues
 	/// </summary>
@@ -503,7 +515,7 @@ public static class PickitUtils
 	/// </summary>
 	/// <returns>The chips value to atruncated string.</returns>
 	/// <param name="chips">Chips value to be converted.</param>
-	public static string ConvertWesternFormat(double chips)
+	public static string ConvertWesternFormat(this double chips)
 	{
 		// "n0" rounds to a whole number with the current culture's group separator: 1234567.4
 		// gives "1,234,567" under en-US.
@@ -523,7 +535,7 @@ public static class PickitUtils
 		return str;
 	}
 
-	public static string ConvertLargeNumberToMetrics(double ln)
+	public static string ConvertLargeNumberToMetrics(this double ln)
 	{
 		// Zero and negatives give "0". Values below 1000 use plain ToString, so 999.5 gives
 		// "999.5".
@@ -606,7 +618,7 @@ public static class PickitUtils
 	/// <param name="to">To Address.</param>
 	/// <param name="subject">Subject.</param>
 	/// <param name="body">Body.</param>
-	public static string FormEmailTemplate(string to,string subject,string body)
+	public static string FormEmailTemplate(string to,string subject = null,string body = null)
 	{
 		string email = "mailto:";
 		string _subject = null;
@@ -973,7 +985,7 @@ public static class PickitUtils
 		// 125 gives "02:05". Minutes are not capped, so 6000 gives "100:00".
 		return minutes.ToString ("00") + ":" + seconds_modulo.ToString ("00");
 	}
-	public static string ToTitleCase(string data)
+	public static string ToTitleCase(this string data)
 	{
 		if(string.IsNullOrEmpty(data))
 		{

@@ -1,3 +1,4 @@
+using GarsaVik;
 using GarsaVik.Asset;
 using GarsaVik.GamePlay;
 using System;

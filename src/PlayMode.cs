@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GarsaVik.Asset;
 using GarsaVik.Auth;
-using GarsaVik.Auth.Response;
 using GarsaVik.LocationService;
 using GarsaVik.NetworkServices;
 using GarsaVik.Notifications;
@@ -226,7 +225,7 @@ public class PlayMode : MonoBehaviour {
         }
     }
 
-    private void GpsListner(GarsaVik.LocationService.GPS gpsData) {
+    private void GpsListner(GPS gpsData) {
         if (gpsData != null) {
             SetModeSwitchRequest();
         } else {

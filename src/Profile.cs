@@ -4,8 +4,6 @@ using SFSAbstract;
 using UnityEngine;
 using GarsaVik;
 using GarsaVik.Asset;
-using GarsaVik.Configuration;
-using GarsaVik.ServiceURLManeger;
 using GarsaVik.Pagination;
 using GarsaVik.Notifications;
 using GarsaVik.NetworkServices;
@@ -549,8 +547,7 @@ public class Profile : GarsaVikSceneManager
     public override UpdateViewStatus UpdateView(ViewID view, object data)
     {
         // Fund views are handled first; if the funds part takes the update, nothing below runs.
-        bool isUpdated = _AccountFunds.UpdateView(view, data);
-        if (isUpdated == true)
+        if (_AccountFunds.UpdateView(view, data) == UpdateViewStatus.Complete)
         {
             return UpdateViewStatus.Complete;
         }
@@ -642,7 +639,7 @@ public class Profile : GarsaVikSceneManager
                 ProfileCommon.userName.text = profileRes.UserName;
             }
             // Social mode shows chips; FAN and RMG modes show funds and bonus funds instead.
-            if (UserProperty.CurUserPlayMode == UserPlayMode.SOCIAL)
+            if (UserProperty.CurUserPlayMode == UserPlayMode.SOC)
             {
                 ProfileSocial.parent.SetActive(true);
                 if (ProfileSocial.chipBalance != null && !string.IsNullOrEmpty(profileRes.PickitChipsBalance))
@@ -692,7 +689,7 @@ public class Profile : GarsaVikSceneManager
         // A disabled button marks the active tab; the other stays clickable.
         FundsHighLight.isEnabled = false;
         FavortesHighLight.isEnabled = true;
-        if (UserProperty.CurUserPlayMode == UserPlayMode.SOCIAL)
+        if (UserProperty.CurUserPlayMode == UserPlayMode.SOC)
         {
             ProfileSocial.parent.SetActive(true);
         }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using GarsaVik.Load;
 
 /// <summary>
 /// Prefabs for the two chip purchase popups: general buying and break-the-bank.

@@ -5,7 +5,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using GarsaVik.Asset;
-using LitJson;
 
 using GarsaVik.NetworkServices;
 using GarsaVik.Auth.Request;
@@ -430,6 +429,9 @@ public class PurchasePackageListHandler : AssetParser, IOnClickBuyChipPackage, I
                 _Offer.SetActive(false);
         }
     }
+
+    // The list is filled through SetAsset; the older SetData has nothing to do.
+    public override void SetData(MonoBehaviour target, object obj1 = null, object obj2 = null, object obj3 = null) { }
 
     #endregion
 }

@@ -1,3 +1,4 @@
+using GarsaVik;
 using GarsaVik.HTTPService;
 using SimpleJSON;
 

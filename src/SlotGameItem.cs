@@ -122,7 +122,7 @@ public class SlotGameItem : AssetParser {
             return;
 		}
 
-		if (mCurrGame.SlotGameType == CasinoSlotRequest.SlotGameType.SGT_SLOT)
+		if (mCurrGame.SlotGameType == CasinoSlotRequest.SlotGameType.StandAlone)
         {
             if (mCurrGame.GameId == "1")
             {

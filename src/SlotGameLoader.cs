@@ -29,7 +29,7 @@ public class SlotGameLoader : AbstractLoadView
         StatusDialog.Show();
 
         IsLoadViewProcessed = false;
-        CasinoSlotRequest req = CasinoSlotRequest.CreateSlotGameRequest(gmid, pvdr, LoadViewListener);
+        var req = CasinoSlotRequest.CreateSlotGameRequest(gmid, pvdr, LoadViewListener);
         req.SendReq();
     }
 

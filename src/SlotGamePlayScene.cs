@@ -1,11 +1,6 @@
 using UnityEngine;
-using UnityEngine.NewUI;
 using GarsaVik.Asset;
-using GarsaVik.GarsaVikSceneManager;
-using ResponseStatus = GarsaVik.NetworkServices.HTTPService.ResponseStatus;
-using ResponseType = GarsaVik.NetworkServices.SFSService.ResponseType;
 using GarsaVik.Notifications;
-using UISocialNetworking = GarsaVik.UISocialNetworking;
 using GarsaVik.Casino.Slot;
 
 // SCENE SCRIPT FOR SLOT GAME VIEW
@@ -13,7 +8,7 @@ using GarsaVik.Casino.Slot;
 //This Scene is hosting WebView;
 //Webview load the desire slot detail provided by game response
 //SCENE NAME : SlotGamePlayScene
-public class SlotGamePlayScene : GarsaVik.GarsaVikSceneManager.GarsaVikSceneManager
+public class SlotGamePlayScene : GarsaVik.GarsaVikSceneManager
 {
 		public AbstractGameController mGameController;
 		public WebViewComponent _WebViewComponent;

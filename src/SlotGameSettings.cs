@@ -3,8 +3,6 @@ using GarsaVik;
 using GarsaVik.Notifications;
 using GarsaVik.SettingsMenuLinks;
 using GarsaVik.NetworkServices.HTTPService;
-using ResponseStatus = GarsaVik.NetworkServices.HTTPService.ResponseStatus;
-using ResponseType = GarsaVik.NetworkServices.SFSService.ResponseType;
 
 public class SlotGameSettings : GarsaVik.GarsaVikSceneManager.PopupManager
 {

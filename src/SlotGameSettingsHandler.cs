@@ -1,13 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.NewUI;
-using MyNetwork.SFSRequests;
-using ResponseStatus = GarsaVik.NetworkServices.HTTPService.ResponseStatus;
-using ResponseType = GarsaVik.NetworkServices.SFSService.ResponseType;
 using GarsaVik.Notifications;
 using GarsaVik.NetworkServices.HTTPService;
-using GarsaVik.Events;
 using GarsaVik;
 using GarsaVik.Asset;
 

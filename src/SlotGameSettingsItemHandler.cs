@@ -176,7 +176,7 @@ public class SlotGameSettingsItemHandler : AssetParser
         parms.type = SettingsRequest.RequestParameterType.PushNotification;
         // The value is sent as the string "true" or "false", the inverse of the toggle state.
         parms.value = !_Toggle.value ? "true" : "false"; 
-        SettingsRequest req = SettingsRequest.CreateSetUserSettingsRequest(parms, PushNotificationListener);
+        var req = SettingsRequest.CreateSetUserSettingsRequest(parms, PushNotificationListener);
         req.SendReq();
         mToggle.value = !mToggle.value;
     }
@@ -228,7 +228,7 @@ public class SlotGameSettingsItemHandler : AssetParser
         SettingsRequest.SettingReqParameter parms;
         parms.type = SettingsRequest.RequestParameterType.Sound;
         parms.value = !_Toggle.value ? "true" : "false";
-        SettingsRequest req = SettingsRequest.CreateSetUserSettingsRequest(parms, SoundListener);
+        var req = SettingsRequest.CreateSetUserSettingsRequest(parms, SoundListener);
         req.SendReq();
         mToggle.value = !mToggle.value;
     }

@@ -43,4 +43,13 @@ public class SlotGameWebController : AbstractGameController{
 			mSlotLeaderBoard.GetTournamentStartDetails(sgRes.GameId,sgRes.Provider);
 		}
 	}
+
+	// As in SlotGameUnityController, the web game needs nothing done on these calls.
+	public override void PauseGame(){ }
+
+	public override void ResumeGame(){ }
+
+	public override void GameEvents(object gameEvents){ }
+
+	public override void DeInit(){ }
 }

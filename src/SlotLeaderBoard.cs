@@ -1,16 +1,16 @@
+using GarsaVik;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using GarsaVik.Asset;
 using GarsaVik.BroadcastService;
 using GarsaVik.Casino.Slot;
-using GarsaVik.Notifications.Notification;
-using GarsaVik.Server.Jalvabex;
+using static GarsaVik.Notifications.Notification;
 using GarsaVik.Tournament.LeaderBoard;
 using SimpleJSON;
 using UnityEngine;
 
-		public class SlotLeaderBoard : AbstractLeaderBoard {
+		public class SlotLeaderBoard : GarsaVik.Tournament.LeaderBoard.AbstractLeaderBoard {
 
 				[Serializable]
 				public class SlotLeaderBoardControls {
@@ -156,7 +156,7 @@ using UnityEngine;
 								List<Transform> transList = new List<Transform> ();
 								List<Transform> childList = _leaderBoardControls.tableLeaderBoard.GetChildList ();
 								for (int i=0; i<childList.Count; i++) {
-										LeaderBoardItemHandler itemHandler = childList [i].GetComponent <LeaderBoardItemHandler> ();
+										GarsaVik.Tournament.LeaderBoard.LeaderBoardItemHandler itemHandler = childList [i].GetComponent <GarsaVik.Tournament.LeaderBoard.LeaderBoardItemHandler> ();
 										if (itemHandler._leaderBoardItemControls.sprtImg != null) {
 												transList.Add (childList [i]);
 										}

@@ -9,7 +9,7 @@ public class SlotLobbyLoader : AbstractLoadView
         StatusDialog.Show();
 
         IsLoadViewProcessed = false;
-        CasinoSlotRequest req = CasinoSlotRequest.CreateSlotLobbyRequest(LoadViewListener);
+        var req = CasinoSlotRequest.CreateSlotLobbyRequest(LoadViewListener);
         req.SendReq();
     }
 

@@ -1,7 +1,6 @@
 using UnityEngine;
-using GarsaVik.Notifications.Notification;
+using static GarsaVik.Notifications.Notification;
 using GarsaVik.Asset;
-using GarsaVik.Server.Jalvabex;
 
 	public class SlotTournamentResultHandler : AssetParser
 	{

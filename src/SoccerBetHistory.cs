@@ -1,3 +1,4 @@
+using GarsaVik;
 using SimpleJSON;
 using UnityEngine;
 using GarsaVik.Notifications;

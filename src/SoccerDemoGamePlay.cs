@@ -61,7 +61,7 @@ public class SoccerDemoGamePlay : AbstractDemoGamePlay
 
     public override string GameInfo(string jsonData)
     {
-        string gameInfoText = PickitUtils.ReadFile(RESOURCE_PATH + this.gameInfo);
+        string gameInfoText = PickitUtils.ReadFile(RESOURCE_PATH + gameInfo);
 
         JSONNode json = JSONNode.Parse(gameInfoText);
         if (json != null)
@@ -80,9 +80,18 @@ public class SoccerDemoGamePlay : AbstractDemoGamePlay
         return gameInfoText;
     }
 
+    // As DemoGameHandler serves them: results from the common game result, the recap from the
+    // picks data, and no demo data for the user-games history.
+    public override string GameResultFantasy(string jsonData) { return GameResult(jsonData); }
+    public override string GameResultRealMoney(string jsonData) { return GameResult(jsonData); }
+    public override string PlayRecap(string jsonData) { return GetPicks(jsonData); }
+    public override string GetUserGamesHistorySocial(string jsonData) { return string.Empty; }
+    public override string GetUserGamesHistoryFantasy(string jsonData) { return string.Empty; }
+    public override string GetUserGamesHistoryRealMoney(string jsonData) { return string.Empty; }
+
     public override string GameJoin()
     {
-        string getGameJoin = PickitUtils.ReadFile(RESOURCE_PATH + this.gameJoin);
+        string getGameJoin = PickitUtils.ReadFile(RESOURCE_PATH + gameJoin);
 
         // Overriding the Teams based on the game
         GameJoinResponse joinResponse = GameJoinResponse.parse(getGameJoin);
@@ -170,7 +179,7 @@ public class SoccerDemoGamePlay : AbstractDemoGamePlay
                 }
                 else
                 {
-                    getPicks = PickitUtils.ReadFile(RESOURCE_PATH + this.quickPicks);
+                    getPicks = PickitUtils.ReadFile(RESOURCE_PATH + quickPicks);
                 }
 
                 GamePlayFieldResponse fieldRs = GamePlayFieldResponse.Parse(getPicks);

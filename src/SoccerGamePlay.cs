@@ -484,7 +484,7 @@ public class SoccerGamePlay : AbstractGamePlay {
 	{
 		// Outside demo, the user game id is cleared only for coin-only and RMG play modes.
 		if (!Constants.IsDemoGamePlay) {
-			if(UserProperty.CurUserPlayMode == UserPlayMode.ONLY_COINS ||
+			if(UserProperty.CurUserPlayMode == UserPlayMode.SOC ||
 				UserProperty.CurUserPlayMode == UserPlayMode.RMG)
 			{
 				gamePlayInfo.UserGameId = null;

@@ -7,7 +7,7 @@ using GarsaVik.Notifications;
 using GarsaVik.Asset;
 using SimpleJSON;
 using GarsaVik.Payment;
-using GarsaVik.Notifications.DeepLink;
+using static GarsaVik.Notifications.DeepLink;
 using UnityEngine;
 
 public partial class SoccerHamburgerMenu : AbstractUIHamburgerMenu, IBetHistoryLoader, IWithdrawUserGame
@@ -416,8 +416,8 @@ public partial class SoccerHamburgerMenu
 
                 if ("strnt".Equals(test.ID))
                 {
-                    item = new HamburgerMenuItem(test.DisplayName, LabelValue.MENU_ITEM_SELECT_TOURNAMENT, _iconSpriteNameList.SelectTournament.name,
-                                            _iconSpriteNameList.SelectTournament.color, _keyLineColor, (int)PlayByPlayRequestID.GetFilteredTournaments, test.Status);
+                    item = new HamburgerMenuItem(test.DisplayName, LocaleKeys.MENU_ITEM_SELECT_TOURNAMENT, _iconSpriteNameList.SelectTournament.name,
+                                            _iconSpriteNameList.SelectTournament.color, _keyLineColor, (int)MenuItem.SELECT_TOUR, test.Status);
                 }
                 if (item != null)
                 {
@@ -493,8 +493,8 @@ public partial class SoccerHamburgerMenu
         isHTPPlaying = true;
         string howtoPlayURL = string.Empty;
 
-        // The URL stays empty unless the play mode is PLAYBYPLAY.
-        if (UserProperty.CurUserPlayMode == PlayModes.PLAYBYPLAY)
+        // The URL stays empty unless the play mode is SOC.
+        if (UserProperty.CurUserPlayMode == UserPlayMode.SOC)
         {
             howtoPlayURL = Constants.FILE_MOVIE_HOW_TO_PLAY_SOC;
         }

@@ -1,3 +1,4 @@
+using GarsaVik;
 using System;
 using System.Linq;
 using System.Collections.Generic;

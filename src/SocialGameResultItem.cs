@@ -6,8 +6,6 @@ using GarsaVik.Asset;
 using GarsaVik.GameData;
 using GarsaVik.GameDataFM;
 using GarsaVik.Notifications;
-using GarsaVik.NetworkServices.CommandServices;
-using GarsaVik.NetworkServices.CommandServices.RequestToJSON;
 
 /// <summary>
 /// List row for one user game: fills its labels from the data passed to SetAsset and forwards join,

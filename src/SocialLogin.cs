@@ -59,11 +59,11 @@ public class SocialLogin : MonoBehaviour
     /// <summary>
     /// function that listens for verify token.
     /// </summary>
-    void VerifySocialTokenListener(GarsaVik.Connection.HTTPSService.Response.HTTPResponse response)
+    void VerifySocialTokenListener(HTTPResponse response)
     {
         switch (response.responseStatus)
         {
-            case GarsaVik.Connection.HTTPSService.ResponseStatus.Success:
+            case ResponseStatus.Success:
                 {
                     PickitUtils.Log("success", LogID.Debug);
                     
@@ -111,7 +111,7 @@ public class SocialLogin : MonoBehaviour
 					}
                     
                 } break;
-            case GarsaVik.Connection.HTTPSService.ResponseStatus.Fail:
+            case ResponseStatus.Fail:
                 {
 					if (response.alertinfo != null)
 					{
@@ -119,7 +119,7 @@ public class SocialLogin : MonoBehaviour
 					}
 					StatusDialog.Hide();
                 } break;
-            case GarsaVik.Connection.HTTPSService.ResponseStatus.ServerError:
+            case ResponseStatus.ServerError:
             {
                     if (response.httpStatusCode >= 404 && mAuthRequestCache != null)
                     {

@@ -52,7 +52,7 @@ public class SplashSceneManager : GarsaVikSceneManager, HttpRefactoring.ILoginRe
     {
         switch (view)
         {
-            case SylaTixtate.SplashScreen.SplashScreen:
+            case ViewID v when v == SylaTixtate.SplashScreen.SplashScreen:
                 { 
                     if (Constants.DEBUG_LOG == true)
                     {
@@ -152,12 +152,12 @@ public class SplashSceneManager : GarsaVikSceneManager, HttpRefactoring.ILoginRe
         AppLaunchRequest.CreateRequest(gpsData, ValidateVersionListner).SendReq();
     }
 
-    void ValidateVersionListner(GarsaVik.Connection.HTTPSService.Response.HTTPResponse response)
+    void ValidateVersionListner(HTTPResponse response)
     {
         PickitUtils.Log("[ValidateVersionListner] Called", LogID.Debug);
         switch (response.responseStatus)
         {
-            case GarsaVik.Connection.HTTPSService.ResponseStatus.Success:
+            case ResponseStatus.Success:
                 {
                     AutheticationResponse resp = AutheticationResponse.ToJson(response.responseData);
                     
@@ -216,7 +216,7 @@ public class SplashSceneManager : GarsaVikSceneManager, HttpRefactoring.ILoginRe
 	                   		return;
                 }
                 break;
-            case GarsaVik.Connection.HTTPSService.ResponseStatus.Fail:
+            case ResponseStatus.Fail:
                 {
                     // If the launch call fails but a stored session exists and has not expired,
                     // auto login takes over and the normal completion is skipped.
@@ -227,7 +227,7 @@ public class SplashSceneManager : GarsaVikSceneManager, HttpRefactoring.ILoginRe
                     }
                 }
                 break;
-            case GarsaVik.Connection.HTTPSService.ResponseStatus.ServerError:
+            case ResponseStatus.ServerError:
                 {
                     //Called for HTTPS source timeout or 404 response
                     if(response != null && response.alertinfo != null)
@@ -302,7 +302,7 @@ public class SplashSceneManager : GarsaVikSceneManager, HttpRefactoring.ILoginRe
         PickitUtils.QuitApp();
     }
 
-    protected override void SFSResponseListner(GarsaVik.Connection.HTTPSService.ResponseStatus status, SFSAbstract.SFSResponseType type, string cmd = "Null", object data = null, string errorMsg = "Null")
+    protected override void SFSResponseListner(ResponseStatus status, SFSAbstract.SFSResponseType type, string cmd = "Null", object data = null, string errorMsg = "Null")
     {
     }
 

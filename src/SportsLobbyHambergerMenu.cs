@@ -113,7 +113,7 @@ public class SportsLobbyHambergerMenu : AbstractUIHamburgerMenu {
 							if ("actvgms".Equals (item.ID)) {
 								menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_ACTIVE_GAMES", 
 									_iconSpriteNameList.MyGames.name, _iconSpriteNameList.MyGames.color, 
-									_keyLineColor, (int)MenuItem.ACTIVE_GAMES, headerStatus);
+									_keyLineColor, (int)MenuItem.MY_GAMES, headerStatus);
 							}
 							if ("mybts".Equals (item.ID)) {
 								menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_PICK_HISTORY", 
@@ -168,17 +168,17 @@ public class SportsLobbyHambergerMenu : AbstractUIHamburgerMenu {
 							if ("cunttrnt".Equals (item.ID)) {
 								menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_CURRENT_TOURNAMENT", 
 									_iconSpriteNameList.CurTournament.name, _iconSpriteNameList.CurTournament.color, 
-									_keyLineColor, (int)MenuItem.CUR_TOURNAMENT, headerStatus);
+									_keyLineColor, (int)MenuItem.CUR_TOUR, headerStatus);
 							}
 							if ("etrtrnt".Equals (item.ID)) {
 								menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_ENTER_TOURNAMENT", 
 									_iconSpriteNameList.EnterTournament.name, _iconSpriteNameList.EnterTournament.color, 
-									_keyLineColor, (int)MenuItem.ENTER_TOURNAMENT, headerStatus);
+									_keyLineColor, (int)MenuItem.ENTER_TOUR, headerStatus);
 							}
 							if ("atvtrnt".Equals (item.ID)) {
 								menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_ACTIVE_TOURNAMENT", 
 									_iconSpriteNameList.ActiveTournament.name, _iconSpriteNameList.ActiveTournament.color, 
-									_keyLineColor, (int)MenuItem.ACTIVE_TOURNAMENTS, headerStatus);
+									_keyLineColor, (int)MenuItem.ACIVE_TOUR, headerStatus);
 							}
 							if ("hlpsrt".Equals (item.ID)) {
 								menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_HELP_AND_SUPPORT", 
@@ -189,17 +189,17 @@ public class SportsLobbyHambergerMenu : AbstractUIHamburgerMenu {
 								menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_HELP_AND_SUPPORT", 
 									_iconSpriteNameList.HelpAndSupportEmail.name, 
 									_iconSpriteNameList.HelpAndSupportEmail.color, 
-									_keyLineColor, (int)MenuItem.HELP_AND_SUPPORT_MAIL, headerStatus);
+									_keyLineColor, (int)MenuItem.HELP_AND_SUPPORT_EMAIL, headerStatus);
 							}
 							if ("adfunds".Equals (item.ID)) {
 								menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_ADDFUNDS", 
 									_iconSpriteNameList.AddFunds.name, _iconSpriteNameList.AddFunds.color, 
-									_keyLineColor, (int)MenuItem.ADDFUNDS, headerStatus);
+									_keyLineColor, (int)MenuItem.ADD_FUNDS, headerStatus);
 							}
 							if ("psttrnt".Equals (item.ID)) {
 								menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_GAMEHISTORY", 
 									_iconSpriteNameList.GameHistory.name, _iconSpriteNameList.GameHistory.color, 
-									_keyLineColor, (int)MenuItem.GAMEHISTORY, headerStatus);
+									_keyLineColor, (int)MenuItem.GAME_HISTORY, headerStatus);
 							}
 							if ("bychps".Equals (item.ID)) {
 								menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_BUY_CHIPS", 
@@ -209,7 +209,7 @@ public class SportsLobbyHambergerMenu : AbstractUIHamburgerMenu {
 							if ("wthdrw".Equals (item.ID)) {
 								menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_WITHDRAW_GAME", 
 									_iconSpriteNameList.WithdrawGame.name, _iconSpriteNameList.WithdrawGame.color, 
-									_keyLineColor, (int)MenuItem.WITHDRAW_APPLICATION, headerStatus);
+									_keyLineColor, (int)MenuItem.WITHDRAW_GAME, headerStatus);
 							}
 							if ("sprts".Equals (item.ID)) {
 								menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_SPORTS", 
@@ -284,7 +284,7 @@ public class SportsLobbyHambergerMenu : AbstractUIHamburgerMenu {
 				if ("actvgms".Equals (item.ID)) {
 					menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_ACTIVE_GAMES", 
 						_iconSpriteNameList.MyGames.name, _iconSpriteNameList.MyGames.color, 
-						_keyLineColor, (int)MenuItem.ACTIVE_GAMES, disabled);
+						_keyLineColor, (int)MenuItem.MY_GAMES, disabled);
 				}
 				if ("mybts".Equals (item.ID)) {
 					menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_PICK_HISTORY", 
@@ -326,17 +326,17 @@ public class SportsLobbyHambergerMenu : AbstractUIHamburgerMenu {
 				if ("cunttrnt".Equals (item.ID)) {
 					menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_CURRENT_TOURNAMENT", 
 						_iconSpriteNameList.CurTournament.name, _iconSpriteNameList.CurTournament.color, 
-						_keyLineColor, (int)MenuItem.CUR_TOURNAMENT, disabled);
+						_keyLineColor, (int)MenuItem.CUR_TOUR, disabled);
 				}
 				if ("etrtrnt".Equals (item.ID)) {
 					menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_ENTER_TOURNAMENT", 
 						_iconSpriteNameList.EnterTournament.name, _iconSpriteNameList.EnterTournament.color, 
-						_keyLineColor, (int)MenuItem.ENTER_TOURNAMENT, disabled);
+						_keyLineColor, (int)MenuItem.ENTER_TOUR, disabled);
 				}
 				if ("atvtrnt".Equals (item.ID)) {
 					menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_ACTIVE_TOURNAMENT", 
 						_iconSpriteNameList.ActiveTournament.name, _iconSpriteNameList.ActiveTournament.color, 
-						_keyLineColor, (int)MenuItem.ACTIVE_TOURNAMENTS, disabled);
+						_keyLineColor, (int)MenuItem.ACIVE_TOUR, disabled);
 				}
 				if ("hlpsrt".Equals (item.ID)) {
 					menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_HELP_AND_SUPPORT", 
@@ -347,17 +347,17 @@ public class SportsLobbyHambergerMenu : AbstractUIHamburgerMenu {
 					menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_HELP_AND_SUPPORT", 
 						_iconSpriteNameList.HelpAndSupportEmail.name, 
 						_iconSpriteNameList.HelpAndSupportEmail.color, 
-						_keyLineColor, (int)MenuItem.HELP_AND_SUPPORT_MAIL, disabled);
+						_keyLineColor, (int)MenuItem.HELP_AND_SUPPORT_EMAIL, disabled);
 				}
 				if ("adfunds".Equals (item.ID)) {
 					menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_ADDFUNDS", 
 						_iconSpriteNameList.AddFunds.name, _iconSpriteNameList.AddFunds.color, 
-						_keyLineColor, (int)MenuItem.ADDFUNDS, disabled);
+						_keyLineColor, (int)MenuItem.ADD_FUNDS, disabled);
 				}
 				if ("psttrnt".Equals (item.ID)) {
 					menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_GAMEHISTORY", 
 						_iconSpriteNameList.GameHistory.name, _iconSpriteNameList.GameHistory.color, 
-						_keyLineColor, (int)MenuItem.GAMEHISTORY, disabled);
+						_keyLineColor, (int)MenuItem.GAME_HISTORY, disabled);
 				}
 				if ("myaccnt".Equals (item.ID)) {
 					menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_MY_ACCOUNT", 
@@ -377,7 +377,7 @@ public class SportsLobbyHambergerMenu : AbstractUIHamburgerMenu {
 				if ("wthdrw".Equals (item.ID)) {
 					menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_WITHDRAW_GAME", 
 						_iconSpriteNameList.WithdrawGame.name, _iconSpriteNameList.WithdrawGame.color, 
-						_keyLineColor, (int)MenuItem.WITHDRAW_APPLICATION, disabled);
+						_keyLineColor, (int)MenuItem.WITHDRAW_GAME, disabled);
 				}
 				if ("sprts".Equals (item.ID)) {
 					menuItem = new HamburgerMenuItem (item.DisplayName, "MENU_ITEM_SPORTS", 
@@ -411,8 +411,8 @@ public class SportsLobbyHambergerMenu : AbstractUIHamburgerMenu {
 		isHTPPlaying = true;
 		string howtoPlayURL = string.Empty;
 
-		// A URL is chosen only in play mode S; in any other mode OpenURL receives an empty string.
-		if (UserProperty.CurUserPlayMode == PlayMode.S) {
+		// A URL is chosen only in play mode SOC; in any other mode OpenURL receives an empty string.
+		if (UserProperty.CurUserPlayMode == UserPlayMode.SOC) {
 			howtoPlayURL = Constants.FILE_MOVIE_HOW_TO_PLAY_SOC;
 		} 
 		// Stores the current scene name under "HTPR", saved immediately so it persists while the

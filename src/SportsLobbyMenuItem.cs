@@ -1,5 +1,5 @@
+using GarsaVik;
 using UnityEngine;
-using GarsaVik.Sound;
 using GarsaVik.Asset;
 
 /// <summary>

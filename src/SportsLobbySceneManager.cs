@@ -3,15 +3,12 @@ using GarsaVik.Asset;
 using GarsaVik.HTTPService;
 using GarsaVik.Notifications;
 using GarsaVik.NetworkServices;
-using GARSAVIK_SFSBase;
 using SimpleJSON;
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using GarsaVik;
-using Skillz;
 using GarsaVik.AssetBundleManagment.ResourceManagment;
-using GarsaVik.Navigation;
 
 /// <summary>
 /// Lobby scene that lists the available sports as buttons and opens league selection for the chosen

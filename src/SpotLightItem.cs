@@ -4,7 +4,6 @@ using GarsaVik.HTTPService;
 using GarsaVik.GamePlay;
 using System.Net.Sockets;
 using GarsaVik.Asset;
-using GarsaVikUnity3dPlugin;
 
 public class SpotLightItem : AssetParser {
 

@@ -4,8 +4,6 @@ using GarsaVik.GamePlay;
 using System.Net.Sockets;
 using UnityEngine;
 using System;
-using GarsaVik.Scene;
-using GarsaVikUnity3dPlugin;
 
 
 public class SpotLightPicksHandler : AbstractSpotLightPicks{

@@ -355,7 +355,7 @@ public class SylaTixtate
             
             // This view is created last but chosen as the default below, so creation order does
             // not decide the default.
-            this.WelcomScreen = new ViewID(99, "EVS_Welcome", this);
+            this.WelcomScreen = new ViewID(2, "EVS_Welcome", this);
 
             this.DefaultView = this.WelcomScreen;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GarsaVik.Asset;
-using GarsaVik.Base;
 using GarsaVik.GameDataFM;
 using GarsaVik.GamePlay;
 using UnityEngine;

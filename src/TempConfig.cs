@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using GarsaVik.DataCollection;
 
 
@@ -174,6 +173,19 @@ public class TempConfig : MonoBehaviour {
 	}
 
 	public void ChangeInstance() {
+		if (authURLInputField != null && authURLInputField.value.Length > 0) {
+			PlayerPrefs.SetString(ACTIVE_AUTH_INSTANCE, authURLInputField.value);
+			GarsaVik.HTTPService.HTTPManager.GARSAVIK_AUTH_SERVER_DEFAULT_URL = authURLInputField.value;
+		}
+		if (gameURLInputField != null && gameURLInputField.value.Length > 0) {
+			PlayerPrefs.SetString(ACTIVE_GAME_INSTANCE, gameURLInputField.value);
+			GarsaVik.HTTPService.HTTPManager.GARSAVIK_GAME_SERVER_DEFAULT_URL = gameURLInputField.value;
+		}
+		if (giftURLInputField != null && giftURLInputField.value.Length > 0) {
+			PlayerPrefs.SetString(ACTIVE_GIFT_INSTANCE, giftURLInputField.value);
+		}
+		PlayerPrefs.Save();
+		GarsaVik.HTTPService.HTTPManager.ChangeInstance();
 	}
 
 	public void AllowRepoChangeToggle(UIToggle toggle) {

@@ -1,3 +1,4 @@
+using GarsaVik;
 using UnityEngine;
 using GarsaVik.Notifications;
 using SimpleJSON;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using GarsaVik;
-using GarsaVik.Util;
 using GarsaVik.Payment;
 using GarsaVik.HTTPService;
 using GarsaVik.AccountsInfo;
@@ -26,7 +25,7 @@ public class TransactionHistory : GarsaVik.GarsaVikSceneManager
 	{
 		transactionHistoryPagination.PaginationAccessnextItems += new PaginationManager.AccessnextItems (OnScrillViewReachEnd);
 	}
-	public override UpdateViewStatus UpdateView (GarsaVik.ViewID view, object data)
+	public override UpdateViewStatus UpdateView (ViewID view, object data)
 	{
 		if(view == SylaTixtate.TransactionHistory.TransactionHistory)
 		{
@@ -34,13 +33,13 @@ public class TransactionHistory : GarsaVik.GarsaVikSceneManager
 			if(data == null)
 			{
 				ViewController.pInstance.LoadViewErrorHandler(LoadViewError.InvalidData,data);
-				return GarsaVik.UpdateViewStatus.Failed;
+				return UpdateViewStatus.Failed;
 			}
 			FillTransactionHistory(data as GarsaVik.AccountsInfo.TransactionHistoryResponse);
 			this.transactionHistoryPagination.draggablePanel.scrollWheelFactor = 0.25f;
-			return GarsaVik.UpdateViewStatus.Complete;
+			return UpdateViewStatus.Complete;
 		}
-		return GarsaVik.UpdateViewStatus.Failed;
+		return UpdateViewStatus.Failed;
 	}
 	public override void OnClickBackListener ()
 	{

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using GarsaVik.NetworkServices;
-using GarsaVik.Audio;
 
 /// <summary>
 /// Date-of-birth picker built from three lazily filled drop-downs; Value holds the "d/M/yyyy"

@@ -1,12 +1,11 @@
+using GarsaVik;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
 using GarsaVik.UserProfileInfo;
 using GarsaVik.NetworkServices;
-using GarsaVik.CustomPropertires;
 using GarsaVik.Payment;
-using GarsaVik.Auth.Requests;
 using GarsaVik.Asset;
 using GarsaVik.Auth.Respone;
 using GarsaVik.Notifications;
@@ -712,7 +711,7 @@ public class UserProfile : GarsaVik.GarsaVikSceneManager {
 
 	public void OnClickPickHistory()
 	{
-		if(UserProperty.CurUserPlayMode == PlayMode.Social)
+		if(UserProperty.CurUserPlayMode == UserPlayMode.SOC)
 		ViewController.pInstance.LoadView(SylaTixtate.GameHistory.SocialUserGame);
 	}
 	

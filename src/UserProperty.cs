@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
-using GarsaVik.InAppConfigService;
-using CasinoSlotRequest;
+using static CasinoSlotRequest;
 public static class UserProperty {
     private const string USER_ID = "UID";
     private const string USER_EMAIL ="UEMAIL";
@@ -216,14 +215,14 @@ public static class UserProperty {
 		}
 	}
 
-    public static void SetUserProperty(GarsaVik.Auth.UserInfo uinfo) {
+    public static void SetUserProperty(UserInfo uinfo) {
         if (uinfo != null) {
             UserId = uinfo.UserName;
             UDID_EXTERNAL = uinfo.ExternalUuid;
         }
     }
 
-    public static void SetChannelInfo(GarsaVik.Auth.ChannelInfo channelInfo) {
+    public static void SetChannelInfo(ChannelInfo channelInfo) {
         if (channelInfo != null) {
             if (!string.IsNullOrEmpty(channelInfo.Channel)) {
                 CurrentSportName = channelInfo.Channel;
@@ -277,7 +276,7 @@ public static class UserProperty {
         }
     }
 
-    public static void UpdateDataCollectionPrefs(GarsaVik.Auth.AuthSettingsInfo settingsinfo = null) {
+    public static void UpdateDataCollectionPrefs(AuthSettingsInfo settingsinfo = null) {
         if (settingsinfo != null) {
             IsClickTrackingEnabled = settingsinfo.ClickTrackingAllow;
             IsDataCollectionEnabled = settingsinfo.DataCollectionAllow;

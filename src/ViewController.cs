@@ -88,7 +88,7 @@ public class ViewController : MonoBehaviour,IViewControllerStatusHandler
     {
         get 
         {
-            return null;
+            return new LoadViewRequestHandler();
         }
     }
 

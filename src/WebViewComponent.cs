@@ -43,7 +43,7 @@ public class WebViewComponent : MonoBehaviour , IWebViewCallBack
 
 		// The previous timeout reference is overwritten, not stopped, if OnChange fires again
 		// before a load finishes.
-		mTimeoutProcess = this.StartCoroutine_Stop (TimeoutHandler ());
+		mTimeoutProcess = this.StartCoroutine_Stop<bool> (TimeoutHandler ());
 	}
 
 	public void InvokeWebView()

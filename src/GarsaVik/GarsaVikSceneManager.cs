@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 
-using SmartFoxClientAPI;
 using SFSAbstract;
 using GarsaVik.Notifications;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using GarsaVik;
 using SimpleJSON;
 using GarsaVik.NetworkServices.HTTPService;
 using GarsaVik.NetworkServices.HTTPService.Auth;

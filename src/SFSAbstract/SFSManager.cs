@@ -15,9 +15,8 @@ using Sfs2X.Entities;
 using Sfs2X.Entities.Variables;
 using GarsaVik.Plugin.Webview;
 using GarsaVik;
-using GarsaVik.Payment.InAppPurchase;
+using static GarsaVik.Payment.InAppPurchase;
 using GarsaVik.NetworkServices;
-using SylaTix;
 
 #endregion USER_NAMESPACES
 
@@ -85,7 +84,7 @@ namespace SFSAbstract
         #endregion USER_VARIABLES_PRIVATE
 
         #region USER_VARIABLES_PUBLIC
-        public ReceiptUpdateStatus ChipPurchaseReceiptStatus = ReceiptUpdateStatus.INIT;
+        public ReceiptUpdateStatus ChipPurchaseReceiptStatus = ReceiptUpdateStatus.None;
         #endregion USER_VARIABLES_PUBLIC
 
         #region USER_CONSTRUCTORS

@@ -1,7 +1,5 @@
 using System;
 using System.Net.Sockets;
-using PlatformSupport.Collections.ObjectModel;
-using PlatformSupport.Collections.Specialized;
 using Sfs2X.Core;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
@@ -142,7 +140,7 @@ namespace SFSAbstract
             }
             catch (Exception ex)
             {
-                JalvabexUtils.Log(ex.ToString(), GarsaVik.Constants.LOG_LEVEL.LOG_TYPE_ERROR);
+                JalvabexUtils.Log(ex.ToString(), Constants.LOG_LEVEL.LOG_TYPE_ERROR);
             }
 
         }
@@ -650,7 +648,7 @@ namespace SFSAbstract
 
                                 // If the network manager claims the lobby response, none of the
                                 // settings below are applied and no listener is notified.
-                                if (GarsaVik.NetworkServices.GarsaVikNetworkManager.SFSResponseHandler(succuss, type, out errorMsg, out status, JSONData: jData))
+                                if (GarsaVik.NetworkServices.GarsaVikNetworkManager.SFSResponseHandler(succuss, type, out errorMsg, out status, data: jData))
                                     return;
 
                                 // Each setting below is applied only when its key is present, so a
@@ -821,7 +819,7 @@ namespace SFSAbstract
                             // A failed login is first offered to the network manager, using the
                             // server message as its data. If it is not claimed, the error is
                             // mapped through the error code.
-                            if (GarsaVik.NetworkServices.GarsaVikNetworkManager.SFSResponseHandler(succuss, type, out errorMsg, out status, JSONData: message))
+                            if (GarsaVik.NetworkServices.GarsaVikNetworkManager.SFSResponseHandler(succuss, type, out errorMsg, out status, data: message))
                                 return;
                             GarsaVik.NetworkServices.GarsaVikNetworkManager.NetworkErrorHandler(ResponseStatus.LoginFailed, out errorMsg, code);
                         }
@@ -1088,7 +1086,7 @@ namespace SFSAbstract
             SFSManager.IsBusy = false;
             if (this.mListner != null)
             {
-                this.mListner.SFSResponse(succuss ? ResponseStatus.Success : ResponseStatus.Failed, type, "Null", null, errorMsg);
+                this.mListner.SFSResponse(succuss ? ResponseStatus.Success : ResponseStatus.Fail, type, "Null", null, errorMsg);
             }
             else
             {

@@ -7,8 +7,6 @@ using GarsaVik.GameData;
 using GarsaVik.Asset;
 using GarsaVik.Notifications;
 using GarsaVik.HTTPService;
-using GarsaVik.Debugger;
-using GarsaVik.XMPPService;
 
 namespace GarsaVik.AddChips
 {

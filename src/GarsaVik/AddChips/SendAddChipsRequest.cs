@@ -1,5 +1,4 @@
 using GarsaVik.HTTPService;
-using GarsaVik.Debugger;
 
 namespace GarsaVik.AddChips
 {

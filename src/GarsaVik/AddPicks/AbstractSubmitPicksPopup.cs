@@ -541,7 +541,7 @@ namespace GarsaVik.AddPicks
                                 && response.alertinfo.message.Actions[0].Command == "DENYBET")
                             {
                                 //Restart timer and let the extension pick timer stop the timer when it receives the denybet event.
-                                mGameScreenHeaderHandler.StopPickTimer(startTimer: true);
+                                mGameScreenHeaderHandler.StopPickTimer(true);
 
                             }
                             else

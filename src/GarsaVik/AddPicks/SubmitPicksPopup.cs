@@ -156,6 +156,8 @@ public class SubmitPicksPopup:AbstractSubmitPicksPopup {
 			OnClickClosePopup();
 		}
 
+		// The popup is filled through SetAsset; the older SetData has nothing to do.
+		public override void SetData(MonoBehaviour target, object obj1 = null, object obj2 = null, object obj3 = null) { }
 }
 
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using GarsaVik.Notifications;
 using GarsaVik.GamePlay;
-using GarsaVik.Bet;
 using GarsaVik.HTTPService;
 using GarsaVik.Funds;
 

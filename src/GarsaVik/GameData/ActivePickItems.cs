@@ -48,7 +48,7 @@ namespace GarsaVik.GameData
 			if (json != null) {
 
 				activePickItemDetails = new ActivePickItems ();
-				activePickItemDetails.PageInfo = GarsaVik.GameData.Paging.JSONToPaging (jsonData);
+				activePickItemDetails.PageInfo = Paging.JSONToPaging (jsonData);
 				activePickItemDetails.ActivePickItemList = ActivePickItem.JSONTOActivePickItems (jsonData);
 			}
 			

@@ -235,7 +235,7 @@ namespace GarsaVik.GameData
 
 				// Paging and page data are parsed from the whole response, not from the nested
 				// event.
-				gameEvent.PageInfo = GarsaVik.GameData.Paging.JSONToPaging (jsonData);
+				gameEvent.PageInfo = Paging.JSONToPaging (jsonData);
 
 				gameEvent.PageData = PageData.JsonToPageData (jsonData);
 

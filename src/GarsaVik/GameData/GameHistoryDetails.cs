@@ -104,7 +104,7 @@ namespace GarsaVik.GameData
 			
 			if (json != null) {
 				details = new GameHistoryDetails ();
-				details.PageInfo = GarsaVik.GameData.Paging.JSONToPaging (jsonData);
+				details.PageInfo = Paging.JSONToPaging (jsonData);
 				// AsInt gives 0 for a missing key, so absent counters become 0.
 				details.TP = json ["tp"].AsInt;
 				details.PP = json ["pp"].AsInt;

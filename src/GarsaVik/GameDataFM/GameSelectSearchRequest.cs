@@ -1,7 +1,6 @@
 using System;
 using GarsaVik.HTTPService;
 using GarsaVik.GameData;
-using PickitUtility;
 using SimpleJSON;
 
 namespace GarsaVik.GameDataFM

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GarsaVik.Utils;
 using GarsaVik.GameData;
 using GarsaVik.Notifications;
 using UnityEngine;

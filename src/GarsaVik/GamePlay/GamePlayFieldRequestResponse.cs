@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using SimpleJSON;
 using GarsaVik;
 
-using UnityEngine.UI;
 using UnityEngine;
 
 namespace GarsaVik.GamePlay

@@ -1,15 +1,10 @@
 using System.Collections.Generic;
 using System;
-using SimpleSocket;
 using GarsaVik.HTTPService;
 using GarsaVik.GameData;
-using PickitUtility;
-using HmacEncryption;
 using SimpleJSON;
-using Starksoft.Net.Proxy;
 using System.Security.Cryptography;
 using System.Net.Security;
-using UnityFM;
 using UnityEngine;
 
 namespace GarsaVik.GamePlay

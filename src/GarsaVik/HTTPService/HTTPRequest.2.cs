@@ -148,7 +148,9 @@ namespace GarsaVik.HTTPService{
 	public enum HTTPRequestState{
 			Pending =10,
 			ToProcess=50,
+			Sended=100,
 			Processing =200,
+			Sended_With_Success=250,
 			Processed=300,
 			Failed=400
 	}

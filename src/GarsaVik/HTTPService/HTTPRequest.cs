@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using GarsaVik.Auth.Request;
 using GarsaVik.HTTPService;
-using GarsaVik.HTTPService.Method;
 using GarsaVik.GamePlay;
 
 namespace GarsaVik.HTTPService

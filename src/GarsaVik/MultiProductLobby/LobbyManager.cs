@@ -3,7 +3,6 @@ using GarsaVik.HTTPService;
 using GarsaVik.Notifications;
 using GarsaVik.NetworkServices;
 using GarsaVik.Payment;
-using GarsaVik.Sprites;
 using SFSAbstract;
 using System.Collections;
 using System;
@@ -322,7 +321,7 @@ public class LobbyManager : GarsaVikSceneManager
                     JSONNode errNode = JSONNode.Parse("{}");
                     errNode.Add("err", ex.Message);
                     errNode.Add("scene", SceneManager.GetActiveScene().name);
-                    Logger.Error(errNode);
+                    global::Logger.Error(errNode);
                 }
 
             }
@@ -378,7 +377,7 @@ public class LobbyManager : GarsaVikSceneManager
         apiData.requestMethod = HTTPRequestMethod.GET_REGISTERED_EMAIL_ID;
         apiData.responseCB = RegisteredUserLisener;
         HTTPManager.Instance.GetRequest(apiData, 50, true);
-        PickitUtils.Log();
+        PickitUtils.Log(apiData.requestMethod.ToString());
     }
 
     static void RegisteredUserLisener(HTTPResponse response)

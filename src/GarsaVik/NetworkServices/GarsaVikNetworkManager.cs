@@ -217,7 +217,7 @@ namespace GarsaVik.NetworkServices {
             // A failed reply, login or connection turns into a retry prompt. On the splash screen
             // no prompt is shown, but the state is still set to FAILED.
             if (!succuss) {
-                if ((int)type == (int)SFSAbstract.SFSResponseType.Response
+                if ((int)type == (int)SFSAbstract.SFSResponseType.ExtensionResponse
                     || type == SFSAbstract.SFSResponseType.Login
                     || type == SFSAbstract.SFSResponseType.ConnectionFaileure
                     || type == SFSAbstract.SFSResponseType.ConnectionLost)
@@ -405,7 +405,7 @@ namespace GarsaVik.NetworkServices {
             // hide this dialog.
             NetworkState = NetworkState.GET_SFS_LOBBY;
 
-            HTTPRequest request = CommonAuthRequest.CreateSFSGetLobbyRequest(GetLobbyListner);
+            var request = HTTPService.HttpRefactoring.CommonAuthRequest.CreateSFSGetLobbyRequest(GetLobbyListner);
             if (request != null) {
                 request.SendReq();
             }

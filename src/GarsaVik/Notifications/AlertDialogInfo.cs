@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MobileLobby;
 using System.Linq;
 using UnityEngine;
 
@@ -258,7 +257,7 @@ namespace GarsaVik.Notifications
 
         /* Returns a AlertDialogInfo from the http response back from server
          */
-        public static AlertDialogInfo GetAlertDialogInfo(HTTPResponse response, AlertResponseDelegate alertResponseCB)
+        public static AlertDialogInfo GetAlertDialogInfo(HTTPResponse response, AlertResponseDelegate alertResponseCB = null)
         {
             AlertDialogInfo aInfo = null;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SylaTixtate;
+using static SylaTixtate;
 using GarsaVik.AssetBundleManagment.ResourceManagment;
 using SimpleJSON;
 using UnityEngine;

@@ -112,9 +112,9 @@ namespace GarsaVik.Notifications
                     notification.Code = jsonObj["code"] != null ? jsonObj["code"].Value : null;
                     notification.Key = jsonObj["key"] != null ? jsonObj["key"].Value : null;
                     notification.Sound = jsonObj["snd"] != null ? jsonObj["snd"].Value : null;
-					// A missing "typ" falls back to NotificationType.Type1; any integer present is
+					// A missing "typ" falls back to NotificationType.NORMAL; any integer present is
 					// cast as-is, so an undefined value passes through without error.
-					notification.NotifiType = jsonObj["typ"] != null ? (NotificationType)jsonObj["typ"].AsInt : NotificationType.Type1;	
+					notification.NotifiType = jsonObj["typ"] != null ? (NotificationType)jsonObj["typ"].AsInt : NotificationType.NORMAL;	
                     // ShowImmediate stays null when "imd" is absent, letting callers tell "not
                     // sent" apart from an explicit false.
                     if (jsonObj["imd"] != null)
@@ -1088,9 +1088,9 @@ namespace GarsaVik.Notifications
                     act.Type = jsonNode["typ"] != null ? jsonNode["typ"].Value : string.Empty;
                     act.Command = jsonNode["cmd"] != null ? jsonNode["cmd"].Value : string.Empty;
                     act.btnUrl = jsonNode["burl"] != null ? jsonNode["burl"].Value : null;
-                    // A missing "bid" maps to NotificationButtonType.NONE; any integer present is
+                    // A missing "bid" maps to NotificationButtonType.None; any integer present is
                     // cast unchecked.
-                    act.btnID = jsonNode["bid"] != null ? (NotificationButtonType)jsonNode["bid"].AsInt : NotificationButtonType.NONE;
+                    act.btnID = jsonNode["bid"] != null ? (NotificationButtonType)jsonNode["bid"].AsInt : NotificationButtonType.None;
                     // Content keeps the raw JSONNode so the handler can interpret it per command.
                     act.Content = jsonNode["acont"] != null ? jsonNode["acont"] : null;
                     return act;

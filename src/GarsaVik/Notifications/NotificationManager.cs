@@ -6,7 +6,6 @@ using GarsaVik.NetworkServices.HTTPService.Auth;
 using SimpleJSON;
 using GarsaVik.NetworkServices;
 using GarsaVik.NetworkServices.HTTPService;
-using GarsaVik.Loader;
 using GarsaVik.Notifications;
 
 namespace GarsaVik.Notifications
@@ -219,7 +218,7 @@ namespace GarsaVik.Notifications
 						if (AuthService.IsSessionActive && (GarsaVikNetworkManager.NetworkState == NetworkState.READY || GarsaVikNetworkManager.NetworkState == NetworkState.PROCESSING)) {
 								// Broadcasts skip the free-view and free-manager check because
 								// they show no UI; normal notifications need both.
-								if ((ViewController.pInstance.Status == ViewControllerStatus.FREE && State == NotificationState.FREE)
+								if ((ViewController.pInstance.Status == ViewControllerStatus.Free && State == NotificationState.FREE)
 										|| notification.NotifiType == NotificationType.BROADCAST) {
 										if (ViewController.pInstance.ActiveView.Scene.SceneName != "Common_SplashScreen" 
 												&& ViewController.pInstance.ActiveView.Scene.SceneName != "Common_Login"){
@@ -688,7 +687,7 @@ namespace GarsaVik.Notifications
 				{
 						PickitUtils.Log ("[NotificationManager]View Controller Status : " + status);
 						switch (status) {
-						case ViewControllerStatus.FREE:
+						case ViewControllerStatus.Free:
 								CanProcessNotifications (activeView);
 								break;
 						}

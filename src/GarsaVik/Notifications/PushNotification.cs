@@ -257,7 +257,7 @@ namespace GarsaVik.Notifications
         /// <summary>
         /// The response to the token update is not acted on.
         /// </summary>
-        private void GetUpdatePNTokenListener(GarsaVik.NetworkServices.HTTPService.HTTPResponse response)
+        private void GetUpdatePNTokenListener(HTTPResponse response)
         {
         }
 

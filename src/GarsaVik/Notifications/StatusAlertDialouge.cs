@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GarsaVik.Notifications;
 using GarsaVik.Asset;
-using GarsaVikSceneManager;
+using static GarsaVik.GarsaVikSceneManager;
 
 namespace GarsaVik.Notifications
 {

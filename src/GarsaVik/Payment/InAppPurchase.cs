@@ -1944,7 +1944,7 @@ namespace GarsaVik.Payment
                                     Simulatorreport.Add("time", System.DateTime.Now.ToString());
                                     Simulatorreport.Add("res", "Fail");
                                     Simulatorreport.Add("err", message1);
-                                    Logger.Error(Simulatorreport.ToString());
+                                    global::Logger.Error(Simulatorreport.ToString());
                                 }
                                 return true;
 

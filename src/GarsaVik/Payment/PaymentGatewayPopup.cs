@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 
 using GarsaVik.Asset;
-using GarsaVik.CommandSet;
-using GarsaVik.Managers;
 using SimpleJSON;
 using UnityEngine;
 

@@ -4,16 +4,9 @@ using SimpleJSON;
 using System.Reflection;
 
 using System;
-using GarsaVik.CommandSet;
-using GarsaVik.Load;
-using GarsaVik.Models;
-using GarsaVik.Sound;
-using GarsaVik.Cryptography;
 
 using GarsaVik.Payment;
 
-using SmartFoxClientAPI.Data;
-using GarsaVik.Managers;
 
 namespace GarsaVik.Payment
 {

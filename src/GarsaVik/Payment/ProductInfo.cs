@@ -1,7 +1,6 @@
 using System;
 
 using SimpleJSON;
-using GarsaVik.Managers;
 
 namespace GarsaVik.Payment
 {

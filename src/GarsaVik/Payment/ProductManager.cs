@@ -3,7 +3,6 @@ using SimpleJSON;
 using System.Reflection;
 
 using UnityEngine;
-using GarsaVik.CommandSet;
 
 namespace GarsaVik.Payment
 {

@@ -2,15 +2,8 @@ using System.Xml.Serialization;
 using SimpleJSON;
 
 using System;
-using GarsaVik.CommandSet;
-using GarsaVik.Load;
-using GarsaVik.Models;
-using GarsaVik.Sound;
-using GarsaVik.Cryptography;
 
 
-using SmartFoxClientAPI.Data;
-using GarsaVik.Managers;
 
 namespace GarsaVik.Payment
 {

@@ -4,7 +4,6 @@ using GarsaVik.Notifications;
 using GarsaVik.Auth.Request;
 
 using SimpleJSON;
-using LitJson;
 
 namespace GarsaVik.Payment
 {

@@ -8,7 +8,6 @@ using GarsaVik.NetworkServices.HTTPService;
 using GarsaVik.NetworkServices.HTTPService.Auth;
 using GarsaVik.AssetBundleManagment.ResourceManagment;
 using GarsaVik.SettingsMenuLinks;
-using SmartFoxClientAPI;
 using GarsaVik.Asset;
 
 
@@ -245,7 +244,7 @@ public class Settings : GarsaVikSceneManager, IAbstractUISettingMenu
 					if(settingmenuLinks != null)
 					{
 						if (settingmenuLinks.RecommendJalvabex!=null)
-							DoYouLikePikit.reJalvabexUrl = settingmenuLinks.RecommendJalvabex;
+							DoYouLikePikit.rePickitUrl = settingmenuLinks.RecommendJalvabex;
 						if (settingmenuLinks.LikeOnFb!=null)
 							DoYouLikePikit.fbLikeID = settingmenuLinks.LikeOnFb;
 						if (settingmenuLinks.WriteReview!=null)
@@ -643,7 +642,7 @@ public class Settings : GarsaVikSceneManager, IAbstractUISettingMenu
 		
 			// The URL stays empty unless the user is in SOCIAL play mode.
 			string howtoPlayURL = string.Empty;
-			if( UserProperty.CurUserPlayMode  == UserPlayMode.SOCIAL )
+			if( UserProperty.CurUserPlayMode  == UserPlayMode.SOC )
 			{
 				howtoPlayURL = Constants.FILE_MOVIE_HOW_TO_PLAY_SOC;
 			}

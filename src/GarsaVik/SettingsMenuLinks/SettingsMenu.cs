@@ -1,10 +1,8 @@
 /// <summary>
 /// this class handles Settings menu view
 /// </summary>
+using GarsaVik;
 using UnityEngine;
-using SmartFox2X.Util;
-using SmartFox2X.Entities.Data;
-using SmartFox2X.Entities;
 using SimpleJSON;
 using GarsaVik.Notifications;
 using GarsaVik.HTTPService;
@@ -30,7 +28,7 @@ namespace GarsaVik.SettingsMenuLinks
 		
 		}
 
-		public string RecommendPickit{
+		public string RecommendJalvabex{
 			get{
 				return recommendPicit;
 			}

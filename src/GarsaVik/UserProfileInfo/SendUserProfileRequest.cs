@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SFSR = SFSAbstract.SFSManager.RequestHandler;
 using GarsaVik.HTTPService;
 using SimpleJSON;
 
@@ -396,7 +395,7 @@ namespace GarsaVik.UserProfileInfo
 				partnerwallet = value;  
 			} 
 		}
-		public  string JalvabexChipsBalance
+		public  string PickitChipsBalance
 		{
 			get {
 				return pcb;  
@@ -569,7 +568,7 @@ namespace GarsaVik.UserProfileInfo
 					}
 					if(obj["pcb"] != null)
 					{
-						getUPR.JalvabexChipsBalance =  obj["pcb"].Value;
+						getUPR.PickitChipsBalance =  obj["pcb"].Value;
 					}
 					if(obj["cb"] != null)
 					{

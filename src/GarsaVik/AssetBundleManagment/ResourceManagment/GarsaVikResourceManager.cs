@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security;
 using GarsaVik.NetworkServices.HTTPService;
-using TranslateLib;
 using UnityEngine;
 namespace GarsaVik.AssetBundleManagment.ResourceManagment
 {	
@@ -420,7 +419,7 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 			}
 		}
 		
-		IEnumerator LoadNewScene(SceneID scene)
+		public IEnumerator ProcessLoadLevelSceneAsync(SceneID scene)
 		{
 			PickitUtils.Log("[ResourceManager] Loading : " + scene.SceneName, Color.cyan);
 			ResourceManaegrStatus.Show();
@@ -577,7 +576,7 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 		
 		public override string SERVER_URL
 		{
-			get { return GarsaVik.AssetBundleManagment.ResourceManagment.ApplicationProperty.AuthServerUrl; }
+			get { return ApplicationProperty.AuthServerUrl; }
 		}
 		
 		/// <summary>
@@ -645,7 +644,7 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 			getVariantsRequestInstance.Initialize(GarsaVik.NetworkServices.HTTPService.RequestType.POST, HttpRequestPriority.AUTH);
 			getVariantsRequestInstance.mRequestPath = "clientVariantList/get";
 			getVariantsRequestInstance.AddData(GarsaVik.NetworkServices.HTTPService.HTTPRequestData.AppIdentity, GarsaVik.NetworkServices.HTTPService.HTTPRequestData.AppVersion);
-			getVariantsRequestInstance.AddData(HTTPParamKey.ClientIdentity, HTTPParamKey.garsaVikTocken);
+			getVariantsRequestInstance.AddData(HTTPParamKey.ClientIdentity, HTTPParamKey.GarsaVikTocken);
 			return getVariantsRequestInstance;
 		}
 

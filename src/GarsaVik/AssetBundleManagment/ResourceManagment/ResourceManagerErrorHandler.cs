@@ -27,9 +27,9 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 
 		public void AbortProcess(ManifestItem manifest, AssetProcessErrorType errorType, string errorMsg = "")
 		{
-			// Core and game bundles are required, so their failure offers retry or exit and
+			// Prefetch and game bundles are required, so their failure offers retry or exit and
 			// deinitialises the resource manager; other types only alert and drop their manifest.
-			if(manifest.ResourceType == ResourceType.CoreBundles || manifest.ResourceType == ResourceType.GameBundles)
+			if(manifest.ResourceType == ResourceType.PreFetchBundles || manifest.ResourceType == ResourceType.GameBundles)
 			{
 				JalvabexUtils.Log("Download Failed Stoping Process Unable To Load Item : " + manifest.BundleData.FullName + 
 				                  "Error : " + errorMsg,40);

@@ -7,7 +7,6 @@ namespace GarsaVik.Auth.Request
 	using GarsaVik.Auth.Request;
 	using GarsaVik.HTTPService;
 	using GarsaVik.Notifications;
-	using GarsaVik.SFSAbstract;
 	using GarsaVik.Payment;
 	using SimpleJSON;
 
@@ -366,7 +365,7 @@ namespace GarsaVik.Auth.Request
 				request.requestType = HTTPRequestType.POST;
 				request.responseCB = responseCB;
 
-				SFSManager.RequestHandler.Logout();
+				SFSAbstract.SFSManager.RequestHandler.Logout();
 				
 				HTTPManager.Instance.PostRequest (request, 50, true);
 				state = true;

@@ -1,7 +1,6 @@
 using GarsaVik.Lobby;
 using UnityEngine;
 using GarsaVik.Casino.Header;
-using GarsaVik.SplashScreen;
 
 namespace GarsaVik.Casino.Lobby
 {

@@ -8,7 +8,6 @@ namespace GarsaVik.DataCollection.Internal
     using System.IO;
     using SimpleJSON;
     using UnityEngine;
-    using GarsaVik.Config;
     using GarsaVik.Core;
 
     public class DataCollecionFileHandler : MonoBehaviour

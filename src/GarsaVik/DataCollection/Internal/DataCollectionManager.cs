@@ -2,11 +2,9 @@ namespace GarsaVik.DataCollection.Internal
 {
     using System.Collections.Generic;
     using UnityEngine;
-    using GarsaVik.Config;
     using System;
     using SimpleJSON;
     using GarsaVik.Core;
-    using GarsaVik.Core.Service;
     public class DataCollectionManager : MonoBehaviour
     {
         #region Constants

@@ -41,11 +41,12 @@ namespace GarsaVik.NetworkServices.HTTPService
 
 	public enum HTTPParamKey
 	{
-		garsaVikTocken,
+		GarsaVikTocken,
 		AuthTocken,
 		NetworkType,
 		ClientIdentity,
 		Skin,
+		NONE, SessionTocken, SID, SessionID, Language,
 	}
 
 	public enum HTTPMethodType

@@ -452,7 +452,7 @@ namespace GarsaVik.NetworkServices.HTTPService
             // ends at once.
             if (mRequestGO != null)
             {
-                Coroutine_State<HTTPRequestState> request = mRequestGO.StartCoroutine_State(HTTPManager.Instance.ProcessParellelRequest(this));
+                Coroutine_State<HTTPRequestState> request = mRequestGO.StartCoroutine_State<HTTPRequestState>(HTTPManager.Instance.ProcessParellelRequest(this));
                 while (true)
                 {
                     switch (mRequestData.RequestState)

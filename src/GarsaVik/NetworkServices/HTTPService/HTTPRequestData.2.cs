@@ -99,7 +99,7 @@ namespace GarsaVik.NetworkServices.HTTPService
 			HttpRequestParameter paramData = new HttpRequestParameter ();
 			switch (key) 
 			{
-			case HTTPParamKey.garsaVikTocken:
+			case HTTPParamKey.GarsaVikTocken:
 				paramData.Key = "garsaVikToken";
 				paramData.Value = AuthService.garsaVikTocken;
 				break;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using GarsaVik.Asset;
-using GarsaVik.Notifications.Notification;
+using static GarsaVik.Notifications.Notification;
 
 namespace GarsaVik.Tournament.LeaderBoard {
 		public class LeaderBoardItemHandler : AssetParser {

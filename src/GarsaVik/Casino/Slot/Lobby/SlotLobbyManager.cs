@@ -5,10 +5,7 @@ using GarsaVik.Asset;
 using GarsaVik.Lobby;
 using GarsaVik.NetworkServices;
 using GarsaVik.Notifications;
-using GarsaVik.ViewControllerModule;
-using ViewID = GarsaVik.ViewControllerModule.ViewID;
 using UnityEngine;
-using GarsaVik.Bonus;
 using GarsaVik.BonusRewardService;
 
 namespace GarsaVik.Casino.Slot.Lobby {

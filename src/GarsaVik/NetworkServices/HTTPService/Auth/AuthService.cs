@@ -1,9 +1,9 @@
 namespace GarsaVik.NetworkServices.HTTPService.Auth
 {
+    using HttpRefactoring = global::HttpRefactoring;
     using System;
     using GarsaVik.Asset;
     using GarsaVik.Notifications;
-    using GarsaVik.NetworkServices.HTTPService.Concurrent;
     using GarsaVik.NetworkServices.HTTPService.Auth.Validation;
     using GarsaVik.Payment;
 
@@ -597,7 +597,7 @@ namespace GarsaVik.NetworkServices.HTTPService.Auth
             UserProperty.ClearUserInfo();
         }
 
-        private void SetSessionInfo(GarsaVik.NetworkServices.HTTPService.Auth.SessionInfo sessionInfo)
+        private void SetSessionInfo(SessionInfo sessionInfo)
         {
             if (sessionInfo != null)
             {

@@ -1,7 +1,6 @@
 namespace GarsaVik.NetworkServices.HTTPService.Auth
 {
-    using Notifications;
-    using GarsaVik.NetworkServices.HTTPService.HttpRefactoring;
+    using global::HttpRefactoring;
     using SimpleJSON;
     using UnityEngine;
 

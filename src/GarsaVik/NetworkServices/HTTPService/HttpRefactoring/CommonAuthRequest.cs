@@ -3,6 +3,7 @@ namespace GarsaVik.NetworkServices.HTTPService.HttpRefactoring
     using u32 = System.UInt32;
     using u16 = System.UInt16;
     using GarsaVik.NetworkServices.HTTPService.Auth;
+    using global::HttpRefactoring;
     using SimpleJSON;
     using UnityEngine;
 

@@ -1,6 +1,7 @@
 using SimpleJSON;
 using UnityEngine;
 using GarsaVik.NetworkServices.HTTPService.Auth;
+using HttpRefactoring;
 
 
 namespace GarsaVik.NetworkServices.HTTPService.Auth.Validation

@@ -1,0 +1,36 @@
+// The scene table: what the game's scenes (not written here) hold at their root, scene name ->
+// the scene's root component types. The host hands it to the player.
+using System;
+using System.Collections.Generic;
+
+public static class Scenes
+{
+	public static readonly Dictionary<string, Type[]> Table = new Dictionary<string, Type[]>
+	{
+		{ SylaTixtate.SCENE_SPLASH, new[] { typeof(SplashSceneManager) } },
+		{ SylaTixtate.SCENE_LOGIN_LANDING_SCREEN, new[] { typeof(LoginSceneManager) } },
+		{ SylaTixtate.SCENE_GAME_LOBBY, new[] { typeof(LobbyManager) } },
+		{ SylaTixtate.SCENE_LAUNCHER, new[] { typeof(MultiProductLobbyManager) } },
+		{ SylaTixtate.SCENE_BUY_CHIPS, new[] { typeof(GarsaVik.Payment.Buychips) } },
+		{ SylaTixtate.SCENE_ACCOUNT_FUNDS, new[] { typeof(AccountFunds) } },
+		{ SylaTixtate.SCENE_WITHDRAW_FUNDS, new[] { typeof(WithdrawFunds) } },
+		{ SylaTixtate.SCENE_TRANSACTION_HISTORY, new[] { typeof(TransactionHistory) } },
+		{ SylaTixtate.SCENE_USER_PROFILE, new[] { typeof(Profile) } },
+		{ SylaTixtate.SCENE_SETTINGS, new[] { typeof(Settings) } },
+		{ SylaTixtate.SCENE_ADD_FUNDS, new[] { typeof(AddFunds) } },
+		{ SylaTixtate.SCENE_SLOT_MACHINE_3X5, new[] { typeof(SlotGamePlayScene) } },
+		{ SylaTixtate.SCENE_SLOT_MACHINE_3X1, new[] { typeof(SlotGamePlayScene) } },
+		{ SylaTixtate.SCENE_SLOT_MACHINE_3X3, new[] { typeof(SlotGamePlayScene) } },
+		{ SylaTixtate.SCEME_SLOT_LOBBY, new[] { typeof(CasinoLobby) } },
+		{ SylaTixtate.SCENE_WEB_CASINO, new[] { typeof(WebCasinoGame) } },
+		{ SylaTixtate.SCENE_GAME_SELECT, new[] { typeof(GameSelect) } },
+		{ SylaTixtate.SCENE_ACTIVE_GAMES, new[] { typeof(ActiveGames) } },
+		{ SylaTixtate.SCENE_COMMON_SPORTS_LOBBY, new[] { typeof(SportsLobbySceneManager) } },
+		{ SylaTixtate.SCENE_COMMON_LEAGUE_SELECT, new[] { typeof(LeagueSelectSceneManger) } },
+		{ SylaTixtate.SCENE_FOOTBALL_GAMEPLAY, new[] { typeof(FootballGamePlay) } },
+		{ SylaTixtate.SCENE_SOCCER_GAMEPLAY, new[] { typeof(SoccerGamePlay) } },
+		{ SylaTixtate.SCENE_COMMON_PAST_TOURNAMENTS, new[] { typeof(PastTournamentSceneManger) } },
+		{ SylaTixtate.SCENE_GAME_HISTORY, new[] { typeof(GameHistorySceneManager) } },
+		{ TempConfig.SceneName, new[] { typeof(TempConfig) } },
+	};
+}

@@ -1,0 +1,84 @@
+// Stand-in for Unity's UnityEngine.Resources and TextAsset (not the engine): text files from the output's Resources folder, blank placeholder prefabs.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		readonly byte[] data;
+
+		internal TextAsset(byte[] data) { this.data = data; }
+
+		public byte[] bytes { get { return (byte[])data.Clone(); } }
+		public string text
+		{
+			get
+			{
+				string s = Encoding.UTF8.GetString(data);
+				return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
+			}
+		}
+		public override string ToString() { return text; }
+	}
+
+	public static class Resources
+	{
+		static readonly string[] textExtensions = { ".json", ".txt", ".xml", ".bytes" };
+		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+		internal static void Reset() { loaded.Clear(); }
+
+		static TextAsset LoadText(string path)
+		{
+			string baseName = Path.Combine(AppContext.BaseDirectory, "Resources", path.Replace('\\', '/'));
+			foreach (string ext in textExtensions)
+			{
+				string file = baseName + ext;
+				if (File.Exists(file))
+				{
+					TextAsset t = new TextAsset(File.ReadAllBytes(file));
+					t.name = Path.GetFileName(path);
+					return t;
+				}
+			}
+			return null;
+		}
+
+		static GameObject LoadPrefab(string path)
+		{
+			Object o;
+			if (loaded.TryGetValue(path, out o) && o is GameObject && o) return (GameObject)o;
+			string n = path;
+			int slash = n.LastIndexOf('/');
+			if (slash >= 0) n = n.Substring(slash + 1);
+			GameObject g = new GameObject(n, false);
+			g.asset = true;
+			g.placeholder = true;
+			loaded[path] = g;
+			return g;
+		}
+
+		// A text file when one is there, else a blank prefab: the only kinds of asset that exist here.
+		public static Object Load(string path)
+		{
+			if (string.IsNullOrEmpty(path)) return null;
+			TextAsset t = LoadText(path);
+			if (t != null) return t;
+			return LoadPrefab(path);
+		}
+
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (string.IsNullOrEmpty(path) || systemTypeInstance == null) return null;
+			if (systemTypeInstance == typeof(TextAsset)) return LoadText(path);
+			if (systemTypeInstance == typeof(GameObject)) return LoadPrefab(path);
+			if (systemTypeInstance == typeof(Object)) return Load(path);
+			return null;
+		}
+
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+	}
+}

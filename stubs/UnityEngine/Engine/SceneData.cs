@@ -1,0 +1,157 @@
+// Stand-in for Unity's serialized scene data (not the engine): fills a component's null serialized fields as a scene would, and copies them on Instantiate.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	internal static class SceneData
+	{
+		internal const int MaxDepth = 3;
+
+		internal static List<FieldInfo> SerializedFields(Type type)
+		{
+			List<FieldInfo> list = new List<FieldInfo>();
+			for (Type t = type; t != null && t != typeof(object) && t != typeof(Object) && t != typeof(Component)
+				&& t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsInitOnly || f.IsLiteral || f.Name.IndexOf('<') >= 0) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
+					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+					list.Add(f);
+				}
+			}
+			return list;
+		}
+
+		static bool IsSerializableClass(Type t)
+		{
+			return t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
+				&& t != typeof(string) && !t.IsArray && !t.IsGenericTypeDefinition
+				&& t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+		}
+
+		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
+
+		// Fills the null serialized fields of a component (or a [Serializable] object) held by owner.
+		// depth is the level of owner below the scene root (0 = root); GameObjects are made only below MaxDepth.
+		internal static void FillFields(object target, int depth, GameObject owner)
+		{
+			FillFields(target, depth, owner, 0);
+		}
+
+		static void FillFields(object target, int depth, GameObject owner, int nesting)
+		{
+			foreach (FieldInfo f in SerializedFields(target.GetType()))
+			{
+				if (f.GetValue(target) != null) continue;
+				object v = ValueFor(f.FieldType, f.Name, depth, owner, nesting);
+				if (v != null) f.SetValue(target, v);
+			}
+		}
+
+		static object ValueFor(Type t, string fieldName, int depth, GameObject owner, int nesting)
+		{
+			if (t == typeof(string)) return "";
+			if (t.IsArray && t.GetArrayRank() == 1) return Array.CreateInstance(t.GetElementType(), 0);
+			if (IsList(t)) return Activator.CreateInstance(t);
+			if (owner != null && depth < MaxDepth)
+			{
+				if (t == typeof(GameObject)) return Placeholder(fieldName, owner, depth);
+				if (t == typeof(Transform)) return Placeholder(fieldName, owner, depth).transform;
+				if (typeof(Component).IsAssignableFrom(t) && GameObject.CanAdd(t))
+				{
+					GameObject g = Placeholder(fieldName, owner, depth);
+					return g.GetComponent(t);
+				}
+			}
+			if (nesting < MaxDepth && IsSerializableClass(t))
+			{
+				object o = Activator.CreateInstance(t, true);
+				FillFields(o, depth, owner, nesting + 1);
+				return o;
+			}
+			return null;
+		}
+
+		// A blank child GameObject standing for an object that the scene or prefab would hold.
+		static GameObject Placeholder(string fieldName, GameObject owner, int depth)
+		{
+			string n = fieldName.TrimStart('_');
+			GameObject g = new GameObject(n, true);
+			g.placeholder = true;
+			g.depth = depth + 1;
+			g.transform.parentT = owner.transform;
+			owner.transform.children.Add(g.transform);
+			return g;
+		}
+
+		// ---- Instantiate: copy serialized fields, mapping references inside the copied tree ----
+		internal static void CopySerialized(object from, object to, Dictionary<Object, Object> map)
+		{
+			foreach (FieldInfo f in SerializedFields(from.GetType()))
+			{
+				object v = f.GetValue(from);
+				bool ok;
+				object copy = Copy(v, f.FieldType, map, 0, out ok);
+				if (ok) f.SetValue(to, copy);
+			}
+		}
+
+		static object Copy(object v, Type declared, Dictionary<Object, Object> map, int nesting, out bool ok)
+		{
+			ok = true;
+			if (v == null) return null;
+			Type t = v.GetType();
+			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal)) return v;
+			if (v is Object)
+			{
+				Object mapped;
+				return map.TryGetValue((Object)v, out mapped) ? mapped : v;
+			}
+			if (t.IsValueType) return v;
+			if (nesting > 8) { ok = false; return null; }
+			if (t.IsArray && t.GetArrayRank() == 1)
+			{
+				Array a = (Array)v;
+				Array c = Array.CreateInstance(t.GetElementType(), a.Length);
+				for (int i = 0; i < a.Length; i++)
+				{
+					bool eok;
+					object e = Copy(a.GetValue(i), t.GetElementType(), map, nesting + 1, out eok);
+					c.SetValue(eok ? e : a.GetValue(i), i);
+				}
+				return c;
+			}
+			if (IsList(t))
+			{
+				IList src = (IList)v;
+				IList c = (IList)Activator.CreateInstance(t);
+				Type et = t.GetGenericArguments()[0];
+				foreach (object x in src)
+				{
+					bool eok;
+					object e = Copy(x, et, map, nesting + 1, out eok);
+					c.Add(eok ? e : x);
+				}
+				return c;
+			}
+			if (IsSerializableClass(t))
+			{
+				object c = Activator.CreateInstance(t, true);
+				foreach (FieldInfo f in SerializedFields(t))
+				{
+					bool fok;
+					object x = Copy(f.GetValue(v), f.FieldType, map, nesting + 1, out fok);
+					if (fok) f.SetValue(c, x);
+				}
+				return c;
+			}
+			ok = false;
+			return null;
+		}
+	}
+}
