@@ -1,5 +1,5 @@
 // The scene table: what the game's scenes (not written here) hold at their root, scene name ->
-// the scene's root component types. The host hands it to the player.
+// the scene's root component types, and what their prefabs hold. The host hands them to the player.
 using System;
 using System.Collections.Generic;
 
@@ -32,5 +32,12 @@ public static class Scenes
 		{ SylaTixtate.SCENE_COMMON_PAST_TOURNAMENTS, new[] { typeof(PastTournamentSceneManger) } },
 		{ SylaTixtate.SCENE_GAME_HISTORY, new[] { typeof(GameHistorySceneManager) } },
 		{ TempConfig.SceneName, new[] { typeof(TempConfig) } },
+	};
+
+	/// <summary>The components of the prefabs that the scenes' fields reference ("Type.field").</summary>
+	public static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
+	{
+		{ "CasinoLobby.slotGameItem", new[] { typeof(SlotGameItem) } },
+		{ "CasinoLobby._FeatureGameItem", new[] { typeof(SlotGameItem) } },
 	};
 }

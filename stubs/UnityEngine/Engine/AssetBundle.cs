@@ -1,5 +1,7 @@
-// Stand-in for Unity's asset bundle types (not the engine): AsyncOperation, AssetBundle, AssetBundleRequest, AssetBundleManifest, Caching. No bundle can be had here.
+// Stand-in for Unity's asset bundle types (not the engine): AsyncOperation, AssetBundle, AssetBundleRequest, AssetBundleManifest, Caching.
+// No real bundle can be had here: a bundle that WWW downloads is a JSON text whose "assetbundlemanifest" key lists the bundle names of its index.
 using System;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -18,15 +20,35 @@ namespace UnityEngine
 		public Object[] allAssets { get { return loadedAssets; } }
 	}
 
-	// A bundle with no assets (WWW never hands one out, since bundles cannot be downloaded here).
 	public class AssetBundle : Object
 	{
-		internal AssetBundle() { }
+		readonly string[] manifestBundles;
 
-		public Object LoadAsset(string name) { return null; }
+		internal AssetBundle(string[] manifestBundles) { this.manifestBundles = manifestBundles; }
+
+		// The bundle in a downloaded JSON text, or null when the text is no such bundle.
+		internal static AssetBundle FromText(string text)
+		{
+			try
+			{
+				using (JsonDocument doc = JsonDocument.Parse(text))
+				{
+					JsonElement list;
+					if (doc.RootElement.ValueKind != JsonValueKind.Object || !doc.RootElement.TryGetProperty("assetbundlemanifest", out list))
+						return null;
+					string[] names = new string[list.GetArrayLength()];
+					for (int i = 0; i < names.Length; i++) names[i] = list[i].GetString();
+					return new AssetBundle(names);
+				}
+			}
+			catch (Exception) { return null; }
+		}
+
+		public Object LoadAsset(string name) { return name == "assetbundlemanifest" ? new AssetBundleManifest(manifestBundles) : null; }
 		public AssetBundleRequest LoadAssetAsync(string name)
 		{
 			AssetBundleRequest r = new AssetBundleRequest();
+			r.loadedAsset = LoadAsset(name);
 			r.done = true;
 			return r;
 		}
@@ -42,8 +64,9 @@ namespace UnityEngine
 
 	public class AssetBundleManifest : Object
 	{
-		internal AssetBundleManifest() { }
-		public string[] GetAllAssetBundles() { return new string[0]; }
+		readonly string[] bundles;
+		internal AssetBundleManifest(string[] bundles) { this.bundles = bundles; }
+		public string[] GetAllAssetBundles() { return bundles; }
 		public Hash128 GetAssetBundleHash(string assetBundleName) { return new Hash128(); }
 	}
 

@@ -25,7 +25,7 @@ namespace UnityEngine
 		public static void LogError(object message) { Write("Error: ", message, LogType.Error, null); }
 		public static void LogException(Exception exception)
 		{
-			Write("Exception: ", exception.GetType().Name + ": " + exception.Message, LogType.Exception, exception.StackTrace);
+			Write("Exception: ", exception, LogType.Exception, exception.StackTrace);
 			Player.exceptions++;
 			Player.lastException = exception;
 		}

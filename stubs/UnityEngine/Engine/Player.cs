@@ -20,9 +20,10 @@ namespace UnityEngine
 		public static Exception LastException { get { return lastException; } }
 		public static bool QuitRequested { get { return Application.quitRequested; } }
 
-		// Resets all engine state and loads the first scene.
-		public static void Start(IDictionary<string, Type[]> sceneTable, string firstScene)
+		// Resets all engine state and loads the first scene. prefabs: "DeclaringType.field" -> the components of the prefab it references.
+		public static void Start(IDictionary<string, Type[]> sceneTable, string firstScene, IDictionary<string, Type[]> prefabs = null)
 		{
+			SceneData.Prefabs = prefabs;
 			WWW.AbortAll();
 			Engine.Reset();
 			Time.Reset();

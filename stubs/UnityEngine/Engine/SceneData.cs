@@ -10,6 +10,9 @@ namespace UnityEngine
 	{
 		internal const int MaxDepth = 3;
 
+		// What the scenes' prefab references hold: "DeclaringType.field" -> the prefab's component types (from the host).
+		internal static IDictionary<string, Type[]> Prefabs;
+
 		internal static List<FieldInfo> SerializedFields(Type type)
 		{
 			List<FieldInfo> list = new List<FieldInfo>();
@@ -49,6 +52,10 @@ namespace UnityEngine
 			{
 				if (f.GetValue(target) != null) continue;
 				object v = ValueFor(f.FieldType, f.Name, depth, owner, nesting);
+				Type[] parts;
+				GameObject g = v as GameObject;
+				if (g != null && Prefabs != null && Prefabs.TryGetValue(f.DeclaringType.Name + "." + f.Name, out parts))
+					foreach (Type c in parts) g.AddComponent(c);
 				if (v != null) f.SetValue(target, v);
 			}
 		}
@@ -64,6 +71,13 @@ namespace UnityEngine
 				if (t == typeof(Transform)) return Placeholder(fieldName, owner, depth).transform;
 				if (typeof(Component).IsAssignableFrom(t) && GameObject.CanAdd(t))
 				{
+					// A reference to a component that an enclosing object carries (e.g. the scene's manager) is that one.
+					for (Transform a = owner.transform; a != null; a = a.parentT)
+					{
+						Component own = a.gameObject.FindOwn(t);
+						if (own != null) return own;
+					}
+
 					GameObject g = Placeholder(fieldName, owner, depth);
 					return g.GetComponent(t);
 				}

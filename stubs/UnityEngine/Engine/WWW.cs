@@ -151,7 +151,7 @@ namespace UnityEngine
 		public Dictionary<string, string> responseHeaders { get { return done ? headers : new Dictionary<string, string>(); } }
 		internal string responseHeadersString { get { return done ? headersString : ""; } }
 		public ThreadPriority threadPriority { get; set; }
-		public AssetBundle assetBundle { get { return null; } }
+		public AssetBundle assetBundle { get { return done && errorText == null ? AssetBundle.FromText(text) : null; } }
 
 		public void LoadImageIntoTexture(Texture2D tex)
 		{
