@@ -23,7 +23,7 @@ public class AppLaunchRequest : AuthRequest
 
         if (AuthService.IsGarsaVikTockenAvailable)
         {
-            request.AddData(new HTTPParamKey[] { HTTPParamKey.SessionTocken });
+            request.AddData(new HTTPParamKey[] { HTTPParamKey.GarsaVikTocken });
         }
 
         if (AuthService.IsAuthTockenAvailable)

@@ -22,7 +22,7 @@ public class FeedbackRequest : HttpRefactoring.AuthRequest {
 	{
 		HTTPRequest httpRequest = HttpRefactoring.AuthRequest.CreateRequest (RequestType.POST, "set/player/rating",
 		                                                                     responsedelegate);
-		httpRequest.AddData(HTTPParamKey.SID);
+		httpRequest.AddData(HTTPParamKey.GarsaVikTocken);
 		JSONNode requestJson = JSONNode.Parse("{}");
 		// The rate is sent as a string, for example "4", not as a number.
 		requestJson.Add("rate",rate.ToString());
@@ -37,7 +37,7 @@ public class FeedbackRequest : HttpRefactoring.AuthRequest {
 		HTTPRequest httpRequest = HttpRefactoring.AuthRequest.CreateRequest (RequestType.POST, "set/player/rating/feedback",
 		                                                                     responsedelegate);
 
-		httpRequest.AddData(HTTPParamKey.SID);
+		httpRequest.AddData(HTTPParamKey.GarsaVikTocken);
 		JSONNode requestJson = JSONNode.Parse("{}");
 		requestJson.Add("comments",comments);
 		httpRequest.AddData(requestJson);

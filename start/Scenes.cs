@@ -34,10 +34,11 @@ public static class Scenes
 		{ TempConfig.SceneName, new[] { typeof(TempConfig) } },
 	};
 
-	/// <summary>The components of the prefabs that the scenes' fields reference ("Type.field").</summary>
+	/// <summary>The components of the prefabs that the scenes' fields ("Type.field") and Resources paths reference.</summary>
 	public static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
 	{
 		{ "CasinoLobby.slotGameItem", new[] { typeof(SlotGameItem) } },
 		{ "CasinoLobby._FeatureGameItem", new[] { typeof(SlotGameItem) } },
+		{ "EVS_PopUp_VersionUpdate", new[] { typeof(AlertPopupAssetParser) } },
 	};
 }

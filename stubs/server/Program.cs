@@ -1,6 +1,7 @@
 // Plain stand-in of the game's servers (HTTP services and the SmartFox server), not the real ones:
 // an HttpListener on 127.0.0.1 that answers a request for /a/b/c with responses/a/b/c.json, else 404.
 // Static sample files only; ${HOST} and ${PORT} in a file become this server's address.
+// It checks no token: a request that carries one is answered as a signed-in player's.
 using System;
 using System.IO;
 using System.Net;
@@ -22,10 +23,14 @@ public class GameServer
 		get { return mResponsesDir; }
 	}
 
-	public GameServer(int port, string responsesDir = null)
+	// Files under overridesDir, where there, answer before those of the responses folder.
+	private readonly string mOverridesDir;
+
+	public GameServer(int port, string responsesDir = null, string overridesDir = null)
 	{
 		Port = port;
 		mResponsesDir = responsesDir ?? FindResponsesDir();
+		mOverridesDir = overridesDir;
 		mListener.Prefixes.Add("http://" + Host + ":" + port + "/");
 	}
 
@@ -97,10 +102,15 @@ public class GameServer
 		string path = request.Url.AbsolutePath;
 		try
 		{
-			// The body is read and dropped: the answer depends on the path alone.
-			request.InputStream.CopyTo(Stream.Null);
+			// The answer depends on the path alone, except that a request carrying a session token
+			// (a returning player) gets <path>.session.json where that file exists.
+			string sent = new StreamReader(request.InputStream).ReadToEnd();
 
 			string file = FileOf(path);
+			if (file != null && sent.Contains("\"garsaVikToken\"") && File.Exists(Path.ChangeExtension(file, ".session.json")))
+			{
+				file = Path.ChangeExtension(file, ".session.json");
+			}
 			if (file != null && File.Exists(file))
 			{
 				string text = File.ReadAllText(file).Replace("${HOST}", Host).Replace("${PORT}", Port.ToString());
@@ -142,7 +152,8 @@ public class GameServer
 				return null;
 			}
 		}
-		return Path.Combine(mResponsesDir, Path.Combine(parts) + ".json");
+		string own = mOverridesDir == null ? null : Path.Combine(mOverridesDir, Path.Combine(parts) + ".json");
+		return own != null && File.Exists(own) ? own : Path.Combine(mResponsesDir, Path.Combine(parts) + ".json");
 	}
 }
 
@@ -153,11 +164,11 @@ public static class Program
 		int port = 8080;
 		if (args.Length > 0 && (!int.TryParse(args[0], out port) || port <= 0 || port > 65535))
 		{
-			Console.Error.WriteLine("usage: GameServer [port]   (port 1-65535, default 8080)");
+			Console.Error.WriteLine("usage: GameServer [port [overrides folder]]   (port 1-65535, default 8080)");
 			return 2;
 		}
 
-		GameServer server = new GameServer(port);
+		GameServer server = new GameServer(port, null, args.Length > 1 ? args[1] : null);
 		server.Start();
 		Console.WriteLine("Game server stand-in on http://" + GameServer.Host + ":" + port + "/ serving " + server.ResponsesDir);
 

@@ -34,7 +34,7 @@ namespace GarsaVik.Asset
         /// <typeparam name="T">The 1st type parameter.</typeparam>
         public virtual void SetAsset<T>(T target, params object[] dataList )
         {
-
+            SetData(target as MonoBehaviour, dataList.Length > 0 ? dataList[0] : null, dataList.Length > 1 ? dataList[1] : null, dataList.Length > 2 ? dataList[2] : null);
         }
 
         /// <summary>

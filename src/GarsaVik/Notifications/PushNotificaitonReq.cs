@@ -32,7 +32,7 @@ namespace GarsaVik.Notifications
             // Posts to /update/pntoken with the session ID, the client identity and {"pnToken":
             // token}. The data is added in that order.
             HTTPRequest req = AuthRequest.CreateRequest(RequestType.POST, "/update/pntoken", responsedelegate, null, HttpRequestPriority.DEFAULT);
-            req.AddData(HTTPParamKey.SessionID);
+            req.AddData(HTTPParamKey.GarsaVikTocken);
             req.AddData(HTTPParamKey.ClientIdentity);
             JSONNode payload = JSONNode.Parse("{}");
             payload.Add("pnToken", pushNotificationToken);

@@ -14,7 +14,11 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			foreach (GameObject g in objects) g.destroyed = true;
+			foreach (GameObject g in objects)
+			{
+				g.destroyed = true;
+				foreach (Component c in g.components) c.destroyed = true;
+			}
 			objects.Clear();
 			pendingDestroys.Clear();
 			Scheduler.Reset();

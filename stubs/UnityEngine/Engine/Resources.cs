@@ -57,6 +57,9 @@ namespace UnityEngine
 			GameObject g = new GameObject(n, false);
 			g.asset = true;
 			g.placeholder = true;
+			Type[] parts;
+			if (SceneData.Prefabs != null && SceneData.Prefabs.TryGetValue(path, out parts))
+				foreach (Type c in parts) g.AddComponent(c);
 			loaded[path] = g;
 			return g;
 		}

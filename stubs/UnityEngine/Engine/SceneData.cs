@@ -50,6 +50,15 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in SerializedFields(target.GetType()))
 			{
+				Type ft = f.FieldType;
+				if (ft.IsValueType && !ft.IsPrimitive && !ft.IsEnum && nesting < MaxDepth && ft.IsDefined(typeof(SerializableAttribute), false))
+				{
+					// A [Serializable] struct is filled in place, as a scene holds it.
+					object boxed = f.GetValue(target);
+					FillFields(boxed, depth, owner, nesting + 1);
+					f.SetValue(target, boxed);
+					continue;
+				}
 				if (f.GetValue(target) != null) continue;
 				object v = ValueFor(f.FieldType, f.Name, depth, owner, nesting);
 				Type[] parts;

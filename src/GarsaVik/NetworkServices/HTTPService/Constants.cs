@@ -46,7 +46,7 @@ namespace GarsaVik.NetworkServices.HTTPService
 		NetworkType,
 		ClientIdentity,
 		Skin,
-		NONE, SessionTocken, SID, SessionID, Language,
+		NONE, Language,
 	}
 
 	public enum HTTPMethodType

@@ -47,7 +47,7 @@ namespace GarsaVik.NetworkServices.HTTPService.Auth
             // and app identity.
             if (AuthService.IsGarsaVikTockenAvailable)
             {
-                request.AddData(new HTTPParamKey[] { HTTPParamKey.SessionTocken });
+                request.AddData(new HTTPParamKey[] { HTTPParamKey.GarsaVikTocken });
             }
 
             if (AuthService.IsAuthTockenAvailable)

@@ -138,7 +138,7 @@ namespace GarsaVik.NetworkServices.HTTPService.HttpRefactoring
             if (AuthService.IsGarsaVikTockenAvailable)
             {
                 var request = AuthRequest.CreateRequest(RequestType.POST, "/get/lobbyconnect", responseCB);
-                request.AddData(new HTTPParamKey[] { HTTPParamKey.SessionTocken });
+                request.AddData(new HTTPParamKey[] { HTTPParamKey.GarsaVikTocken });
             
                 return request;
             }
