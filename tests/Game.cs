@@ -15,7 +15,7 @@ public sealed class Game : IDisposable
 	public readonly string Url;
 	readonly string mData;
 
-	public Game(string responsesDir = null, string data = null)
+	public Game(string responsesDir = null, string data = null, string overridesDir = null)
 	{
 		mData = data ?? Path.Combine(Path.GetTempPath(), "garsavik-test-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GARSAVIK_DATA", mData);
@@ -23,7 +23,7 @@ public sealed class Game : IDisposable
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		Server = new GameServer(port, responsesDir);
+		Server = new GameServer(port, responsesDir, overridesDir);
 		Server.Start();
 		Url = "http://127.0.0.1:" + port;
 	}

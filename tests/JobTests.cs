@@ -1,0 +1,63 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// The jobs as a player runs them: the start program with the server stand-in, typed input lines,
+// and what `show` prints.
+public class JobTests
+{
+	static string Play(Game game, string data, params string[] lines)
+	{
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GarsaVikStart.dll") + "\" --server " + game.Url);
+		info.RedirectStandardInput = info.RedirectStandardOutput = true;
+		info.UseShellExecute = false;
+		info.WorkingDirectory = AppContext.BaseDirectory;
+		info.Environment["GARSAVIK_DATA"] = data;
+		using (Process p = Process.Start(info))
+		{
+			System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
+			foreach (string line in lines) p.StandardInput.WriteLine(line);
+			p.StandardInput.WriteLine("quit");
+			Assert.True(p.WaitForExit(120000));
+			return output.Result;
+		}
+	}
+
+	static string Data() { return Path.Combine(Path.GetTempPath(), "garsavik-job-" + Guid.NewGuid().ToString("N")); }
+
+	[Fact]
+	public void StartUpShowsTheWelcomeScreenThenGuestLoginReachesTheSlotLobbyAndTheNextStartGoesStraightThere()
+	{
+		using (Game game = new Game())
+		{
+			string data = Data();
+			string welcome = Play(game, data, "wait 8", "show", "call LoginSceneManager.OnClickGuestLogin", "wait 10", "show");
+			string[] screens = welcome.Split("\nLoginSceneManager\n");
+			Assert.Equal(2, screens.Length);
+			Assert.Contains("LoginSceneManager/BonusInfoText  UILabel.text=\"Sign up today and get 25,000 free chips!\"", screens[1]);
+			Assert.Contains("CasinoLobby/ChipBal  UILabel.text=\"$25,000\"", screens[1]);
+			Assert.Contains("CasinoLobby/LblUserName  UILabel.text=\"Guest 7F3A\"", screens[1]);
+			Assert.Equal(3, Regex.Matches(screens[1], @"^CasinoLobby/slotGameTable/slotGameItem\(Clone\)$", RegexOptions.Multiline).Count);
+			Assert.Contains("UnlockLevel  UILabel.text=\"LEVEL 5\"", screens[1]);
+
+			string again = Play(game, data, "wait 10", "show");
+			Assert.DoesNotContain("\nLoginSceneManager\n", again);
+			Assert.Contains("CasinoLobby/ChipBal  UILabel.text=\"$25,000\"", again);
+		}
+	}
+
+	[Fact]
+	public void AForcedUpdateAnswerShowsTheUpdatePopupAndStopsThere()
+	{
+		string forced = Path.Combine(AppContext.BaseDirectory, "responses-forced-update");
+		using (Game game = new Game(null, null, forced))
+		{
+			string screen = Play(game, Data(), "wait 8", "show");
+			Assert.Contains("EVS_PopUp_VersionUpdate(Clone)/Title  UILabel.text=\"Update required\"", screen);
+			Assert.Contains("EVS_PopUp_VersionUpdate(Clone)/Label  UILabel.text=\"Update\"", screen);
+			Assert.DoesNotContain("\nLoginSceneManager\n", screen);
+		}
+	}
+}
