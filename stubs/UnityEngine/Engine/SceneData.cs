@@ -60,11 +60,19 @@ namespace UnityEngine
 					continue;
 				}
 				if (f.GetValue(target) != null) continue;
-				object v = ValueFor(f.FieldType, f.Name, depth, owner, nesting);
 				Type[] parts;
-				GameObject g = v as GameObject;
-				if (g != null && Prefabs != null && Prefabs.TryGetValue(f.DeclaringType.Name + "." + f.Name, out parts))
-					foreach (Type c in parts) g.AddComponent(c);
+				if (ft == typeof(GameObject) && owner != null && depth < MaxDepth && Prefabs != null && Prefabs.TryGetValue(f.DeclaringType.Name + "." + f.Name, out parts))
+				{
+					// A prefab is an asset, not a part of the scene: only its instances are.
+					GameObject p = new GameObject(f.Name.TrimStart('_'), false);
+					p.asset = true;
+					p.placeholder = true;
+					p.depth = depth + 1;
+					foreach (Type c in parts) p.AddComponent(c);
+					f.SetValue(target, p);
+					continue;
+				}
+				object v = ValueFor(f.FieldType, f.Name, depth, owner, nesting);
 				if (v != null) f.SetValue(target, v);
 			}
 		}
