@@ -1,7 +1,9 @@
 // The scene table: what the game's scenes (not written here) hold at their root, scene name ->
-// the scene's root component types, and what their prefabs hold. The host hands them to the player.
+// the scene's root component types, what their prefabs hold, and the ScriptableObject assets under
+// Resources that the jobs load. The host hands them to the player.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class Scenes
 {
@@ -40,5 +42,25 @@ public static class Scenes
 		{ "CasinoLobby.slotGameItem", new[] { typeof(SlotGameItem) } },
 		{ "CasinoLobby._FeatureGameItem", new[] { typeof(SlotGameItem) } },
 		{ "EVS_PopUp_VersionUpdate", new[] { typeof(AlertPopupAssetParser) } },
+		{ "Settings._settingsItemPrefab", new[] { typeof(SettingsMenuItem) } },
+		{ "AlertDialog", new[] { typeof(AlertDialogItem), typeof(GarsaVik.Notifications.AlertDialog) } },
+	};
+
+	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
+	public static readonly Dictionary<string, Func<ScriptableObject>> Assets = new Dictionary<string, Func<ScriptableObject>>
+	{
+		{ "GarsaVikCasinoApplicationConfig", () =>
+			{
+				GarsaVikCasinoApplicationConfig config = ScriptableObject.CreateInstance<GarsaVikCasinoApplicationConfig>();
+				config._AlertDialougeConfig = Resources.Load<AlertDialougeConfig>("AlertDialougeConfig");
+				return config;
+			} },
+		{ "AlertDialougeConfig", () =>
+			{
+				AlertDialougeConfig config = ScriptableObject.CreateInstance<AlertDialougeConfig>();
+				config.AssetName = "AlertDialougeConfig";
+				config._Types = new List<AlertDialougeItem> { new AlertDialougeItem { _PrefabRef = Resources.Load<GameObject>("AlertDialog") } };
+				return config;
+			} },
 	};
 }

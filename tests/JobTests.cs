@@ -8,7 +8,7 @@ using Xunit;
 // and what `show` prints.
 public class JobTests
 {
-	static string Play(Game game, string data, params string[] lines)
+	internal static string Play(Game game, string data, params string[] lines)
 	{
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GarsaVikStart.dll") + "\" --server " + game.Url);
 		info.RedirectStandardInput = info.RedirectStandardOutput = true;
@@ -25,7 +25,7 @@ public class JobTests
 		}
 	}
 
-	static string Data() { return Path.Combine(Path.GetTempPath(), "garsavik-job-" + Guid.NewGuid().ToString("N")); }
+	internal static string Data() { return Path.Combine(Path.GetTempPath(), "garsavik-job-" + Guid.NewGuid().ToString("N")); }
 
 	[Fact]
 	public void StartUpShowsTheWelcomeScreenThenGuestLoginReachesTheSlotLobbyAndTheNextStartGoesStraightThere()

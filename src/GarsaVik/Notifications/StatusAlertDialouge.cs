@@ -37,7 +37,7 @@ namespace GarsaVik.Notifications
 		/// </summary>
 		public static AlertDialougeConfig pThisConfig{
 				get{
-						if (ApplicationConfig.Instance._StatusDialougeConfig != null)
+						if (ApplicationConfig.Instance._AlertDialougeConfig != null)
 								mThisConfig = Resources.Load<AlertDialougeConfig>(ApplicationConfig.Instance._AlertDialougeConfig.AssetName);
 						if (mThisConfig == null)
 						{

@@ -140,6 +140,8 @@ namespace UnityEngine
 					Finish(co);
 					return;
 				}
+				// The routine may have stopped itself (StopCoroutine, Destroy) while it ran.
+				if (co.done) return;
 				if (!more)
 				{
 					co.stack.Pop();

@@ -20,10 +20,13 @@ namespace UnityEngine
 		public static Exception LastException { get { return lastException; } }
 		public static bool QuitRequested { get { return Application.quitRequested; } }
 
-		// Resets all engine state and loads the first scene. prefabs: "DeclaringType.field" -> the components of the prefab it references.
-		public static void Start(IDictionary<string, Type[]> sceneTable, string firstScene, IDictionary<string, Type[]> prefabs = null)
+		// Resets all engine state and loads the first scene. prefabs: "DeclaringType.field" -> the components of the prefab it references;
+		// assets: Resources path -> the ScriptableObject asset there.
+		public static void Start(IDictionary<string, Type[]> sceneTable, string firstScene, IDictionary<string, Type[]> prefabs = null,
+			IDictionary<string, Func<ScriptableObject>> assets = null)
 		{
 			SceneData.Prefabs = prefabs;
+			SceneData.Assets = assets;
 			WWW.AbortAll();
 			Engine.Reset();
 			Time.Reset();
@@ -302,7 +305,8 @@ namespace UnityEngine
 			if (holder == null || (holder is Object && !(Object)holder)) { Console.Out.WriteLine("error: " + c.GetType().Name + "." + member + " is null"); return; }
 			foreach (string name in new string[] { "value", "text" })
 			{
-				PropertyInfo p = holder.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public);
+				PropertyInfo p = holder.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public)
+					?? holder.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase);
 				FieldInfo f = p == null ? holder.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public) : null;
 				if (p != null && (!p.CanWrite || p.GetIndexParameters().Length > 0)) continue;
 				if (p == null && f == null) continue;

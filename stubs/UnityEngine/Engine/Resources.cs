@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Resources and TextAsset (not the engine): text files from the output's Resources folder, blank placeholder prefabs.
+// Stand-in for Unity's UnityEngine.Resources and TextAsset (not the engine): text files from the output's Resources folder, blank placeholder prefabs, the host's ScriptableObject assets.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -64,6 +64,18 @@ namespace UnityEngine
 			return g;
 		}
 
+		static Object LoadAsset(string path)
+		{
+			Object o;
+			if (loaded.TryGetValue(path, out o) && o) return o;
+			Func<ScriptableObject> make;
+			if (SceneData.Assets == null || !SceneData.Assets.TryGetValue(path, out make)) return null;
+			o = make();
+			o.name = Path.GetFileName(path);
+			loaded[path] = o;
+			return o;
+		}
+
 		// A text file when one is there, else a blank prefab: the only kinds of asset that exist here.
 		public static Object Load(string path)
 		{
@@ -79,6 +91,11 @@ namespace UnityEngine
 			if (systemTypeInstance == typeof(TextAsset)) return LoadText(path);
 			if (systemTypeInstance == typeof(GameObject)) return LoadPrefab(path);
 			if (systemTypeInstance == typeof(Object)) return Load(path);
+			if (typeof(ScriptableObject).IsAssignableFrom(systemTypeInstance))
+			{
+				Object o = LoadAsset(path);
+				return systemTypeInstance.IsInstanceOfType(o) ? o : null;
+			}
 			return null;
 		}
 

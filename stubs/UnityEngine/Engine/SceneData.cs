@@ -13,6 +13,9 @@ namespace UnityEngine
 		// What the scenes' prefab references hold: "DeclaringType.field" -> the prefab's component types (from the host).
 		internal static IDictionary<string, Type[]> Prefabs;
 
+		// What the ScriptableObject assets under Resources hold: path -> the asset as set up (from the host).
+		internal static IDictionary<string, Func<ScriptableObject>> Assets;
+
 		internal static List<FieldInfo> SerializedFields(Type type)
 		{
 			List<FieldInfo> list = new List<FieldInfo>();
@@ -78,7 +81,7 @@ namespace UnityEngine
 			{
 				if (t == typeof(GameObject)) return Placeholder(fieldName, owner, depth);
 				if (t == typeof(Transform)) return Placeholder(fieldName, owner, depth).transform;
-				if (typeof(Component).IsAssignableFrom(t) && GameObject.CanAdd(t))
+				if (typeof(Component).IsAssignableFrom(t))
 				{
 					// A reference to a component that an enclosing object carries (e.g. the scene's manager) is that one.
 					for (Transform a = owner.transform; a != null; a = a.parentT)
@@ -86,9 +89,8 @@ namespace UnityEngine
 						Component own = a.gameObject.FindOwn(t);
 						if (own != null) return own;
 					}
-
-					GameObject g = Placeholder(fieldName, owner, depth);
-					return g.GetComponent(t);
+					if (GameObject.CanAdd(t))
+						return Placeholder(fieldName, owner, depth).GetComponent(t);
 				}
 			}
 			if (nesting < MaxDepth && IsSerializableClass(t))
