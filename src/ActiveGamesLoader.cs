@@ -82,6 +82,7 @@ public class ActiveGamesLoader : AbstractLoadView
 			ViewController.pInstance.LoadViewErrorHandler(LoadViewError.Server_ServerError, httpResponse);
 			break;
 		}
+		LoadViewRequestHandler.agLoader = null;
 		IsLoadViewProcessed = true;
 	}
 

@@ -70,6 +70,7 @@ public class GameSelectLoader: AbstractLoadView
 		// The response is cleared after every reply; any other status just marks loading as
 		// finished.
 		mResponseData = null;
+		LoadViewRequestHandler.gsLoader = null;
 		IsLoadViewProcessed = true;
 	}
 	

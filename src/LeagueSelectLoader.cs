@@ -72,6 +72,7 @@ public class LeagueSelectLoader : AbstractLoadView
 		// Reached for every status, so the status dialog is always hidden and the load is marked
 		// processed.
 		StatusDialog.Hide();
+		LoadViewRequestHandler.lLoader = null;
 		IsLoadViewProcessed = true;
 	}
 }

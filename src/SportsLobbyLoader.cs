@@ -48,6 +48,7 @@ public class SportsLobbyLoader : AbstractLoadView {
 							loader.leagueId = sportsLobbyItems.Sports[0].LeagueList[0].LeagueId;
 							loader.sportName = sportsLobbyItems.Sports [0].SportsName;
 							ViewController.pInstance.LoadView (SylaTixtate.LeagueSelection.LeagueSelect, ViewLoadProperty.ViewSwitchData (loader));
+							LoadViewRequestHandler.slLoader = null;
 							IsLoadViewProcessed = true;
 							return;
 						} else {
@@ -59,6 +60,7 @@ public class SportsLobbyLoader : AbstractLoadView {
 
 					} else {
 						ViewController.pInstance.LoadView (SylaTixtate.SportsLobby.SportsLobby, ViewLoadProperty.ViewSwitchData (sportsLobbyItems));
+						LoadViewRequestHandler.slLoader = null;
 						IsLoadViewProcessed = true;
 						return;
 					}
@@ -88,6 +90,7 @@ public class SportsLobbyLoader : AbstractLoadView {
 		}
 		// Hidden again for every status; a second Hide follows the fail path.
 		StatusDialog.Hide ();
+		LoadViewRequestHandler.slLoader = null;
 		IsLoadViewProcessed = true;
 	}
 }

@@ -10,7 +10,7 @@ public static class GameStart
 		int i = Array.IndexOf(args, "--server");
 		string server = i >= 0 && i + 1 < args.Length ? args[i + 1] : null;
 		UseServer(server);
-		Player.Start(Scenes.Table, SylaTixtate.SCENE_SPLASH, Scenes.Prefabs);
+		Player.Start(Scenes.Table, SylaTixtate.SCENE_SPLASH, Scenes.Prefabs, Scenes.Values);
 		Player.Run(Console.In, Console.Out);
 	}
 

@@ -40,5 +40,19 @@ public static class Scenes
 		{ "CasinoLobby.slotGameItem", new[] { typeof(SlotGameItem) } },
 		{ "CasinoLobby._FeatureGameItem", new[] { typeof(SlotGameItem) } },
 		{ "EVS_PopUp_VersionUpdate", new[] { typeof(AlertPopupAssetParser) } },
+		{ "SportsLobbySceneManager._sportsItemPrefab", new[] { typeof(SportsLobbyMenuItem) } },
+		{ "LeagueSelectSceneManger._leagueItemPrefab", new[] { typeof(LeagueSelectMenuItem) } },
+		{ "LeagueSelectSceneManger._demoConfirmPrefab", new[] { typeof(StartDemoHandler) } },
+		{ "ActiveGames/AcitveGamePagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(ActiveGameItem) } },
+		{ "GameSelect/FeatureGameSelectPagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(TeamHeaderItem) } },
+	};
+
+	/// <summary>The plain values that the scenes set on their components ("Type.field").</summary>
+	public static readonly Dictionary<string, object> Values = new Dictionary<string, object>
+	{
+		{ "PaginationHandler._MaxItemsPerPage", 10 },
+		{ "TeamHeaderItem._TeamList", 1 },
+		{ "TeamHeaderData.AdmID", null },
+		{ "TeamHeaderData.EntryFee", null },
 	};
 }

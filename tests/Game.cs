@@ -31,7 +31,7 @@ public sealed class Game : IDisposable
 	/// <summary>Starts the player from a scene, the server chosen as the start does.</summary>
 	public Game Start(string scene = SylaTixtate.SCENE_SPLASH)
 	{
-		Player.Start(Scenes.Table, scene, Scenes.Prefabs);
+		Player.Start(Scenes.Table, scene, Scenes.Prefabs, Scenes.Values);
 		GameStart.UseServer(Url);
 		return this;
 	}

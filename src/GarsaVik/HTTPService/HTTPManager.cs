@@ -611,11 +611,11 @@ namespace GarsaVik.HTTPService
 						{
 							//update keepalive when validation req processed successfully
 
-							if (httpResponse.method.Equals (HTTPRequestMethod.VERIFY_SOCIAL_TOKEN) ||
-								httpResponse.method.Equals (HTTPRequestMethod.VERIFY_GARSAVIK_TOKEN) ||
-								httpResponse.method.Equals (HTTPRequestMethod.GUEST_LOGIN) ||
-								httpResponse.method.Equals (HTTPRequestMethod.GARSAVIK_SIGNIN) ||
-								httpResponse.method.Equals (HTTPRequestMethod.GARSAVIK_SIGNUP)) {
+							if (request.requestMethod.Equals (HTTPRequestMethod.VERIFY_SOCIAL_TOKEN) ||
+								request.requestMethod.Equals (HTTPRequestMethod.VERIFY_GARSAVIK_TOKEN) ||
+								request.requestMethod.Equals (HTTPRequestMethod.GUEST_LOGIN) ||
+								request.requestMethod.Equals (HTTPRequestMethod.GARSAVIK_SIGNIN) ||
+								request.requestMethod.Equals (HTTPRequestMethod.GARSAVIK_SIGNUP)) {
 								// Any successful login-type reply also counts as a keep-alive, so
 								// the keep-alive timer restarts from here.
 								lastKeepAliveResTime = System.DateTime.Now.Ticks;

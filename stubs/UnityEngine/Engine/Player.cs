@@ -20,10 +20,12 @@ namespace UnityEngine
 		public static Exception LastException { get { return lastException; } }
 		public static bool QuitRequested { get { return Application.quitRequested; } }
 
-		// Resets all engine state and loads the first scene. prefabs: "DeclaringType.field" -> the components of the prefab it references.
-		public static void Start(IDictionary<string, Type[]> sceneTable, string firstScene, IDictionary<string, Type[]> prefabs = null)
+		// Resets all engine state and loads the first scene. prefabs: "DeclaringType.field" -> the components of the prefab it references;
+		// values: "DeclaringType.field" -> the value a scene sets there.
+		public static void Start(IDictionary<string, Type[]> sceneTable, string firstScene, IDictionary<string, Type[]> prefabs = null, IDictionary<string, object> values = null)
 		{
 			SceneData.Prefabs = prefabs;
+			SceneData.Values = values;
 			WWW.AbortAll();
 			Engine.Reset();
 			Time.Reset();

@@ -13,6 +13,9 @@ namespace UnityEngine
 		// What the scenes' prefab references hold: "DeclaringType.field" -> the prefab's component types (from the host).
 		internal static IDictionary<string, Type[]> Prefabs;
 
+		// The plain values that the scenes set: "DeclaringType.field" -> value (from the host).
+		internal static IDictionary<string, object> Values;
+
 		internal static List<FieldInfo> SerializedFields(Type type)
 		{
 			List<FieldInfo> list = new List<FieldInfo>();
@@ -37,6 +40,8 @@ namespace UnityEngine
 				&& t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 		}
 
+		static bool IsDefault(object v, Type t) { return v == null || (t.IsValueType && v.Equals(Activator.CreateInstance(t))); }
+
 		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
 
 		// Fills the null serialized fields of a component (or a [Serializable] object) held by owner.
@@ -50,6 +55,19 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in SerializedFields(target.GetType()))
 			{
+				object set;
+				if (Values != null && Values.TryGetValue(f.DeclaringType.Name + "." + f.Name, out set) && IsDefault(f.GetValue(target), f.FieldType))
+				{
+					// An int for an array is its length: that many elements, each as the scene fills it.
+					if (set is int && f.FieldType.IsArray)
+					{
+						Array a = Array.CreateInstance(f.FieldType.GetElementType(), (int)set);
+						for (int i = 0; i < a.Length; i++) a.SetValue(ValueFor(f.FieldType.GetElementType(), f.Name, depth, owner, nesting), i);
+						set = a;
+					}
+					f.SetValue(target, set);
+					continue;
+				}
 				Type ft = f.FieldType;
 				if (ft.IsValueType && !ft.IsPrimitive && !ft.IsEnum && nesting < MaxDepth && ft.IsDefined(typeof(SerializableAttribute), false))
 				{
@@ -63,8 +81,14 @@ namespace UnityEngine
 				object v = ValueFor(f.FieldType, f.Name, depth, owner, nesting);
 				Type[] parts;
 				GameObject g = v as GameObject;
-				if (g != null && Prefabs != null && Prefabs.TryGetValue(f.DeclaringType.Name + "." + f.Name, out parts))
+				if (g != null && Prefabs != null && (Prefabs.TryGetValue(PathOf(owner) + "." + f.Name, out parts) || Prefabs.TryGetValue(f.DeclaringType.Name + "." + f.Name, out parts)))
+				{
+					// A prefab is an asset, not part of the scene: out of the hierarchy, never active.
+					owner.transform.children.Remove(g.transform);
+					g.transform.parentT = null;
+					g.asset = true;
 					foreach (Type c in parts) g.AddComponent(c);
+				}
 				if (v != null) f.SetValue(target, v);
 			}
 		}
@@ -78,7 +102,7 @@ namespace UnityEngine
 			{
 				if (t == typeof(GameObject)) return Placeholder(fieldName, owner, depth);
 				if (t == typeof(Transform)) return Placeholder(fieldName, owner, depth).transform;
-				if (typeof(Component).IsAssignableFrom(t) && GameObject.CanAdd(t))
+				if (typeof(Component).IsAssignableFrom(t))
 				{
 					// A reference to a component that an enclosing object carries (e.g. the scene's manager) is that one.
 					for (Transform a = owner.transform; a != null; a = a.parentT)
@@ -86,6 +110,7 @@ namespace UnityEngine
 						Component own = a.gameObject.FindOwn(t);
 						if (own != null) return own;
 					}
+					if (!GameObject.CanAdd(t)) return null;
 
 					GameObject g = Placeholder(fieldName, owner, depth);
 					return g.GetComponent(t);
@@ -98,6 +123,14 @@ namespace UnityEngine
 				return o;
 			}
 			return null;
+		}
+
+		// "Root/child/...": the names of owner and its parents, which also name a prefab's place in a scene.
+		static string PathOf(GameObject owner)
+		{
+			string path = owner.name;
+			for (Transform a = owner.transform.parentT; a != null; a = a.parentT) path = a.gameObject.name + "/" + path;
+			return path;
 		}
 
 		// A blank child GameObject standing for an object that the scene or prefab would hold.
