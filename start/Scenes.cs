@@ -27,7 +27,8 @@ public static class Scenes
 		{ SylaTixtate.SCENE_ACTIVE_GAMES, new[] { typeof(ActiveGames) } },
 		{ SylaTixtate.SCENE_COMMON_SPORTS_LOBBY, new[] { typeof(SportsLobbySceneManager) } },
 		{ SylaTixtate.SCENE_COMMON_LEAGUE_SELECT, new[] { typeof(LeagueSelectSceneManger) } },
-		{ SylaTixtate.SCENE_FOOTBALL_GAMEPLAY, new[] { typeof(FootballGamePlay) } },
+		{ SylaTixtate.SCENE_FOOTBALL_GAMEPLAY, new[] { typeof(FootballGamePlay), typeof(GameScreenHeaderHandler), typeof(FootballGameScreenFooterHandler),
+			typeof(SoccerLeaderBoardHandler), typeof(PlayFieldButtonBarHandler), typeof(FootBallHamburgerMenu), typeof(IndeterminateProgressPickCounter) } },
 		{ SylaTixtate.SCENE_SOCCER_GAMEPLAY, new[] { typeof(SoccerGamePlay) } },
 		{ SylaTixtate.SCENE_COMMON_PAST_TOURNAMENTS, new[] { typeof(PastTournamentSceneManger) } },
 		{ SylaTixtate.SCENE_GAME_HISTORY, new[] { typeof(GameHistorySceneManager) } },
@@ -45,6 +46,8 @@ public static class Scenes
 		{ "LeagueSelectSceneManger._demoConfirmPrefab", new[] { typeof(StartDemoHandler) } },
 		{ "ActiveGames/AcitveGamePagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(ActiveGameItem) } },
 		{ "GameSelect/FeatureGameSelectPagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(TeamHeaderItem) } },
+		{ "GameSelect/AvailableUserGamePagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(ActiveGameItem) } },
+		{ "FootballGamePlay.prefabPlayField", new[] { typeof(FootballPlayField) } },
 	};
 
 	/// <summary>The plain values that the scenes set on their components ("Type.field").</summary>
@@ -54,5 +57,6 @@ public static class Scenes
 		{ "TeamHeaderItem._TeamList", 1 },
 		{ "TeamHeaderData.AdmID", null },
 		{ "TeamHeaderData.EntryFee", null },
+		{ "PlayFieldButtonBarHandler.buttonBar", 2 },
 	};
 }

@@ -98,4 +98,21 @@ public class SportsJobTests
 		Assert.Contains("Prefab(Clone)/SubHeading  UILabel.text=\"Northgate\"", screen);
 		Assert.Contains("GameSelect/ScreenTitle  UILabel.text=\"COMMON_TITLE_AVAILABLE_GAMES\"", screen);
 	}
+
+	[Fact]
+	public void TheDemoPlaysFromItsLocalDataUpToTheFootballGameScreen()
+	{
+		string[] screens = Screens(Sports("wait 5", ToLeagues, "wait 5", ToDemoPrompt, "wait 8", "call StartDemoHandler.OnClickPlayDemo", "wait 5",
+			"call GameSelect/FeatureGameSelectPagination/Prefab(Clone)/TeamHeaderItem.OnBtnClick", "wait 5", "show",
+			"call GameSelect/AvailableUserGamePagination/Prefab(Clone)/ActiveGameItem.OnJoinBtnClick", "wait 5", "show"));
+		Assert.Equal(3, screens.Length);
+		Assert.DoesNotContain("/telnera-sports/game/list", screens[0] + screens[1]);
+		Assert.Contains("GameSelect/FeatureGameSelectPagination/Prefab(Clone)/MainHeading  UILabel.text=\"HGL\"", screens[1]);
+		Assert.Contains("GameSelect/AvailableUserGamePagination/Prefab(Clone)/CustomLabelItem  UILabel.text=\"DEMO PLAY BY PLAY\"", screens[1]);
+		Assert.Contains("\nDemoGame\n", screens[2]);
+		Assert.Contains("GameScreenHeaderHandler/lblChipsBal  UILabel.text=\"800,000\"", screens[2]);
+		Assert.Contains("GameScreenHeaderHandler/gameStartCounterHandler/lblGameBeginDetail  UILabel.text=\"COMMON_LABEL_GAME_WILL_BEGIN", screens[2]);
+		Assert.Contains("PlayFieldButtonBarHandler/lbl  UILabel.text=\"FOOTBALL_TAB_PLAYER_PICKS\"", screens[2]);
+		Assert.Contains("FootballGamePlay/parGoPlayField/prefabPlayField(Clone)\n", screens[2]);
+	}
 }

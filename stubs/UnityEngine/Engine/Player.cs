@@ -83,12 +83,17 @@ namespace UnityEngine
 			return fallback;
 		}
 
+		// "Type", or "Path/Of/Object/Type" for the component on the first active object of that path (as `show` prints it).
 		static Component FindByName(string typeName)
 		{
 			Component fallback = null;
+			int slash = typeName.LastIndexOf('/');
+			string path = slash < 0 ? null : typeName.Substring(0, slash);
+			if (slash >= 0) typeName = typeName.Substring(slash + 1);
 			foreach (GameObject g in Engine.AllObjects())
 			{
 				if (g.destroyed || !g.activeInHierarchy) continue;
+				if (path != null && PathOf(g) != path) continue;
 				foreach (Component c in g.components.ToArray())
 				{
 					if (c.destroyed) continue;
@@ -101,6 +106,13 @@ namespace UnityEngine
 				}
 			}
 			return fallback;
+		}
+
+		static string PathOf(GameObject g)
+		{
+			string path = g.name;
+			for (Transform t = g.transform.parentT; t != null; t = t.parentT) path = t.gameObject.name + "/" + path;
+			return path;
 		}
 
 		// Reads lines until the input ends or the game quits; one frame runs between lines.

@@ -110,7 +110,16 @@ namespace UnityEngine
 						Component own = a.gameObject.FindOwn(t);
 						if (own != null) return own;
 					}
-					if (!GameObject.CanAdd(t)) return null;
+					if (!GameObject.CanAdd(t))
+					{
+						// An abstract type: the component of that kind on one of the scene's roots.
+						foreach (GameObject root in Engine.Roots())
+						{
+							Component own = root.dontDestroy ? null : root.FindOwn(t);
+							if (own != null) return own;
+						}
+						return null;
+					}
 
 					GameObject g = Placeholder(fieldName, owner, depth);
 					return g.GetComponent(t);

@@ -67,9 +67,11 @@ namespace UnityEngine.SceneManagement
 				GameObject g = new GameObject(t.Name, true);
 				g.placeholder = true;
 				g.activeFlag = false;
-				Engine.AddComponent(g, t, true, 0);
+				Engine.AddComponent(g, t, false, 0);
 				roots.Add(g);
 			}
+			// Filled once every root is there, so a reference may name another root's component.
+			foreach (GameObject g in roots) SceneData.FillFields(g.components[1], 0, g);
 			foreach (GameObject g in roots) g.SetActive(true);
 		}
 	}
