@@ -1,6 +1,6 @@
 // The scene table: what the game's scenes (not written here) hold at their root, scene name ->
-// the scene's root component types, what their prefabs hold, and the ScriptableObject assets under
-// Resources that the jobs load. The host hands them to the player.
+// the scene's root component types, what their prefabs hold, the ScriptableObject assets under
+// Resources that the jobs load, and the plain values the scenes set. The host hands them to the player.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -29,7 +29,8 @@ public static class Scenes
 		{ SylaTixtate.SCENE_ACTIVE_GAMES, new[] { typeof(ActiveGames) } },
 		{ SylaTixtate.SCENE_COMMON_SPORTS_LOBBY, new[] { typeof(SportsLobbySceneManager) } },
 		{ SylaTixtate.SCENE_COMMON_LEAGUE_SELECT, new[] { typeof(LeagueSelectSceneManger) } },
-		{ SylaTixtate.SCENE_FOOTBALL_GAMEPLAY, new[] { typeof(FootballGamePlay) } },
+		{ SylaTixtate.SCENE_FOOTBALL_GAMEPLAY, new[] { typeof(FootballGamePlay), typeof(GameScreenHeaderHandler), typeof(FootballGameScreenFooterHandler),
+			typeof(SoccerLeaderBoardHandler), typeof(PlayFieldButtonBarHandler), typeof(FootBallHamburgerMenu), typeof(IndeterminateProgressPickCounter) } },
 		{ SylaTixtate.SCENE_SOCCER_GAMEPLAY, new[] { typeof(SoccerGamePlay) } },
 		{ SylaTixtate.SCENE_COMMON_PAST_TOURNAMENTS, new[] { typeof(PastTournamentSceneManger) } },
 		{ SylaTixtate.SCENE_GAME_HISTORY, new[] { typeof(GameHistorySceneManager) } },
@@ -44,6 +45,13 @@ public static class Scenes
 		{ "EVS_PopUp_VersionUpdate", new[] { typeof(AlertPopupAssetParser) } },
 		{ "Settings._settingsItemPrefab", new[] { typeof(SettingsMenuItem) } },
 		{ "AlertDialog", new[] { typeof(AlertDialogItem), typeof(GarsaVik.Notifications.AlertDialog) } },
+		{ "SportsLobbySceneManager._sportsItemPrefab", new[] { typeof(SportsLobbyMenuItem) } },
+		{ "LeagueSelectSceneManger._leagueItemPrefab", new[] { typeof(LeagueSelectMenuItem) } },
+		{ "LeagueSelectSceneManger._demoConfirmPrefab", new[] { typeof(StartDemoHandler) } },
+		{ "ActiveGames/AcitveGamePagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(ActiveGameItem) } },
+		{ "GameSelect/FeatureGameSelectPagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(TeamHeaderItem) } },
+		{ "GameSelect/AvailableUserGamePagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(ActiveGameItem) } },
+		{ "FootballGamePlay.prefabPlayField", new[] { typeof(FootballPlayField) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -62,5 +70,15 @@ public static class Scenes
 				config._Types = new List<AlertDialougeItem> { new AlertDialougeItem { _PrefabRef = Resources.Load<GameObject>("AlertDialog") } };
 				return config;
 			} },
+	};
+
+	/// <summary>The plain values that the scenes set on their components ("Type.field").</summary>
+	public static readonly Dictionary<string, object> Values = new Dictionary<string, object>
+	{
+		{ "PaginationHandler._MaxItemsPerPage", 10 },
+		{ "TeamHeaderItem._TeamList", 1 },
+		{ "TeamHeaderData.AdmID", null },
+		{ "TeamHeaderData.EntryFee", null },
+		{ "PlayFieldButtonBarHandler.buttonBar", 2 },
 	};
 }

@@ -21,12 +21,13 @@ namespace UnityEngine
 		public static bool QuitRequested { get { return Application.quitRequested; } }
 
 		// Resets all engine state and loads the first scene. prefabs: "DeclaringType.field" -> the components of the prefab it references;
-		// assets: Resources path -> the ScriptableObject asset there.
+		// assets: Resources path -> the ScriptableObject asset there; values: "DeclaringType.field" -> the value a scene sets there.
 		public static void Start(IDictionary<string, Type[]> sceneTable, string firstScene, IDictionary<string, Type[]> prefabs = null,
-			IDictionary<string, Func<ScriptableObject>> assets = null)
+			IDictionary<string, Func<ScriptableObject>> assets = null, IDictionary<string, object> values = null)
 		{
 			SceneData.Prefabs = prefabs;
 			SceneData.Assets = assets;
+			SceneData.Values = values;
 			WWW.AbortAll();
 			Engine.Reset();
 			Time.Reset();
@@ -84,12 +85,17 @@ namespace UnityEngine
 			return fallback;
 		}
 
+		// "Type", or "Path/Of/Object/Type" for the component on the first active object of that path (as `show` prints it).
 		static Component FindByName(string typeName)
 		{
 			Component fallback = null;
+			int slash = typeName.LastIndexOf('/');
+			string path = slash < 0 ? null : typeName.Substring(0, slash);
+			if (slash >= 0) typeName = typeName.Substring(slash + 1);
 			foreach (GameObject g in Engine.AllObjects())
 			{
 				if (g.destroyed || !g.activeInHierarchy) continue;
+				if (path != null && PathOf(g) != path) continue;
 				foreach (Component c in g.components.ToArray())
 				{
 					if (c.destroyed) continue;
@@ -102,6 +108,13 @@ namespace UnityEngine
 				}
 			}
 			return fallback;
+		}
+
+		static string PathOf(GameObject g)
+		{
+			string path = g.name;
+			for (Transform t = g.transform.parentT; t != null; t = t.parentT) path = t.gameObject.name + "/" + path;
+			return path;
 		}
 
 		// Reads lines until the input ends or the game quits; one frame runs between lines.

@@ -15,6 +15,8 @@ namespace UnityEngine
 
 		// What the ScriptableObject assets under Resources hold: path -> the asset as set up (from the host).
 		internal static IDictionary<string, Func<ScriptableObject>> Assets;
+		// The plain values that the scenes set: "DeclaringType.field" -> value (from the host).
+		internal static IDictionary<string, object> Values;
 
 		internal static List<FieldInfo> SerializedFields(Type type)
 		{
@@ -40,6 +42,8 @@ namespace UnityEngine
 				&& t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 		}
 
+		static bool IsDefault(object v, Type t) { return v == null || (t.IsValueType && v.Equals(Activator.CreateInstance(t))); }
+
 		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
 
 		// Fills the null serialized fields of a component (or a [Serializable] object) held by owner.
@@ -53,6 +57,19 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in SerializedFields(target.GetType()))
 			{
+				object set;
+				if (Values != null && Values.TryGetValue(f.DeclaringType.Name + "." + f.Name, out set) && IsDefault(f.GetValue(target), f.FieldType))
+				{
+					// An int for an array is its length: that many elements, each as the scene fills it.
+					if (set is int && f.FieldType.IsArray)
+					{
+						Array a = Array.CreateInstance(f.FieldType.GetElementType(), (int)set);
+						for (int i = 0; i < a.Length; i++) a.SetValue(ValueFor(f.FieldType.GetElementType(), f.Name, depth, owner, nesting), i);
+						set = a;
+					}
+					f.SetValue(target, set);
+					continue;
+				}
 				Type ft = f.FieldType;
 				if (ft.IsValueType && !ft.IsPrimitive && !ft.IsEnum && nesting < MaxDepth && ft.IsDefined(typeof(SerializableAttribute), false))
 				{
@@ -64,7 +81,7 @@ namespace UnityEngine
 				}
 				if (f.GetValue(target) != null) continue;
 				Type[] parts;
-				if (ft == typeof(GameObject) && owner != null && depth < MaxDepth && Prefabs != null && Prefabs.TryGetValue(f.DeclaringType.Name + "." + f.Name, out parts))
+				if (ft == typeof(GameObject) && owner != null && depth < MaxDepth && Prefabs != null && (Prefabs.TryGetValue(PathOf(owner) + "." + f.Name, out parts) || Prefabs.TryGetValue(f.DeclaringType.Name + "." + f.Name, out parts)))
 				{
 					// A prefab is an asset, not a part of the scene: only its instances are.
 					GameObject p = new GameObject(f.Name.TrimStart('_'), false);
@@ -97,8 +114,19 @@ namespace UnityEngine
 						Component own = a.gameObject.FindOwn(t);
 						if (own != null) return own;
 					}
-					if (GameObject.CanAdd(t))
-						return Placeholder(fieldName, owner, depth).GetComponent(t);
+					if (!GameObject.CanAdd(t))
+					{
+						// An abstract type: the component of that kind on one of the scene's roots.
+						foreach (GameObject root in Engine.Roots())
+						{
+							Component own = root.dontDestroy ? null : root.FindOwn(t);
+							if (own != null) return own;
+						}
+						return null;
+					}
+
+					GameObject g = Placeholder(fieldName, owner, depth);
+					return g.GetComponent(t);
 				}
 			}
 			if (nesting < MaxDepth && IsSerializableClass(t))
@@ -108,6 +136,14 @@ namespace UnityEngine
 				return o;
 			}
 			return null;
+		}
+
+		// "Root/child/...": the names of owner and its parents, which also name a prefab's place in a scene.
+		static string PathOf(GameObject owner)
+		{
+			string path = owner.name;
+			for (Transform a = owner.transform.parentT; a != null; a = a.parentT) path = a.gameObject.name + "/" + path;
+			return path;
 		}
 
 		// A blank child GameObject standing for an object that the scene or prefab would hold.
