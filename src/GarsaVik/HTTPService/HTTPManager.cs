@@ -264,6 +264,13 @@ namespace GarsaVik.HTTPService
 
 						// set it so the manager doesn't go away when new levels are loaded
 						DontDestroyOnLoad(instance.gameObject);
+
+						// The hosts chosen on the config screen, else today's defaults.
+						GARSAVIK_AUTH_SERVER_DEFAULT_URL = PlayerPrefs.GetString(ApplicationProperty.ACTIVE_AUTH_INSTANCE, GARSAVIK_AUTH_SERVER_DEFAULT_URL);
+						GARSAVIK_GAME_SERVER_DEFAULT_URL = PlayerPrefs.GetString(ApplicationProperty.ACTIVE_GAME_INSTANCE, GARSAVIK_GAME_SERVER_DEFAULT_URL);
+						GARSAVIK_LOGS_SERVER_DEFAULT_URL = PlayerPrefs.GetString(ApplicationProperty.ACTIVE_LOGS_INSTANCE, GARSAVIK_LOGS_SERVER_DEFAULT_URL);
+						GARSAVIK_LBD_SERVER_DEFAULT_URL = PlayerPrefs.GetString(ApplicationProperty.ACTIVE_LBD_INSTANCE, GARSAVIK_LBD_SERVER_DEFAULT_URL);
+						ChangeInstance();
 					}
 				}
 
