@@ -261,7 +261,7 @@ namespace UnityEngine
 				if (depth >= MaxDepth && IsComposite(f.FieldType)) continue;
 				if (!first) sb.Append(',');
 				first = false;
-				WriteString(sb, f.Name);
+				SimpleJSON.JSONNode.WriteString(sb, f.Name);
 				sb.Append(':');
 				WriteValue(sb, f.GetValue(obj), f.FieldType, depth + 1);
 			}
@@ -270,7 +270,7 @@ namespace UnityEngine
 
 		static void WriteValue(StringBuilder sb, object value, Type t, int depth)
 		{
-			if (t == typeof(string)) { WriteString(sb, (string)value ?? ""); return; }
+			if (t == typeof(string)) { SimpleJSON.JSONNode.WriteString(sb, (string)value ?? ""); return; }
 			if (t == typeof(bool)) { sb.Append((bool)value ? "true" : "false"); return; }
 			if (t.IsEnum) { sb.Append(Convert.ToInt64(value, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture)); return; }
 			if (t == typeof(float)) { WriteReal(sb, ((float)value).ToString("R", CultureInfo.InvariantCulture)); return; }
@@ -302,29 +302,6 @@ namespace UnityEngine
 			if (text == "NaN" || text.Contains("Infinity")) { sb.Append('0'); return; }
 			sb.Append(text);
 			if (text.IndexOf('.') < 0 && text.IndexOf('E') < 0) sb.Append(".0");
-		}
-
-		static void WriteString(StringBuilder sb, string s)
-		{
-			sb.Append('"');
-			foreach (char c in s)
-			{
-				switch (c)
-				{
-					case '"': sb.Append("\\\""); break;
-					case '\\': sb.Append("\\\\"); break;
-					case '\n': sb.Append("\\n"); break;
-					case '\r': sb.Append("\\r"); break;
-					case '\t': sb.Append("\\t"); break;
-					case '\b': sb.Append("\\b"); break;
-					case '\f': sb.Append("\\f"); break;
-					default:
-						if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
-						else sb.Append(c);
-						break;
-				}
-			}
-			sb.Append('"');
 		}
 	}
 }
