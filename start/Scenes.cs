@@ -52,6 +52,12 @@ public static class Scenes
 		{ "GameSelect/FeatureGameSelectPagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(TeamHeaderItem) } },
 		{ "GameSelect/AvailableUserGamePagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(ActiveGameItem) } },
 		{ "FootballGamePlay.prefabPlayField", new[] { typeof(FootballPlayField) } },
+		{ "UIDOBValidator._DobPrefab", new[] { typeof(DOBHandler) } },
+		{ "EVS_PopUp_TOS", new[] { typeof(WebViewController) } },
+		{ "EVS_PopUp_Feedback", new[] { typeof(FeedbackPopUpHandler) } },
+		{ "EVS_PopUp_LikeUs", new[] { typeof(FeedbackPopUpHandler) } },
+		{ "EVS_PopUp_DailyBonus", new[] { typeof(DailyBonusPopupHandler) } },
+		{ "EVS_PopUp_BreakTheBank", new[] { typeof(BreakTheBankPopUpHandler) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -61,6 +67,25 @@ public static class Scenes
 			{
 				GarsaVikCasinoApplicationConfig config = ScriptableObject.CreateInstance<GarsaVikCasinoApplicationConfig>();
 				config._AlertDialougeConfig = Resources.Load<AlertDialougeConfig>("AlertDialougeConfig");
+				config._CommonAlerts = Resources.Load<SlotPopupConfig>("SlotPopupConfig");
+				config._PurchaseConfig = Resources.Load<PurchaseAssetConfig>("PurchaseAssetConfig");
+				return config;
+			} },
+		{ "SlotPopupConfig", () =>
+			{
+				SlotPopupConfig config = ScriptableObject.CreateInstance<SlotPopupConfig>();
+				config.AssetName = "SlotPopupConfig";
+				config._TOSPopup = Resources.Load<GameObject>("EVS_PopUp_TOS");
+				config._FeedbackPopup = Resources.Load<GameObject>("EVS_PopUp_Feedback");
+				config._LikeUsPopup = Resources.Load<GameObject>("EVS_PopUp_LikeUs");
+				config._DailyBonus = Resources.Load<GameObject>("EVS_PopUp_DailyBonus");
+				return config;
+			} },
+		{ "PurchaseAssetConfig", () =>
+			{
+				PurchaseAssetConfig config = ScriptableObject.CreateInstance<PurchaseAssetConfig>();
+				config.AssetName = "PurchaseAssetConfig";
+				config.BreakTheBankChipPurchasePackageListPopup = Resources.Load<GameObject>("EVS_PopUp_BreakTheBank");
 				return config;
 			} },
 		{ "AlertDialougeConfig", () =>
@@ -80,5 +105,42 @@ public static class Scenes
 		{ "TeamHeaderData.AdmID", null },
 		{ "TeamHeaderData.EntryFee", null },
 		{ "PlayFieldButtonBarHandler.buttonBar", 2 },
+		// The sign-up screen's fields, each with its own check.
+		{ "SignUpScreen/Email._InputType", InputType.EmailField },
+		{ "SignUpScreen/Password._InputType", InputType.PasswordField },
+		{ "SignUpScreen/ConfirmPassword._InputType", InputType.PasswordField },
+		{ "SignUpScreen/Couponcode._InputType", InputType.CouponField },
+		{ "SignUpScreen/DOBField._InputType", InputType.DOBField },
+		// Objects that a scene names under two fields: the swipe table centres on its child; the history's grid is its pagination's table.
+		{ "SwipeViewHandler._centeronChild", (Func<GameObject, object>)(g => Up<SwipeViewHandler>(g)._tableSwipeView.GetComponent<UICenterOnChild>()) },
+		{ "TransactionHistory/transactionHistoryPagination.table", (Func<GameObject, object>)(g => Up<TransactionHistory>(g).TransactionHistoryGrid) },
+		// The game header's drive notice is a scene object with its handler.
+		{ "AbstractGameScreenHeaderHandler._driveGo", new[] { typeof(DriveNotificationHandler) } },
+		// A settings row's toggle is also its button, which calls the row with the toggle once it has flipped.
+		{ "SettingsToggleFieldItem.ButtonItem", (Func<GameObject, object>)(g => g.transform.Find("ToggleItem").GetComponent<UIButton>()) },
+		{ "settingsItemPrefab(Clone)/ToggleItem.onClick", Wire<SettingsMenuItem>("OnClickToggleBtn", typeof(UIToggle)) },
 	};
+
+	/// <summary>The component of that type on the object or the nearest object above it, active or not (none is added).</summary>
+	static T Up<T>(GameObject g) where T : Component
+	{
+		for (Transform t = g.transform; t != null; t = t.parent)
+		{
+			T[] c = t.gameObject.GetComponents<T>();
+			if (c.Length > 0) return c[0];
+		}
+		return null;
+	}
+
+	/// <summary>A widget's delegate list as a scene wires it: a method of the component T on or above the widget,
+	/// given for each parameter the component of that type on the widget's object (e.g. the toggle itself).</summary>
+	static Func<GameObject, object> Wire<T>(string method, params Type[] args) where T : MonoBehaviour
+	{
+		return g =>
+		{
+			EventDelegate d = new EventDelegate(Up<T>(g), method);
+			for (int i = 0; i < args.Length; i++) d.parameters[i].obj = g.GetComponents(args[i])[0];
+			return new List<EventDelegate> { d };
+		};
+	}
 }

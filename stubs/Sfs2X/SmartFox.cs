@@ -29,6 +29,9 @@
 //   thread), never from the HTTP thread. A failed request (refused, HTTP error such as 404, reply not
 //   JSON) queues nothing, except: a failed connect queues CONNECTION {success: false, errorMessage},
 //   a failed login queues LOGIN_ERROR {errorMessage}.
+// - A message that the server sends unasked (a push: an extension response, a chat message, ...) is
+//   a file in the same form as a reply, handed in by the host (the typed line `push <file>`); its
+//   events are queued on the client that connected last, as if they came over its connection.
 // - State: IsConnecting from Connect until the connect reply; IsConnected from the arrival of a
 //   CONNECTION event with success true; MySelf and CurrentZone (the "zone" param, else the zone of
 //   the LoginRequest) from the LOGIN event; ROOM_JOIN adds to JoinedRooms, USER_ENTER_ROOM and
@@ -261,23 +264,7 @@ namespace Sfs2X
                     }
                     else
                     {
-                        using (JsonDocument doc = JsonDocument.Parse(text))
-                        {
-                            JsonElement list;
-                            if (doc.RootElement.ValueKind == JsonValueKind.Object && doc.RootElement.TryGetProperty("events", out list) && list.ValueKind == JsonValueKind.Array)
-                            {
-                                foreach (JsonElement e in list.EnumerateArray())
-                                {
-                                    JsonElement type, args;
-                                    if (e.ValueKind != JsonValueKind.Object || !e.TryGetProperty("type", out type) || type.ValueKind != JsonValueKind.String)
-                                        continue;
-                                    RawEvent raw = new RawEvent();
-                                    raw.Type = type.GetString();
-                                    raw.Params = e.TryGetProperty("params", out args) ? args.Clone() : default(JsonElement);
-                                    events.Add(raw);
-                                }
-                            }
-                        }
+                        events = ParseEvents(text);
                     }
                 }
             }
@@ -310,13 +297,58 @@ namespace Sfs2X
                         // The connection is open from the moment its reply is here, so that
                         // ProcessEvents (which SFSManager calls only while connected) delivers it.
                         if (isConnect && raw.Type == SFSEvent.CONNECTION && IsTrue(raw.Params, "success"))
+                        {
                             mConnected = true;
+                            sConnected = this;
+                        }
                         mQueue.Add(raw);
                     }
                 }
                 if (isConnect)
                     mConnecting = false;
             }
+        }
+
+        // The events of a reply: {"events": [{"type", "params"}, ...]}.
+        private static List<RawEvent> ParseEvents(string text)
+        {
+            List<RawEvent> events = new List<RawEvent>();
+            using (JsonDocument doc = JsonDocument.Parse(text))
+            {
+                JsonElement list;
+                if (doc.RootElement.ValueKind == JsonValueKind.Object && doc.RootElement.TryGetProperty("events", out list) && list.ValueKind == JsonValueKind.Array)
+                {
+                    foreach (JsonElement e in list.EnumerateArray())
+                    {
+                        JsonElement type, args;
+                        if (e.ValueKind != JsonValueKind.Object || !e.TryGetProperty("type", out type) || type.ValueKind != JsonValueKind.String)
+                            continue;
+                        RawEvent raw = new RawEvent();
+                        raw.Type = type.GetString();
+                        raw.Params = e.TryGetProperty("params", out args) ? args.Clone() : default(JsonElement);
+                        events.Add(raw);
+                    }
+                }
+            }
+            return events;
+        }
+
+        // The client that connected last: the one the game server's unasked messages reach.
+        private static SmartFox sConnected;
+
+        // Queues the events of a message that the server sends unasked (text in the form of a reply),
+        // as they would come over the open connection; false when no client is connected.
+        public static bool Push(string text)
+        {
+            SmartFox sfs = sConnected;
+            if (sfs == null || !sfs.mConnected)
+                return false;
+            List<RawEvent> events = ParseEvents(text);
+            lock (sfs.mLock)
+            {
+                sfs.mQueue.AddRange(events);
+            }
+            return true;
         }
 
         private static bool IsTrue(JsonElement args, string key)

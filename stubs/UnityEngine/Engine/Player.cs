@@ -176,9 +176,12 @@ namespace UnityEngine
 					if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) { Console.Out.WriteLine("error: wait needs seconds"); return; }
 					Wait(s);
 					break;
+				case "press": Press(rest); Frame(); break;
+				case "send": Send(rest); Frame(); break;
+				case "push": Push(rest); Frame(); break;
 				case "show": Console.Out.Write(Show()); break;
 				case "quit": Application.Quit(); break;
-				default: Console.Out.WriteLine("error: unknown command '" + cmd + "' (call, set, wait, show, quit)"); break;
+				default: Console.Out.WriteLine("error: unknown command '" + cmd + "' (call, set, press, send, push, wait, show, quit)"); break;
 			}
 		}
 
@@ -241,7 +244,51 @@ namespace UnityEngine
 				try { value = Enum.Parse(type, text, true); return true; }
 				catch (ArgumentException) { return false; }
 			}
+			// A widget or other component: the object's path as `show` prints it.
+			if (typeof(Component).IsAssignableFrom(type))
+			{
+				GameObject g = ObjectAt(text);
+				value = g == null ? null : g.GetComponent(type);
+				return value != null;
+			}
 			return false;
+		}
+
+		// The first active object with that path (as `show` prints it), or else with that name.
+		static GameObject ObjectAt(string path)
+		{
+			foreach (GameObject g in Engine.AllObjects())
+				if (!g.destroyed && g.activeInHierarchy && PathOf(g) == path) return g;
+			foreach (GameObject g in Engine.AllObjects())
+				if (!g.destroyed && g.activeInHierarchy && g.name == path) return g;
+			return null;
+		}
+
+		// A touch on a widget: its OnClick (a button's or toggle's) runs the delegates wired to it.
+		static void Press(string path)
+		{
+			GameObject g = ObjectAt(path);
+			if (g == null) { Console.Out.WriteLine("error: no active object " + path); return; }
+			g.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+		}
+
+		// A native plugin's answer, as UnitySendMessage gives it: "Object.Method text" (private methods too).
+		static void Send(string rest)
+		{
+			int sp = rest.IndexOfAny(new char[] { ' ', '\t' });
+			string target = sp < 0 ? rest : rest.Substring(0, sp);
+			string text = sp < 0 ? "" : rest.Substring(sp + 1).Trim();
+			int dot = target.LastIndexOf('.');
+			GameObject g = dot <= 0 ? null : ObjectAt(target.Substring(0, dot));
+			if (g == null) { Console.Out.WriteLine("error: no active object for '" + target + "'"); return; }
+			g.SendMessage(target.Substring(dot + 1), text);
+		}
+
+		// A message that the game server sends unasked: a file of events in the form of its replies.
+		static void Push(string file)
+		{
+			if (!File.Exists(file)) { Console.Out.WriteLine("error: no file " + file); return; }
+			if (!Sfs2X.SmartFox.Push(File.ReadAllText(file))) Console.Out.WriteLine("error: not connected to the game server");
 		}
 
 		static void Call(string rest)

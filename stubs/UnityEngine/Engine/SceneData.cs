@@ -8,15 +8,32 @@ namespace UnityEngine
 {
 	internal static class SceneData
 	{
-		internal const int MaxDepth = 3;
+		internal const int MaxDepth = 5;
 
 		// What the scenes' prefab references hold: "DeclaringType.field" -> the prefab's component types (from the host).
 		internal static IDictionary<string, Type[]> Prefabs;
 
 		// What the ScriptableObject assets under Resources hold: path -> the asset as set up (from the host).
 		internal static IDictionary<string, Func<ScriptableObject>> Assets;
-		// The plain values that the scenes set: "DeclaringType.field" -> value (from the host).
+		// The values that the scenes set (from the host): "DeclaringType.field", or "Object/Path.field" for the
+		// object at the end of that path only -> a plain value; an int for an array (its length); Type[] for a
+		// GameObject or Component field (a scene object carrying those components); a Func<GameObject, object>
+		// (worked out from the object that holds the field, e.g. the object of another field or a wired delegate).
 		internal static IDictionary<string, object> Values;
+
+		// The value the scene sets on this field of a component held by owner: a path key first.
+		static bool ValueOf(FieldInfo f, GameObject owner, out object set)
+		{
+			set = null;
+			if (Values == null) return false;
+			if (owner != null)
+			{
+				string path = "/" + PathOf(owner) + "." + f.Name;
+				foreach (KeyValuePair<string, object> e in Values)
+					if (e.Key.IndexOf('/') >= 0 && path.EndsWith("/" + e.Key.TrimStart('/'), StringComparison.Ordinal)) { set = e.Value; return true; }
+			}
+			return Values.TryGetValue(f.DeclaringType.Name + "." + f.Name, out set);
+		}
 
 		internal static List<FieldInfo> SerializedFields(Type type)
 		{
@@ -42,7 +59,8 @@ namespace UnityEngine
 				&& t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 		}
 
-		static bool IsDefault(object v, Type t) { return v == null || (t.IsValueType && v.Equals(Activator.CreateInstance(t))); }
+		// A field that holds nothing yet (an empty list too: a scene's own list replaces the one the class starts with).
+		static bool IsDefault(object v, Type t) { return v == null || (t.IsValueType && v.Equals(Activator.CreateInstance(t))) || (v is ICollection && ((ICollection)v).Count == 0); }
 
 		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
 
@@ -58,14 +76,34 @@ namespace UnityEngine
 			foreach (FieldInfo f in SerializedFields(target.GetType()))
 			{
 				object set;
-				if (Values != null && Values.TryGetValue(f.DeclaringType.Name + "." + f.Name, out set) && IsDefault(f.GetValue(target), f.FieldType))
+				if (ValueOf(f, owner, out set) && IsDefault(f.GetValue(target), f.FieldType))
 				{
+					if (set is Func<GameObject, object>) set = ((Func<GameObject, object>)set)(owner);
 					// An int for an array is its length: that many elements, each as the scene fills it.
 					if (set is int && f.FieldType.IsArray)
 					{
 						Array a = Array.CreateInstance(f.FieldType.GetElementType(), (int)set);
 						for (int i = 0; i < a.Length; i++) a.SetValue(ValueFor(f.FieldType.GetElementType(), f.Name, depth, owner, nesting), i);
 						set = a;
+					}
+					// Types for an object: a scene object (not a prefab) that carries those components.
+					else if (set is Type[] && owner != null && (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType)))
+					{
+						GameObject g = Placeholder(f.Name, owner, depth);
+						foreach (Type t in (Type[])set) g.GetComponent(t);
+						set = f.FieldType == typeof(GameObject) ? (object)g : g.GetComponent(f.FieldType);
+					}
+					// The elements of an array of scene structs or classes are filled as the scene holds them.
+					else if (set is Array && nesting < MaxDepth)
+					{
+						Array a = (Array)set;
+						for (int i = 0; i < a.Length; i++)
+						{
+							object e = a.GetValue(i);
+							if (e == null || !e.GetType().IsDefined(typeof(SerializableAttribute), false) || e.GetType().IsPrimitive || e.GetType().IsEnum) continue;
+							FillFields(e, depth, owner, nesting + 1);
+							a.SetValue(e, i);
+						}
 					}
 					f.SetValue(target, set);
 					continue;
@@ -129,7 +167,7 @@ namespace UnityEngine
 					return g.GetComponent(t);
 				}
 			}
-			if (nesting < MaxDepth && IsSerializableClass(t))
+			if (nesting < MaxDepth && (IsSerializableClass(t) || (t.IsValueType && !t.IsPrimitive && !t.IsEnum && t.IsDefined(typeof(SerializableAttribute), false))))
 			{
 				object o = Activator.CreateInstance(t, true);
 				FillFields(o, depth, owner, nesting + 1);
