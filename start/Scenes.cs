@@ -116,6 +116,13 @@ public static class Scenes
 		{ "TransactionHistory/transactionHistoryPagination.table", (Func<GameObject, object>)(g => Up<TransactionHistory>(g).TransactionHistoryGrid) },
 		// The game header's drive notice is a scene object with its handler.
 		{ "AbstractGameScreenHeaderHandler._driveGo", new[] { typeof(DriveNotificationHandler) } },
+		// The date-of-birth drop-downs start closed, each holding its table of rows.
+		{ "UIDOBValidator._YearDropDown", Hidden("YearDropDown") },
+		{ "UIDOBValidator._MonthDropDown", Hidden("MonthDropDown") },
+		{ "UIDOBValidator._DayDropDown", Hidden("DayDropDown") },
+		{ "UIDOBValidator._YearTable", (Func<GameObject, object>)(g => Inside(Up<UIDOBValidator>(g)._YearDropDown, "YearTable").AddComponent<UITable>()) },
+		{ "UIDOBValidator._MonthTable", (Func<GameObject, object>)(g => Inside(Up<UIDOBValidator>(g)._MonthDropDown, "MonthTable").AddComponent<UITable>()) },
+		{ "UIDOBValidator._DayTable", (Func<GameObject, object>)(g => Inside(Up<UIDOBValidator>(g)._DayDropDown, "DayTable").AddComponent<UITable>()) },
 		// A settings row's toggle is also its button, which calls the row with the toggle once it has flipped.
 		{ "SettingsToggleFieldItem.ButtonItem", (Func<GameObject, object>)(g => g.transform.Find("ToggleItem").GetComponent<UIButton>()) },
 		{ "settingsItemPrefab(Clone)/ToggleItem.onClick", Wire<SettingsMenuItem>("OnClickToggleBtn", typeof(UIToggle)) },
@@ -130,6 +137,25 @@ public static class Scenes
 			if (c.Length > 0) return c[0];
 		}
 		return null;
+	}
+
+	/// <summary>A new object of the scene under parent.</summary>
+	static GameObject Inside(GameObject parent, string name)
+	{
+		GameObject g = new GameObject(name);
+		g.transform.parent = parent.transform;
+		return g;
+	}
+
+	/// <summary>An object of the scene under the field's holder that starts hidden.</summary>
+	static Func<GameObject, object> Hidden(string name)
+	{
+		return g =>
+		{
+			GameObject hidden = Inside(g, name);
+			hidden.SetActive(false);
+			return hidden;
+		};
 	}
 
 	/// <summary>A widget's delegate list as a scene wires it: a method of the component T on or above the widget,
