@@ -282,5 +282,7 @@ public class AccountFunds : GarsaVikSceneManager {
 
 	public void OnClickAddFunds()
 	{
+		InAppPurchase.Instance.Init(TransactionType.ADD_FUND, TransactionMethod.NONE, null, null, null);
+		ViewController.pInstance.LoadView(SylaTixtate.AddFunds.AddFunds);
 	}
 }

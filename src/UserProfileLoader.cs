@@ -26,7 +26,7 @@ public class UserProfileLoader:AbstractLoadView
 		case ResponseStatus.Success:
 
 			{
-				ViewController.pInstance.LoadView(SylaTixtate.UserProfile.UserProfile,  ViewLoadProperty.ViewSwitchData(httpResponse)); 
+				ViewController.pInstance.LoadView(SylaTixtate.UserProfile.UserProfile,  ViewLoadProperty.ViewSwitchData(httpResponse), ViewLoadProperty.ViewLoadHandler(this)); 
 				mResponseData = null;
 				IsLoadViewProcessed = true;
 			}

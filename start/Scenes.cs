@@ -17,7 +17,7 @@ public static class Scenes
 		{ SylaTixtate.SCENE_ACCOUNT_FUNDS, new[] { typeof(AccountFunds) } },
 		{ SylaTixtate.SCENE_WITHDRAW_FUNDS, new[] { typeof(WithdrawFunds) } },
 		{ SylaTixtate.SCENE_TRANSACTION_HISTORY, new[] { typeof(TransactionHistory) } },
-		{ SylaTixtate.SCENE_USER_PROFILE, new[] { typeof(Profile) } },
+		{ SylaTixtate.SCENE_USER_PROFILE, new[] { typeof(UserProfile) } },
 		{ SylaTixtate.SCENE_SETTINGS, new[] { typeof(Settings) } },
 		{ SylaTixtate.SCENE_ADD_FUNDS, new[] { typeof(AddFunds) } },
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X5, new[] { typeof(SlotGamePlayScene) } },
@@ -58,6 +58,15 @@ public static class Scenes
 		{ "EVS_PopUp_LikeUs", new[] { typeof(FeedbackPopUpHandler) } },
 		{ "EVS_PopUp_DailyBonus", new[] { typeof(DailyBonusPopupHandler) } },
 		{ "EVS_PopUp_BreakTheBank", new[] { typeof(BreakTheBankPopUpHandler) } },
+		// The rows of the hamburger menus (from the SmartFox login data), and the rows of the profile and money screens.
+		{ "AbstractUIHamburgerMenu._menuItemParentPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
+		{ "AbstractUIHamburgerMenu._menuItemPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
+		{ "UserProfile.trophyItem_Small", new[] { typeof(TrophyItem) } },
+		{ "TransactionHistory/transactionHistoryPagination.itemPrefab", new[] { typeof(PaginationItemSupportHandler), typeof(TranactionHistory_Handler) } },
+		{ "WithdrawFunds/countryPagination.itemPrefab", new[] { typeof(PaginationItemSupportHandler), typeof(StateAndCountryItem_Handler) } },
+		{ "WithdrawFunds.state_item", new[] { typeof(UILabel), typeof(UIButton), typeof(UISprite) } },
+		{ "AddFunds._GOPackageItem", new[] { typeof(AddFundPackageHandler) } },
+		{ "GameHistorySceneManager/AcitveGamePagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(ActiveGameItem) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -126,6 +135,9 @@ public static class Scenes
 		// A settings row's toggle is also its button, which calls the row with the toggle once it has flipped.
 		{ "SettingsToggleFieldItem.ButtonItem", (Func<GameObject, object>)(g => g.transform.Find("ToggleItem").GetComponent<UIButton>()) },
 		{ "settingsItemPrefab(Clone)/ToggleItem.onClick", Wire<SettingsMenuItem>("OnClickToggleBtn", typeof(UIToggle)) },
+		// The profile's favourite-team list starts closed; the withdraw screen's country grid is its pagination's table, inside it.
+		{ "UserProfile.favTeam", Hidden("favTeam") },
+		{ "WithdrawFunds/countryPagination.table", (Func<GameObject, object>)(g => { UITable grid = Up<WithdrawFunds>(g).countryGrid; grid.transform.parent = g.transform; return grid; }) },
 	};
 
 	/// <summary>The component of that type on the object or the nearest object above it, active or not (none is added).</summary>

@@ -30,7 +30,7 @@ namespace GarsaVik.Payment
 			
 		public TransactionInfo ()
 		{
-			
+			currency = new Currency();
 		}
 			
 		public string TxnRefId {
