@@ -1,0 +1,183 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// The profile and money jobs as a player reaches them: guest login, a server alert's button opens the
+// sports lobby, whose hamburger menu (rows from the SmartFox login data) opens the profile; from the
+// profile the wallet (withdraw, transaction history, add funds) and the game history.
+public class ProfileMoneyJobTests
+{
+	static readonly string[] ToProfile = { "wait 8", "call LoginSceneManager.OnClickGuestLogin", "wait 10",
+		"push pushes/sports-lobby-alert.json", "wait 3", "call AlertDialogItem.OnClickButtonOk", "wait 5",
+		"call SportsLobbySceneManager.OnClickSportLobbyMenu",
+		"call SportsLobbySceneManager/hamburgerMenu/menuTable/Profile/HamburgerMenuItemHandler.OnClickMenuItem", "wait 5" };
+
+	static readonly string[] ToWallet = ToProfile.Concat(new[] { "call UserProfile.ShowAccountFunds", "wait 5" }).ToArray();
+
+	/// <summary>What the start prints, then what the server stand-in of this process logged meanwhile.</summary>
+	static string Played(Game game, params string[] lines)
+	{
+		StringWriter served = new StringWriter();
+		TextWriter old = Console.Out;
+		Console.SetOut(served);
+		try
+		{
+			return JobTests.Play(game, JobTests.Data(), lines) + "\n== served\n" + served;
+		}
+		finally
+		{
+			Console.SetOut(old);
+		}
+	}
+
+	static string[] Screens(string output) { return ("\n" + output).Split("\nDeepLink\n"); }
+
+	static int Count(string output, string line) { return Regex.Matches(output, "^" + Regex.Escape(line) + "$", RegexOptions.Multiline).Count; }
+
+	[Fact]
+	public void TheSportsMenusProfileRowShowsTheNameTheBalancesAndTheRecord()
+	{
+		using (Game game = new Game())
+		{
+			string screen = Played(game, ToProfile.Concat(new[] { "show" }).ToArray());
+			Assert.Contains("POST /telnera-auth/userprofile/get -> 200", screen);
+			Assert.Contains("\nUserProfile\n", screen);
+			Assert.Contains("UserProfile/userName  UILabel.text=\"GUEST 7F3A\"", screen);
+			Assert.Contains("UserProfile/record  UILabel.text=\"5-2-1\"", screen);
+			Assert.Contains("UserProfile/acc  UILabel.text=\"71%\"", screen);
+			Assert.Contains("UserProfile/cb  UILabel.text=\"120.50\"", screen);
+			Assert.Contains("UserProfile/pcb  UILabel.text=\"25,000\"", screen);
+			Assert.Contains("UserProfile/favTeamName  UILabel.text=\"[b]HGL[/b]-Harbor City\"", screen);
+			Assert.Contains("UserProfile/recentTrophyGrid/trophyItem_Small(Clone)/CustomLabelItem  UILabel.text=\"FIRST WIN\"", screen);
+		}
+	}
+
+	[Fact]
+	public void EditingTheProfileOpensTheTeamListAndTheAvatarPickerWithTheirRequests()
+	{
+		using (Game game = new Game())
+		{
+			string output = Played(game, ToProfile.Concat(new[] { "call UserProfile.ShowFavTeam", "wait 3", "show",
+				"call UserProfile.OnClickAvathar", "wait 3" }).ToArray());
+			Assert.Contains("\nUserProfile/favTeam\n", output);
+			Assert.Contains("POST /telnera-sports/game/list/teams -> 200", output);
+			Assert.Contains("POST /telnera-auth/auth/userprofile/avatars -> 200", output);
+		}
+	}
+
+	[Fact]
+	public void TheWalletShowsTheFundsThenWithdrawListsCountriesAndStatesShowsThePolicyAndSubmits()
+	{
+		using (Game game = new Game())
+		{
+			string[] screens = Screens(Played(game, ToWallet.Concat(new[] { "show", "call AccountFunds.OnClickWithdrawFunds", "wait 5", "show",
+				"call WithdrawFunds.OpenCountryList", "press WithdrawFunds/countryPagination/countryGrid/item0/OnClick", "wait 3",
+				"call WithdrawFunds.OpenStateList", "press WithdrawFunds/stateGrid/state_item(Clone)",
+				"set WithdrawFunds.amountTowd 50", "set WithdrawFunds.firstName Ann", "set WithdrawFunds.lastname Lee",
+				"set WithdrawFunds.street1 1 Main St", "set WithdrawFunds.street2 Apt 2", "set WithdrawFunds.city Salem", "set WithdrawFunds.zip 97301",
+				"call WithdrawFunds.OnClickWithDrawPolicy", "wait 2", "show", "call WithdrawFunds.OnClickSubmit", "wait 3", "show" }).ToArray()));
+			Assert.Equal(5, screens.Length);
+			Assert.Contains("AccountFunds/fundsBal  UILabel.text=\"$120.50\"", screens[1]);
+			Assert.Contains("AccountFunds/bonusFunds  UILabel.text=\"$10.00\"", screens[1]);
+			Assert.Contains("AccountFunds/pickitchipBal  UILabel.text=\"25,000\"", screens[1]);
+			Assert.Contains("WithdrawFunds/availableForWD  UILabel.text=\"$100.00\"", screens[2]);
+			Assert.Contains("WithdrawFunds/minWithdrawl  UILabel.text=\"(Withdrawl Amount - Minimum $20 and Maximum $500 )\"", screens[2]);
+			Assert.Contains("WithdrawFunds/countryPagination/countryGrid/item1/Name  UILabel.text=\"Canada\"", screens[2]);
+			Assert.Contains("WithdrawFunds/stateGrid/state_item(Clone)  UILabel.text=\"OR-Oregon\"", screens[3]);
+			Assert.Contains("WithdrawFunds/selectedState  UILabel.text=\"Oregon\"", screens[3]);
+			Assert.Contains("WithdrawFunds/EVS_PopUp_TOS(Clone)/HeaderLabel  UILabel.text=\"WITHDRAW_POLICY\"", screens[3]);
+			Assert.Contains("GET /telnera-auth/funds/active/state/US -> 200", screens[4]);
+			Assert.Contains("POST /telnera-auth/funds/withdraw/complete -> 200", screens[4]);
+			Assert.Contains("WithdrawFunds/AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"Withdrawal of $50.00 requested\"", screens[4]);
+		}
+	}
+
+	[Fact]
+	public void TheTransactionHistoryShowsAPageAndScrollingToItsEndAsksForTheNext()
+	{
+		using (Game game = new Game())
+		{
+			string output = Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickTransactionHistory", "wait 5", "show",
+				"call TransactionHistory.OnScrillViewReachEnd", "wait 5" }).ToArray());
+			Assert.Contains("TransactionHistory/TransactionHistoryGrid/item0/RefId  UILabel.text=\"#tx-1002\"", output);
+			Assert.Contains("TransactionHistory/TransactionHistoryGrid/item0/TransactionType  UILabel.text=\"DEPOSIT\"", output);
+			Assert.Contains("TransactionHistory/TransactionHistoryGrid/item0/BonusAmount  UILabel.text=\"$50.00\"", output);
+			Assert.Contains("TransactionHistory/TransactionHistoryGrid/item1/TransactionType  UILabel.text=\"CHIP PURCHASE\"", output);
+			Assert.Contains("TransactionHistory/TransactionHistoryGrid/item1/ChipBalance  UILabel.text=\"25,000\"", output);
+			Assert.Equal(2, Count(output, "POST /telnera-auth/purchase/txn/history -> 200"));
+		}
+	}
+
+	[Fact]
+	public void AddFundsShowsTheDepositScreenAndSendsThePickedPackageWhichStaysUnpaid()
+	{
+		using (Game game = new Game())
+		{
+			string output = Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickAddFunds", "wait 8", "show",
+				"call AddFunds/packageTable/GOPackageItem(Clone)/AddFundPackageHandler.OnSelectPackage", "call AddFunds.OnClickDeposit", "wait 5", "show" }).ToArray());
+			string[] screens = Screens(output);
+			Assert.Contains("POST /studio-auth/purchase/initiate/buychips -> 200", output);
+			Assert.Contains("AddFunds/lblCurrencySymbol  UILabel.text=\"$\"", screens[1]);
+			Assert.Equal(2, Count(screens[1], "AddFunds/packageTable/GOPackageItem(Clone)"));
+			Assert.Contains("POST /studio-auth/purchase/select -> 200", output);
+			Assert.DoesNotContain("/purchase/complete", output);
+			Assert.Contains("\nAddFunds\n", screens[2]);
+		}
+	}
+
+	[Fact]
+	public void TheProfilesGameHistoryListsThePlayersPastGames()
+	{
+		using (Game game = new Game())
+		{
+			string output = Played(game, ToProfile.Concat(new[] { "call UserProfile.OnClickPickHistory", "wait 5", "show" }).ToArray());
+			Assert.Contains("POST /telnera-sports/game/gamehistory/V2.0 -> 200", output);
+			Assert.Equal(1, Count(output, "GameHistorySceneManager/AcitveGamePagination/Prefab(Clone)"));
+			Assert.Contains("Prefab(Clone)/CustomLabelItem  UILabel.text=\"PRESEASON PLAY BY PLAY\"", output);
+			Assert.Contains("Prefab(Clone)/CustomLabelItem  UILabel.text=\"20 / 20\"", output);
+			Assert.Contains("Prefab(Clone)/Label  UILabel.text=\"COMMON_BUTTON_VIEW\"", output);
+		}
+	}
+
+	[Fact]
+	public void AWithdrawWithEmptyFieldsOrADepositBelowTheMinimumIsRefusedWithoutARequest()
+	{
+		using (Game game = new Game())
+		{
+			string[] screens = Screens(Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickWithdrawFunds", "wait 5",
+				"call WithdrawFunds.OnClickSubmit", "wait 1", "show", "call WithdrawFunds.OnClickBackListener", "wait 5",
+				"call AccountFunds.OnClickAddFunds", "wait 8", "set AddFunds._inptDepositAmt 5", "call AddFunds.OnValueChangeDepositAmount",
+				"call AddFunds.OnClickDeposit", "wait 2", "show" }).ToArray()));
+			Assert.Equal(3, screens.Length);
+			Assert.Contains("WithdrawFunds/validAtwd  UILabel.text=\"COMMON_LABEL_VALIDATE_WITHDRAW_AMT\"", screens[1]);
+			Assert.Contains("WithdrawFunds/validFirstName  UILabel.text=\"COMMON_LABEL_VALIDATE_WITHDRAW_FULLNAME\"", screens[1]);
+			Assert.Contains("WithdrawFunds/validCountry  UILabel.text=\"COMMON_LABEL_VALIDATE_COUNTRY\"", screens[1]);
+			Assert.Contains("AddFunds/AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"ADDFUNDS_PACKAGE_DESCRIPTION\"", screens[2]);
+			Assert.DoesNotContain("/withdraw/complete", screens[2]);
+			Assert.DoesNotContain("/purchase/select", screens[2]);
+		}
+	}
+
+	[Fact]
+	public void AnEmptyWalletRefusesAWithdrawAndTheLastHistoryPageAsksForNoMore()
+	{
+		string overrides = Path.Combine(Path.GetTempPath(), "garsavik-money-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(overrides, "telnera-auth", "funds"));
+		Directory.CreateDirectory(Path.Combine(overrides, "telnera-auth", "purchase", "txn"));
+		File.WriteAllText(Path.Combine(overrides, "telnera-auth", "funds", "wallet.json"), "{\"fb\":0,\"pckb\":\"25000\",\"bnsf\":\"0\",\"cs\":\"$\",\"wtdAllowed\":\"false\"}");
+		File.WriteAllText(Path.Combine(overrides, "telnera-auth", "purchase", "txn", "history.json"),
+			"{\"cp\":1,\"ipp\":10,\"tp\":1,\"np\":0,\"txn\":[{\"trd\":\"tx-1001\",\"td\":\"1725710400000\",\"tt\":\"CHIP PURCHASE\",\"ta\":\"25000\",\"ba\":\"25000\"}]}");
+		using (Game game = new Game(null, null, overrides))
+		{
+			string output = Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickWithdrawFunds", "wait 1", "show",
+				"call AlertDialogItem.OnClickButtonOk", "call AccountFunds.OnClickTransactionHistory", "wait 5", "call TransactionHistory.OnScrillViewReachEnd", "wait 5", "show" }).ToArray());
+			Assert.Contains("AccountFunds/fundsBal  UILabel.text=\"$0.00\"", output);
+			Assert.Contains("AccountFunds/AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"You don't have sufficient amount to withdraw\"", output);
+			Assert.DoesNotContain("/withdraw/initiate", output);
+			Assert.Contains("TransactionHistory/TransactionHistoryGrid/item0/RefId  UILabel.text=\"#tx-1001\"", output);
+			Assert.Equal(1, Count(output, "POST /telnera-auth/purchase/txn/history -> 200"));
+		}
+	}
+}
