@@ -1,5 +1,6 @@
 using GarsaVik;
 using GarsaVik.Notifications;
+using SimpleJSON;
 
 public class AlertNotificationDisplay:AbstractNotificationDisplay
 {
@@ -7,13 +8,17 @@ public class AlertNotificationDisplay:AbstractNotificationDisplay
 	{}
 	
 	/// <summary>
-	/// Stores the target and does nothing more; invalid input is just logged.
+	/// Shows the first container of the notification as an alert; invalid input is just logged.
 	/// </summary>
 	public override void DisplayNotification(NotificationManager target, Notification notification, params object[] data)
 	{
 		if(target != null && target is NotificationManager && notification != null)
 		{
 			this.target = target;
+			if(notification.Data != null && notification.Data.Content != null)
+			{
+				AlertDialog.Create(getAlertInfo(notification.Data.Content[0], JSON.Parse("{}")));
+			}
 		}
 		else
 		{

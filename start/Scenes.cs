@@ -23,7 +23,7 @@ public static class Scenes
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X5, new[] { typeof(SlotGamePlayScene) } },
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X1, new[] { typeof(SlotGamePlayScene) } },
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X3, new[] { typeof(SlotGamePlayScene) } },
-		{ SylaTixtate.SCEME_SLOT_LOBBY, new[] { typeof(CasinoLobby) } },
+		{ SylaTixtate.SCEME_SLOT_LOBBY, new[] { typeof(CasinoLobby), typeof(UIRoot) } },
 		{ SylaTixtate.SCENE_WEB_CASINO, new[] { typeof(WebCasinoGame) } },
 		{ SylaTixtate.SCENE_GAME_SELECT, new[] { typeof(GameSelect) } },
 		{ SylaTixtate.SCENE_ACTIVE_GAMES, new[] { typeof(ActiveGames) } },
@@ -58,6 +58,7 @@ public static class Scenes
 		{ "EVS_PopUp_LikeUs", new[] { typeof(FeedbackPopUpHandler) } },
 		{ "EVS_PopUp_DailyBonus", new[] { typeof(DailyBonusPopupHandler) } },
 		{ "EVS_PopUp_BreakTheBank", new[] { typeof(BreakTheBankPopUpHandler) } },
+		{ "EVS_PopUp_LevelUp", new[] { typeof(MarketingPopupHandler) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -69,6 +70,7 @@ public static class Scenes
 				config._AlertDialougeConfig = Resources.Load<AlertDialougeConfig>("AlertDialougeConfig");
 				config._CommonAlerts = Resources.Load<SlotPopupConfig>("SlotPopupConfig");
 				config._PurchaseConfig = Resources.Load<PurchaseAssetConfig>("PurchaseAssetConfig");
+				config._NotificationConfig = Resources.Load<NotificationConfig>("NotificationConfig");
 				return config;
 			} },
 		{ "SlotPopupConfig", () =>
@@ -86,6 +88,15 @@ public static class Scenes
 				PurchaseAssetConfig config = ScriptableObject.CreateInstance<PurchaseAssetConfig>();
 				config.AssetName = "PurchaseAssetConfig";
 				config.BreakTheBankChipPurchasePackageListPopup = Resources.Load<GameObject>("EVS_PopUp_BreakTheBank");
+				return config;
+			} },
+		{ "NotificationConfig", () =>
+			{
+				// A notification key's popup for each of its view types.
+				NotificationConfig config = ScriptableObject.CreateInstance<NotificationConfig>();
+				config.AssetName = "NotificationConfig";
+				config._Types = new List<NotificationItem> { new NotificationItem { _Category = "LVL",
+					_Type = new List<NotificationType> { new NotificationType { _TypeID = "T1", _PrefabRef = Resources.Load<GameObject>("EVS_PopUp_LevelUp") } } } };
 				return config;
 			} },
 		{ "AlertDialougeConfig", () =>

@@ -170,9 +170,7 @@ namespace GarsaVik.Notifications
 			PickitUtils.Log("DeepLink : " + data, 300);
 			DeepLinkData requestData = new DeepLinkData(data);
 
-			// This checks the raw string, not the parsed URL, so a payload without a URL reaches
-			// new Uri with null.
-			if(data != null)
+			if(!string.IsNullOrEmpty(requestData.URL))
 			{
 				url = new Uri(requestData.URL);
 				// RT=APP is added to every queued deep-link address.
