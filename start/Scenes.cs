@@ -58,7 +58,8 @@ public static class Scenes
 		{ "EVS_PopUp_LikeUs", new[] { typeof(FeedbackPopUpHandler) } },
 		{ "EVS_PopUp_DailyBonus", new[] { typeof(DailyBonusPopupHandler) } },
 		{ "EVS_PopUp_BreakTheBank", new[] { typeof(BreakTheBankPopUpHandler) } },
-		{ "EVS_PopUp_LevelUp", new[] { typeof(MarketingPopupHandler) } },
+		{ "MarketingPopUp", new[] { typeof(MarketingPopupHandler) } },
+		{ "EVS_PopUp_GuestConversion", new[] { typeof(MarketingPopupHandler) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -81,6 +82,7 @@ public static class Scenes
 				config._FeedbackPopup = Resources.Load<GameObject>("EVS_PopUp_Feedback");
 				config._LikeUsPopup = Resources.Load<GameObject>("EVS_PopUp_LikeUs");
 				config._DailyBonus = Resources.Load<GameObject>("EVS_PopUp_DailyBonus");
+				config._GuestConversion = Resources.Load<GameObject>("EVS_PopUp_GuestConversion");
 				return config;
 			} },
 		{ "PurchaseAssetConfig", () =>
@@ -96,7 +98,7 @@ public static class Scenes
 				NotificationConfig config = ScriptableObject.CreateInstance<NotificationConfig>();
 				config.AssetName = "NotificationConfig";
 				config._Types = new List<NotificationItem> { new NotificationItem { _Category = "LVL",
-					_Type = new List<NotificationType> { new NotificationType { _TypeID = "T1", _PrefabRef = Resources.Load<GameObject>("EVS_PopUp_LevelUp") } } } };
+					_Type = new List<NotificationType> { new NotificationType { _TypeID = "T1", _PrefabRef = Resources.Load<GameObject>("MarketingPopUp") } } } };
 				return config;
 			} },
 		{ "AlertDialougeConfig", () =>

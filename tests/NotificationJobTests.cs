@@ -87,6 +87,19 @@ public class NotificationJobTests
 	}
 
 	[Fact]
+	public void AGuestOfferInTheSmartFoxLoginDataShowsItsPopupWhoseSignUpOpensTheSignUpScreen()
+	{
+		using (Game game = new Game(null, null, Path.Combine(AppContext.BaseDirectory, "responses-guest-offer")))
+		{
+			string[] screens = Screens(Played(game, GuestLogin.Concat(new[] { "show", "press UI Root/Notification/garsavik", "wait 3", "show" }).ToArray()));
+			Assert.Equal(3, screens.Length);
+			Assert.Contains("UI Root/Notification/Heading  UILabel.text=\"Keep your chips\"", screens[1]);
+			Assert.Contains("\nCasinoLobby\n", screens[1]);
+			Assert.Contains("\nLoginSceneManager/GarsavikSighUpScreen\n", screens[2]);
+		}
+	}
+
+	[Fact]
 	public void AnAlertTappedBeforeSignInWaitsAndShowsInTheLobby()
 	{
 		using (Game game = new Game())
