@@ -133,9 +133,9 @@ public static class Scenes
 		{ "SignUpScreen/ConfirmPassword._InputType", InputType.PasswordField },
 		{ "SignUpScreen/Couponcode._InputType", InputType.CouponField },
 		{ "SignUpScreen/DOBField._InputType", InputType.DOBField },
-		// Objects that a scene names under two fields: the swipe table centres on its child; the history's grid is its pagination's table.
+		// Objects that a scene names under two fields: the swipe table centres on its child; the history's grid is its pagination's table, inside it.
 		{ "SwipeViewHandler._centeronChild", (Func<GameObject, object>)(g => Up<SwipeViewHandler>(g)._tableSwipeView.GetComponent<UICenterOnChild>()) },
-		{ "TransactionHistory/transactionHistoryPagination.table", (Func<GameObject, object>)(g => Up<TransactionHistory>(g).TransactionHistoryGrid) },
+		{ "TransactionHistory/transactionHistoryPagination.table", TableInside<TransactionHistory>(h => h.TransactionHistoryGrid) },
 		// The game header's drive notice is a scene object with its handler.
 		{ "AbstractGameScreenHeaderHandler._driveGo", new[] { typeof(DriveNotificationHandler) } },
 		// The date-of-birth drop-downs start closed, each holding its table of rows.
@@ -150,7 +150,7 @@ public static class Scenes
 		{ "settingsItemPrefab(Clone)/ToggleItem.onClick", Wire<SettingsMenuItem>("OnClickToggleBtn", typeof(UIToggle)) },
 		// The profile's favourite-team list starts closed; the withdraw screen's country grid is its pagination's table, inside it.
 		{ "UserProfile.favTeam", Hidden("favTeam") },
-		{ "WithdrawFunds/countryPagination.table", (Func<GameObject, object>)(g => { UITable grid = Up<WithdrawFunds>(g).countryGrid; grid.transform.parent = g.transform; return grid; }) },
+		{ "WithdrawFunds/countryPagination.table", TableInside<WithdrawFunds>(w => w.countryGrid) },
 	};
 
 	/// <summary>The component of that type on the object or the nearest object above it, active or not (none is added).</summary>
@@ -162,6 +162,17 @@ public static class Scenes
 			if (c.Length > 0) return c[0];
 		}
 		return null;
+	}
+
+	/// <summary>A list's grid (a field of the screen T) that is also its pagination's table, inside the pagination.</summary>
+	static Func<GameObject, object> TableInside<T>(Func<T, UITable> grid) where T : Component
+	{
+		return g =>
+		{
+			UITable table = grid(Up<T>(g));
+			table.transform.parent = g.transform;
+			return table;
+		};
 	}
 
 	/// <summary>A new object of the scene under parent.</summary>

@@ -101,11 +101,11 @@ public class ProfileMoneyJobTests
 		{
 			string output = Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickTransactionHistory", "wait 5", "show",
 				"call TransactionHistory.OnScrillViewReachEnd", "wait 5" }).ToArray());
-			Assert.Contains("TransactionHistory/TransactionHistoryGrid/item0/RefId  UILabel.text=\"#tx-1002\"", output);
-			Assert.Contains("TransactionHistory/TransactionHistoryGrid/item0/TransactionType  UILabel.text=\"DEPOSIT\"", output);
-			Assert.Contains("TransactionHistory/TransactionHistoryGrid/item0/BonusAmount  UILabel.text=\"$50.00\"", output);
-			Assert.Contains("TransactionHistory/TransactionHistoryGrid/item1/TransactionType  UILabel.text=\"CHIP PURCHASE\"", output);
-			Assert.Contains("TransactionHistory/TransactionHistoryGrid/item1/ChipBalance  UILabel.text=\"25,000\"", output);
+			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item0/RefId  UILabel.text=\"#tx-1002\"", output);
+			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item0/TransactionType  UILabel.text=\"DEPOSIT\"", output);
+			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item0/BonusAmount  UILabel.text=\"$50.00\"", output);
+			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item1/TransactionType  UILabel.text=\"CHIP PURCHASE\"", output);
+			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item1/ChipBalance  UILabel.text=\"25,000\"", output);
 			Assert.Equal(2, Count(output, "POST /telnera-auth/purchase/txn/history -> 200"));
 		}
 	}
@@ -176,7 +176,7 @@ public class ProfileMoneyJobTests
 			Assert.Contains("AccountFunds/fundsBal  UILabel.text=\"$0.00\"", output);
 			Assert.Contains("AccountFunds/AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"You don't have sufficient amount to withdraw\"", output);
 			Assert.DoesNotContain("/withdraw/initiate", output);
-			Assert.Contains("TransactionHistory/TransactionHistoryGrid/item0/RefId  UILabel.text=\"#tx-1001\"", output);
+			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item0/RefId  UILabel.text=\"#tx-1001\"", output);
 			Assert.Equal(1, Count(output, "POST /telnera-auth/purchase/txn/history -> 200"));
 		}
 	}
