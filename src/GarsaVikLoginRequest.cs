@@ -301,11 +301,11 @@ public class GarsaVikLoginRequest : LoginRequest
 			// Convert User
 			AuthService.ConvertUser();
 		
-			// Logout The Session Silently
-			AuthService.ClearSession(false);
+			// Logout The Session Silently, keeping its token for the conversion request
+			AuthService.ClearSession(false, false);
 			
 			// Load GarsaVik Signup View
-			ViewController.pInstance.LoadView (SylaTixtate.Login.GARSAVIKSignup, ViewLoadProperty.ViewSwitchData(mProvider));
+			ViewController.pInstance.LoadView (SylaTixtate.Login.GARSAVIKSignup, ViewLoadProperty.ViewSwitchData(GuestLoginRequest.mProvider));
 			// Notification state was already set to FREE above even when this path is not taken.
 			return true;
 		}

@@ -41,7 +41,7 @@ public class GarsaVikSignUp : MonoBehaviour, ILoginCredentials {
 
     #region Private Proprties
     /// <summary>
-    /// Nothing in this class ever assigns it, so Dob stays empty unless another caller sets it.
+    /// The date of birth the player submitted on the age check; empty until then.
     /// </summary>
     public string mDob = string.Empty;
     #endregion
@@ -177,9 +177,8 @@ public class GarsaVikSignUp : MonoBehaviour, ILoginCredentials {
             return;
         }
 
-        // Shows the busy dialog only. Nothing here sends the date of birth or hides the dialog
-        // again.
-        StatusDialog.Show(null, null, GarsaVik.Asset.LabelCasing.None, GarsaVik.Asset.LabelCasing.None);
+        mDob = _DOBField.Value;
+        OnSignUpBtnClick();
     }
 
     public void OnClickTosToggle(UIToggle tOsToggle) {

@@ -106,11 +106,11 @@ public static class Scenes
 		{ "TeamHeaderData.EntryFee", null },
 		{ "PlayFieldButtonBarHandler.buttonBar", 2 },
 		// The sign-up screen's fields, each with its own check.
-		{ "SignUpScreen/Email._InputType", InputType.EmailField },
-		{ "SignUpScreen/Password._InputType", InputType.PasswordField },
-		{ "SignUpScreen/ConfirmPassword._InputType", InputType.PasswordField },
-		{ "SignUpScreen/Couponcode._InputType", InputType.CouponField },
-		{ "SignUpScreen/DOBField._InputType", InputType.DOBField },
+		{ "GarsavikSighUpScreen/Email._InputType", InputType.EmailField },
+		{ "GarsavikSighUpScreen/Password._InputType", InputType.PasswordField },
+		{ "GarsavikSighUpScreen/ConfirmPassword._InputType", InputType.PasswordField },
+		{ "GarsavikSighUpScreen/Couponcode._InputType", InputType.CouponField },
+		{ "GarsavikSighUpScreen/DOBField._InputType", InputType.DOBField },
 		// Objects that a scene names under two fields: the swipe table centres on its child; the history's grid is its pagination's table.
 		{ "SwipeViewHandler._centeronChild", (Func<GameObject, object>)(g => Up<SwipeViewHandler>(g)._tableSwipeView.GetComponent<UICenterOnChild>()) },
 		{ "TransactionHistory/transactionHistoryPagination.table", (Func<GameObject, object>)(g => Up<TransactionHistory>(g).TransactionHistoryGrid) },
@@ -126,6 +126,16 @@ public static class Scenes
 		// A settings row's toggle is also its button, which calls the row with the toggle once it has flipped.
 		{ "SettingsToggleFieldItem.ButtonItem", (Func<GameObject, object>)(g => g.transform.Find("ToggleItem").GetComponent<UIButton>()) },
 		{ "settingsItemPrefab(Clone)/ToggleItem.onClick", Wire<SettingsMenuItem>("OnClickToggleBtn", typeof(UIToggle)) },
+		// The sign-up screen carries the sign-up form and starts hidden; the form's date of birth has no text input.
+		{ "LoginSceneManager._GarsavikSighUpScreen", new[] { typeof(GarsaVikSignUp) } },
+		{ "LoginSceneManager._SignUpScreen", (Func<GameObject, object>)(g => Shown(Up<LoginSceneManager>(g)._GarsavikSighUpScreen, false).GetComponent<GarsaVikSignUp>()) },
+		{ "GarsavikSighUpScreen/DOBField._InputField", null },
+		// Check boxes: the date of birth's certify box tells its field when it changes; the terms box and the
+		// remember-password box tell their screens before they flip; the sign-up button signs up.
+		{ "DOBField/TermsButton.onChange", Wire<UIDOBValidator>("OnClickCertifyBtnChanged", typeof(UIToggle)) },
+		{ "GarsaVikSignUp._tOsToggle", (Func<GameObject, object>)(g => CheckBox(Inside(g, "tOsToggle"), Up<GarsaVikSignUp>(g), "OnClickTosToggle")) },
+		{ "LoginSceneManager._SavePwdToggle", (Func<GameObject, object>)(g => CheckBox(Inside(g, "SavePwdToggle"), Up<LoginSceneManager>(g), "OnClickDoRememberPwd")) },
+		{ "GarsavikSighUpScreen/OnClickSignUpBtn.onClick", Wire<GarsaVikSignUp>("OnSignUpBtnClick") },
 	};
 
 	/// <summary>The component of that type on the object or the nearest object above it, active or not (none is added).</summary>
@@ -156,6 +166,24 @@ public static class Scenes
 			hidden.SetActive(false);
 			return hidden;
 		};
+	}
+
+	/// <summary>The scene object, set shown or hidden as the scene starts it.</summary>
+	static GameObject Shown(GameObject g, bool shown)
+	{
+		g.SetActive(shown);
+		return g;
+	}
+
+	/// <summary>A check box whose button runs target's method with the box before the box flips.</summary>
+	static UIToggle CheckBox(GameObject g, MonoBehaviour target, string method)
+	{
+		UIButton button = g.AddComponent<UIButton>();
+		UIToggle box = g.AddComponent<UIToggle>();
+		EventDelegate d = new EventDelegate(target, method);
+		d.parameters[0].obj = box;
+		button.onClick.Add(d);
+		return box;
 	}
 
 	/// <summary>A widget's delegate list as a scene wires it: a method of the component T on or above the widget,

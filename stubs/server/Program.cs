@@ -124,7 +124,8 @@ public class GameServer
 			{
 				response.StatusCode = 404;
 			}
-			Console.WriteLine(request.HttpMethod + " " + path + " -> " + response.StatusCode);
+			// What the client sent follows the status, so a job's values can be seen in the log.
+			Console.WriteLine(request.HttpMethod + " " + path + " -> " + response.StatusCode + (sent.Length > 0 ? " " + sent : ""));
 		}
 		catch (Exception ex)
 		{
