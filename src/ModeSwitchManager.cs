@@ -169,8 +169,7 @@ public class ModeSwitchManager : MonoBehaviour
 
 
     /// <summary>
-    /// pInstance is used without going through Instance. If responseCB is null, an instance must
-    /// already exist.
+    /// Without responseCB the answer goes to the manager's own listener.
     /// </summary>
     public static void DoSwitchMode(HTTPResponseDelegate responseCB = null)
     {
@@ -187,7 +186,7 @@ public class ModeSwitchManager : MonoBehaviour
 
         if (responseCB == null)
         {
-            SendAuthRequest.ChangePlayMode(mode, pInstance.ChangePlayModeListener);
+            SendAuthRequest.ChangePlayMode(mode, Instance.ChangePlayModeListener);
         }
         else
         {

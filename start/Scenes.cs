@@ -58,6 +58,7 @@ public static class Scenes
 		{ "EVS_PopUp_LikeUs", new[] { typeof(FeedbackPopUpHandler) } },
 		{ "EVS_PopUp_DailyBonus", new[] { typeof(DailyBonusPopupHandler) } },
 		{ "EVS_PopUp_BreakTheBank", new[] { typeof(BreakTheBankPopUpHandler) } },
+		{ "PasswordManagement.confirmationpopupPrefab", new[] { typeof(PasswordChangeConfirmation_Popup) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -136,6 +137,9 @@ public static class Scenes
 		{ "GarsaVikSignUp._tOsToggle", (Func<GameObject, object>)(g => CheckBox(Inside(g, "tOsToggle"), Up<GarsaVikSignUp>(g), "OnClickTosToggle")) },
 		{ "LoginSceneManager._SavePwdToggle", (Func<GameObject, object>)(g => CheckBox(Inside(g, "SavePwdToggle"), Up<LoginSceneManager>(g), "OnClickDoRememberPwd")) },
 		{ "GarsavikSighUpScreen/OnClickSignUpBtn.onClick", Wire<GarsaVikSignUp>("OnSignUpBtnClick") },
+		// The forgot-password panel carries its form, whose one field takes an e-mail or a user name.
+		{ "LoginSceneManager._ForgotPassword", new[] { typeof(ResetPassword) } },
+		{ "ForgotPassword/EmailOrUserNameField._InputType", InputType.UserName_EmailField },
 	};
 
 	/// <summary>The component of that type on the object or the nearest object above it, active or not (none is added).</summary>

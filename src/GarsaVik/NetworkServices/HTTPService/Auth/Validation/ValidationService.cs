@@ -72,10 +72,11 @@ namespace GarsaVik.NetworkServices.HTTPService.Auth.Validation
 		/// </summary>
 		public void StartService()
 		{
-			// Only the keep-alive timer starts here; nothing in this class calls ValidateGPS, so
-			// the GPS timer is set only after a GPS response.
+			// The keep-alive timer starts here and the location is checked once; a failed check is
+			// retried when the GPS timer runs out.
 			mIsLoggedIn = true;
 			ResetLogin();
+			ValidateGPS();
 		}
 		
 		/// <summary>
@@ -125,6 +126,13 @@ namespace GarsaVik.NetworkServices.HTTPService.Auth.Validation
 					// Cleared so one timeout fires one request; the response handler arms a new
 					// timer.
 					mValidateTockenTime = null;
+				}
+				#endregion
+				#region Validate GPS Request
+				if(mGpsTime != null && mGpsTime.mIsTimeExceeded)
+				{
+					ValidateGPS();
+					mGpsTime = null;
 				}
 				#endregion
 				break;
