@@ -3,6 +3,7 @@
 // Resources that the jobs load, and the plain values the scenes set. The host hands them to the player.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class Scenes
@@ -59,6 +60,7 @@ public static class Scenes
 		{ "EVS_PopUp_DailyBonus", new[] { typeof(DailyBonusPopupHandler) } },
 		{ "EVS_PopUp_BreakTheBank", new[] { typeof(BreakTheBankPopUpHandler) } },
 		{ "PasswordManagement.confirmationpopupPrefab", new[] { typeof(PasswordChangeConfirmation_Popup) } },
+		{ "DropDownMenu._ListItemPrefab", new[] { typeof(DateItem) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -140,6 +142,23 @@ public static class Scenes
 		// The forgot-password panel carries its form, whose one field takes an e-mail or a user name.
 		{ "LoginSceneManager._ForgotPassword", new[] { typeof(ResetPassword) } },
 		{ "ForgotPassword/EmailOrUserNameField._InputType", InputType.UserName_EmailField },
+		// The settings page's buttons to the terms of service and the privacy policy.
+		{ "Settings.settingsParentGO", (Func<GameObject, object>)(g => Trigger(Trigger(Inside(g, "settingsParentGO"), SettingClickId.TermsOfService), SettingClickId.PrivacyPolicy)) },
+		// The feedback page carries the review links and the five rating stars.
+		{ "Settings.feedbackParentGO", new[] { typeof(DoYouLikePikit), typeof(RateUsTable) } },
+		{ "Settings.DYLScriptRef", (Func<GameObject, object>)(g => Up<Settings>(g).feedbackParentGO.GetComponent<DoYouLikePikit>()) },
+		{ "RateUsTable._RateItems", (Func<GameObject, object>)(g => Enumerable.Range(1, 5).Select(i => Star(g, i)).ToList()) },
+		// The self-exclusion lists: break lengths of 1 to 6 months, 1 to 4 weeks and 1 to 7 days, each a table of rows.
+		{ "DropDownMenu._PaginationHandler", null },
+		{ "SelfExclutionPageHandler._NoOfMonths", 6 },
+		{ "SelfExclutionPageHandler._NoOfWeeks", 4 },
+		{ "SelfExclutionPageHandler._NoOfDays", 7 },
+		// The language panel starts hidden and carries the language list: a row for each language the game names, each with its tick.
+		{ "Settings.languagesettingsParentGO", new[] { typeof(Language) } },
+		{ "Settings.LanguageScript", (Func<GameObject, object>)(g => Shown(Up<Settings>(g).languagesettingsParentGO, false).GetComponent<Language>()) },
+		{ "Language.selectionGo", (Func<GameObject, object>)(g => new[] { LanguageRow(g, 0, "English", Constants.ENGLISH_LANGUAGE_CODE),
+			LanguageRow(g, 1, "Italiano", Constants.ITALIAN_LANGUAGE_CODE) }) },
+		{ "Language.languageList", (Func<GameObject, object>)(g => Array.ConvertAll(Up<Language>(g).selectionGo, t => t.transform.parent.GetComponent<UIToggleItem>())) },
 	};
 
 	/// <summary>The component of that type on the object or the nearest object above it, active or not (none is added).</summary>
@@ -177,6 +196,31 @@ public static class Scenes
 	{
 		g.SetActive(shown);
 		return g;
+	}
+
+	/// <summary>Adds to the page a button that says which settings page it opens; returns the page.</summary>
+	static GameObject Trigger(GameObject page, SettingClickId id)
+	{
+		Inside(page, id.ToString()).AddComponent<SettingsTrigger>()._ThisData = id;
+		return page;
+	}
+
+	/// <summary>The rating star for i stars, with the sprite it lights.</summary>
+	static RateItem Star(GameObject table, int i)
+	{
+		GameObject star = Inside(table, "Star" + i);
+		RateItem item = star.AddComponent<RateItem>();
+		item.id = i;
+		item.RateEnableObj = Inside(star, "On");
+		return item;
+	}
+
+	/// <summary>A row of the language list (its toggle item carries the list index and the language code); returns its tick.</summary>
+	static GameObject LanguageRow(GameObject list, int index, string name, string code)
+	{
+		GameObject row = Inside(list, name);
+		row.AddComponent<UIToggleItem>()._ThisData = new GarsaVik.Asset.ToggleData { IntValue = index, StringValue = code };
+		return Inside(row, "Selected");
 	}
 
 	/// <summary>A check box whose button runs target's method with the box before the box flips.</summary>

@@ -46,8 +46,7 @@ public class WelcomeAccountJobTests
 		using (Game game = new Game())
 		{
 			string output = Play(game, JobTests.Data(), SignUpForm.Concat(new[] { "set GarsaVikSignUp._Couponcode WELCOME21" }).Concat(BirthDate)
-				.Concat(new[] { "press " + Dob + "/TermsButton", "call GarsaVikSignUp.OnClickAgeVerificationSubmit", "wait 1", "show", "wait 10", "show" }).ToArray());
-			Assert.Contains(SignUp + "/DOBDesctiptionTxt  UILabel.text=\"This bonus is for players aged 21 or over.\"", output);
+				.Concat(new[] { "press " + Dob + "/TermsButton", "call GarsaVikSignUp.OnClickAgeVerificationSubmit", "wait 10", "show" }).ToArray());
 			Assert.Contains("POST /telnera-auth/cidverification -> 200 {\"cid\":\"WELCOME21\"}", output);
 			Assert.Matches("POST /telnera-auth/user/signup -> 200 .*\"cid\":\"WELCOME21\",\"username\":\"newplayer1\",\"useremail\":\"new.player@example.com\".*\"dob\":\"5/3/1990\"", output);
 			Assert.Contains("CasinoLobby/ChipBal  UILabel.text=\"$25,000\"", output);

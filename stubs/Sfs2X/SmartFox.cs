@@ -245,7 +245,18 @@ namespace Sfs2X
             {
                 int generation = mGeneration;
                 mLastPost = mLastPost.ContinueWith(t => PostAsync(url, path, body, failureEvent, generation)).Unwrap();
+                sLastPost = mLastPost;
             }
+        }
+
+        // The last post of any client, for the player to wait on as on a WWW.
+        private static Task sLastPost = Task.CompletedTask;
+
+        // The posts still out (none or the last one).
+        public static Task[] Pending()
+        {
+            Task last = sLastPost;
+            return last.IsCompleted ? new Task[0] : new[] { last };
         }
 
         private async Task PostAsync(string url, string path, string body, string failureEvent, int generation)

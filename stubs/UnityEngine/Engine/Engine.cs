@@ -168,7 +168,9 @@ namespace UnityEngine
 				Debug.LogError("AddComponent: cannot add a component of type " + (type == null ? "null" : type.Name));
 				return null;
 			}
-			Component c = (Component)Activator.CreateInstance(type, true);
+			// Unity makes a component without running a constructor that takes arguments.
+			Component c = (Component)(type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type));
 			c.go = go;
 			go.components.Add(c);
 			if (fill) SceneData.FillFields(c, depth, go);

@@ -57,8 +57,9 @@ namespace UnityEngine
 			finally { Engine.inEndOfFrame = false; }
 			Engine.RunDestroys();
 			SceneManager.LoadPending();
-			// While requests are out, a frame lasts (up to) its real length, so HTTP can finish.
+			// While requests are out (HTTP, else a SmartFox post), a frame lasts (up to) its real length, so they can finish.
 			Task[] pending = WWW.Pending();
+			if (pending.Length == 0) pending = Sfs2X.SmartFox.Pending();
 			if (pending.Length > 0) Task.WaitAny(pending, (int)(Time.Step * 1000f));
 		}
 

@@ -59,8 +59,8 @@ namespace UnityEngine
 				&& t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 		}
 
-		// A field that holds nothing yet (an empty list too: a scene's own list replaces the one the class starts with).
-		static bool IsDefault(object v, Type t) { return v == null || (t.IsValueType && v.Equals(Activator.CreateInstance(t))) || (v is ICollection && ((ICollection)v).Count == 0); }
+		// A field that holds nothing yet (an empty list, or an array of nothing but nulls, too: a scene's own list replaces the one the class starts with).
+		static bool IsDefault(object v, Type t) { return v == null || (t.IsValueType && v.Equals(Activator.CreateInstance(t))) || (v is ICollection && ((ICollection)v).Count == 0) || (v is object[] && Array.TrueForAll((object[])v, e => e == null)); }
 
 		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
 
