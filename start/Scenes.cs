@@ -3,6 +3,7 @@
 // Resources that the jobs load, and the plain values the scenes set. The host hands them to the player.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class Scenes
@@ -69,6 +70,8 @@ public static class Scenes
 		{ "WithdrawFunds.state_item", new[] { typeof(UILabel), typeof(UIButton), typeof(UISprite) } },
 		{ "AddFunds._GOPackageItem", new[] { typeof(AddFundPackageHandler) } },
 		{ "GameHistorySceneManager/AcitveGamePagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(ActiveGameItem) } },
+		{ "PasswordManagement.confirmationpopupPrefab", new[] { typeof(PasswordChangeConfirmation_Popup) } },
+		{ "DropDownMenu._ListItemPrefab", new[] { typeof(DateItem) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -128,11 +131,11 @@ public static class Scenes
 		{ "TeamHeaderData.EntryFee", null },
 		{ "PlayFieldButtonBarHandler.buttonBar", 2 },
 		// The sign-up screen's fields, each with its own check.
-		{ "SignUpScreen/Email._InputType", InputType.EmailField },
-		{ "SignUpScreen/Password._InputType", InputType.PasswordField },
-		{ "SignUpScreen/ConfirmPassword._InputType", InputType.PasswordField },
-		{ "SignUpScreen/Couponcode._InputType", InputType.CouponField },
-		{ "SignUpScreen/DOBField._InputType", InputType.DOBField },
+		{ "GarsavikSighUpScreen/Email._InputType", InputType.EmailField },
+		{ "GarsavikSighUpScreen/Password._InputType", InputType.PasswordField },
+		{ "GarsavikSighUpScreen/ConfirmPassword._InputType", InputType.PasswordField },
+		{ "GarsavikSighUpScreen/Couponcode._InputType", InputType.CouponField },
+		{ "GarsavikSighUpScreen/DOBField._InputType", InputType.DOBField },
 		// Objects that a scene names under two fields: the swipe table centres on its child; the history's grid is its pagination's table, inside it.
 		{ "SwipeViewHandler._centeronChild", (Func<GameObject, object>)(g => Up<SwipeViewHandler>(g)._tableSwipeView.GetComponent<UICenterOnChild>()) },
 		{ "TransactionHistory/transactionHistoryPagination.table", TableInside<TransactionHistory>(h => h.TransactionHistoryGrid) },
@@ -151,6 +154,36 @@ public static class Scenes
 		// The profile's favourite-team list starts closed; the withdraw screen's country grid is its pagination's table, inside it.
 		{ "UserProfile.favTeam", Hidden("favTeam") },
 		{ "WithdrawFunds/countryPagination.table", TableInside<WithdrawFunds>(w => w.countryGrid) },
+		// The sign-up screen carries the sign-up form and starts hidden; the form's date of birth has no text input.
+		{ "LoginSceneManager._GarsavikSighUpScreen", new[] { typeof(GarsaVikSignUp) } },
+		{ "LoginSceneManager._SignUpScreen", (Func<GameObject, object>)(g => Shown(Up<LoginSceneManager>(g)._GarsavikSighUpScreen, false).GetComponent<GarsaVikSignUp>()) },
+		{ "GarsavikSighUpScreen/DOBField._InputField", null },
+		// Check boxes: the date of birth's certify box tells its field when it changes; the terms box and the
+		// remember-password box tell their screens before they flip; the sign-up button signs up.
+		{ "DOBField/TermsButton.onChange", Wire<UIDOBValidator>("OnClickCertifyBtnChanged", typeof(UIToggle)) },
+		{ "GarsaVikSignUp._tOsToggle", (Func<GameObject, object>)(g => CheckBox(Inside(g, "tOsToggle"), Up<GarsaVikSignUp>(g), "OnClickTosToggle")) },
+		{ "LoginSceneManager._SavePwdToggle", (Func<GameObject, object>)(g => CheckBox(Inside(g, "SavePwdToggle"), Up<LoginSceneManager>(g), "OnClickDoRememberPwd")) },
+		{ "GarsavikSighUpScreen/OnClickSignUpBtn.onClick", Wire<GarsaVikSignUp>("OnSignUpBtnClick") },
+		// The forgot-password panel carries its form, whose one field takes an e-mail or a user name.
+		{ "LoginSceneManager._ForgotPassword", new[] { typeof(ResetPassword) } },
+		{ "ForgotPassword/EmailOrUserNameField._InputType", InputType.UserName_EmailField },
+		// The settings page's buttons to the terms of service and the privacy policy.
+		{ "Settings.settingsParentGO", (Func<GameObject, object>)(g => Trigger(Trigger(Inside(g, "settingsParentGO"), SettingClickId.TermsOfService), SettingClickId.PrivacyPolicy)) },
+		// The feedback page carries the review links and the five rating stars.
+		{ "Settings.feedbackParentGO", new[] { typeof(DoYouLikePikit), typeof(RateUsTable) } },
+		{ "Settings.DYLScriptRef", (Func<GameObject, object>)(g => Up<Settings>(g).feedbackParentGO.GetComponent<DoYouLikePikit>()) },
+		{ "RateUsTable._RateItems", (Func<GameObject, object>)(g => Enumerable.Range(1, 5).Select(i => Star(g, i)).ToList()) },
+		// The self-exclusion lists: break lengths of 1 to 6 months, 1 to 4 weeks and 1 to 7 days, each a table of rows.
+		{ "DropDownMenu._PaginationHandler", null },
+		{ "SelfExclutionPageHandler._NoOfMonths", 6 },
+		{ "SelfExclutionPageHandler._NoOfWeeks", 4 },
+		{ "SelfExclutionPageHandler._NoOfDays", 7 },
+		// The language panel starts hidden and carries the language list: a row for each language the game names, each with its tick.
+		{ "Settings.languagesettingsParentGO", new[] { typeof(Language) } },
+		{ "Settings.LanguageScript", (Func<GameObject, object>)(g => Shown(Up<Settings>(g).languagesettingsParentGO, false).GetComponent<Language>()) },
+		{ "Language.selectionGo", (Func<GameObject, object>)(g => new[] { LanguageRow(g, 0, "English", Constants.ENGLISH_LANGUAGE_CODE),
+			LanguageRow(g, 1, "Italiano", Constants.ITALIAN_LANGUAGE_CODE) }) },
+		{ "Language.languageList", (Func<GameObject, object>)(g => Array.ConvertAll(Up<Language>(g).selectionGo, t => t.transform.parent.GetComponent<UIToggleItem>())) },
 	};
 
 	/// <summary>The component of that type on the object or the nearest object above it, active or not (none is added).</summary>
@@ -192,6 +225,49 @@ public static class Scenes
 			hidden.SetActive(false);
 			return hidden;
 		};
+	}
+
+	/// <summary>The scene object, set shown or hidden as the scene starts it.</summary>
+	static GameObject Shown(GameObject g, bool shown)
+	{
+		g.SetActive(shown);
+		return g;
+	}
+
+	/// <summary>Adds to the page a button that says which settings page it opens; returns the page.</summary>
+	static GameObject Trigger(GameObject page, SettingClickId id)
+	{
+		Inside(page, id.ToString()).AddComponent<SettingsTrigger>()._ThisData = id;
+		return page;
+	}
+
+	/// <summary>The rating star for i stars, with the sprite it lights.</summary>
+	static RateItem Star(GameObject table, int i)
+	{
+		GameObject star = Inside(table, "Star" + i);
+		RateItem item = star.AddComponent<RateItem>();
+		item.id = i;
+		item.RateEnableObj = Inside(star, "On");
+		return item;
+	}
+
+	/// <summary>A row of the language list (its toggle item carries the list index and the language code); returns its tick.</summary>
+	static GameObject LanguageRow(GameObject list, int index, string name, string code)
+	{
+		GameObject row = Inside(list, name);
+		row.AddComponent<UIToggleItem>()._ThisData = new GarsaVik.Asset.ToggleData { IntValue = index, StringValue = code };
+		return Inside(row, "Selected");
+	}
+
+	/// <summary>A check box whose button runs target's method with the box before the box flips.</summary>
+	static UIToggle CheckBox(GameObject g, MonoBehaviour target, string method)
+	{
+		UIButton button = g.AddComponent<UIButton>();
+		UIToggle box = g.AddComponent<UIToggle>();
+		EventDelegate d = new EventDelegate(target, method);
+		d.parameters[0].obj = box;
+		button.onClick.Add(d);
+		return box;
 	}
 
 	/// <summary>A widget's delegate list as a scene wires it: a method of the component T on or above the widget,

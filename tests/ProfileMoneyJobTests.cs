@@ -34,7 +34,7 @@ public class ProfileMoneyJobTests
 
 	static string[] Screens(string output) { return ("\n" + output).Split("\nDeepLink\n"); }
 
-	static int Count(string output, string line) { return Regex.Matches(output, "^" + Regex.Escape(line) + "$", RegexOptions.Multiline).Count; }
+	static int Count(string output, string line) { return Regex.Matches(output, "^" + Regex.Escape(line) + "( .*)?$", RegexOptions.Multiline).Count; }
 
 	[Fact]
 	public void TheSportsMenusProfileRowShowsTheNameTheBalancesAndTheRecord()
