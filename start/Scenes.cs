@@ -65,6 +65,10 @@ public static class Scenes
 		{ "AbstractUIHamburgerMenu._menuItemParentPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
 		{ "AbstractUIHamburgerMenu._menuItemPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
 		{ "UserProfile.trophyItem_Small", new[] { typeof(TrophyItem) } },
+		// The profile scene's bundle: a favourite-team row (its label is its button) and an avatar of the gallery.
+		{ "FavouriteTeam", new Type[0] },
+		{ "FavouriteTeam/SelectedTeam_txt", new[] { typeof(UILabel), typeof(UIButton), typeof(UIToggle) } },
+		{ "UserProfile_EditProfilePicture_Gallery_listItem", new[] { typeof(UIToggle), typeof(UIButton) } },
 		{ "TransactionHistory/transactionHistoryPagination.itemPrefab", new[] { typeof(PaginationItemSupportHandler), typeof(TranactionHistory_Handler) } },
 		{ "WithdrawFunds/countryPagination.itemPrefab", new[] { typeof(PaginationItemSupportHandler), typeof(StateAndCountryItem_Handler) } },
 		{ "WithdrawFunds.state_item", new[] { typeof(UILabel), typeof(UIButton), typeof(UISprite) } },

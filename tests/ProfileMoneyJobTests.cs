@@ -55,14 +55,18 @@ public class ProfileMoneyJobTests
 	}
 
 	[Fact]
-	public void EditingTheProfileOpensTheTeamListAndTheAvatarPickerWithTheirRequests()
+	public void EditingTheProfileSetsTheFavouriteTeamPickedFromTheListAndTheAvatarPickedFromTheGallery()
 	{
 		using (Game game = new Game())
 		{
 			string output = Played(game, ToProfile.Concat(new[] { "call UserProfile.ShowFavTeam", "wait 3", "show",
-				"call UserProfile.OnClickAvathar", "wait 3" }).ToArray());
-			Assert.Contains("\nUserProfile/favTeam\n", output);
-			Assert.Contains("POST /telnera-sports/game/list/teams -> 200", output);
+				"press UserProfile/favTeamGrid/Team/SelectedTeam_txt#2", "wait 3", "show",
+				"call UserProfile.OnClickAvathar", "wait 3", "press UserProfile/avatharTable/UserProfile_EditProfilePicture_Gallery_listItem(Clone)#1", "wait 3" }).ToArray());
+			string[] screens = Screens(output);
+			Assert.Contains("UserProfile/favTeamGrid/Team/SelectedTeam_txt  UILabel.text=\"[b]VFX[/b]-Green Valley\"", screens[1]);
+			Assert.Contains("UserProfile/favTeamName  UILabel.text=\"[b]VFX[/b]-Green Valley\"", screens[2]);
+			Assert.DoesNotContain("\nUserProfile/favTeam\n", screens[2]);
+			Assert.Equal(2, Count(output, "POST /telnera-auth/auth/userprofile/set -> 200"));
 			Assert.Contains("POST /telnera-auth/auth/userprofile/avatars -> 200", output);
 		}
 	}

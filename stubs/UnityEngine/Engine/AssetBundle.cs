@@ -1,5 +1,6 @@
 // Stand-in for Unity's asset bundle types (not the engine): AsyncOperation, AssetBundle, AssetBundleRequest, AssetBundleManifest, Caching.
-// No real bundle can be had here: a bundle that WWW downloads is a JSON text whose "assetbundlemanifest" key lists the bundle names of its index.
+// No real bundle can be had here: a bundle that WWW downloads is a JSON text whose "assetbundlemanifest" key lists the bundle names of its index,
+// or whose "assets" key lists the names of the prefabs it holds, each a blank placeholder prefab as Resources gives one.
 using System;
 using System.Text.Json;
 
@@ -23,8 +24,10 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		readonly string[] manifestBundles;
+		readonly string[] assets = new string[0];
 
 		internal AssetBundle(string[] manifestBundles) { this.manifestBundles = manifestBundles; }
+		AssetBundle(string[] manifestBundles, string[] assets) { this.manifestBundles = manifestBundles; this.assets = assets; }
 
 		// The bundle in a downloaded JSON text, or null when the text is no such bundle.
 		internal static AssetBundle FromText(string text)
@@ -33,18 +36,25 @@ namespace UnityEngine
 			{
 				using (JsonDocument doc = JsonDocument.Parse(text))
 				{
-					JsonElement list;
-					if (doc.RootElement.ValueKind != JsonValueKind.Object || !doc.RootElement.TryGetProperty("assetbundlemanifest", out list))
+					JsonElement list = default(JsonElement);
+					bool index = doc.RootElement.ValueKind == JsonValueKind.Object && doc.RootElement.TryGetProperty("assetbundlemanifest", out list);
+					if (!index && (doc.RootElement.ValueKind != JsonValueKind.Object || !doc.RootElement.TryGetProperty("assets", out list)))
 						return null;
 					string[] names = new string[list.GetArrayLength()];
 					for (int i = 0; i < names.Length; i++) names[i] = list[i].GetString();
-					return new AssetBundle(names);
+					return index ? new AssetBundle(names) : new AssetBundle(null, names);
 				}
 			}
 			catch (Exception) { return null; }
 		}
 
-		public Object LoadAsset(string name) { return name == "assetbundlemanifest" ? new AssetBundleManifest(manifestBundles) : null; }
+		public Object LoadAsset(string name)
+		{
+			if (name == "assetbundlemanifest" && manifestBundles != null) return new AssetBundleManifest(manifestBundles);
+			foreach (string asset in assets)
+				if (string.Equals(System.IO.Path.GetFileNameWithoutExtension(asset), name, StringComparison.OrdinalIgnoreCase)) return Resources.BundlePrefab(name);
+			return null;
+		}
 		public AssetBundleRequest LoadAssetAsync(string name)
 		{
 			AssetBundleRequest r = new AssetBundleRequest();
@@ -55,10 +65,11 @@ namespace UnityEngine
 		public AssetBundleRequest LoadAllAssetsAsync()
 		{
 			AssetBundleRequest r = new AssetBundleRequest();
+			r.loadedAssets = Array.ConvertAll(assets, a => LoadAsset(System.IO.Path.GetFileNameWithoutExtension(a)));
 			r.done = true;
 			return r;
 		}
-		public string[] GetAllAssetNames() { return new string[0]; }
+		public string[] GetAllAssetNames() { return (string[])assets.Clone(); }
 		public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
 	}
 

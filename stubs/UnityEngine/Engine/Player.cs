@@ -93,10 +93,9 @@ namespace UnityEngine
 			int slash = typeName.LastIndexOf('/');
 			string path = slash < 0 ? null : typeName.Substring(0, slash);
 			if (slash >= 0) typeName = typeName.Substring(slash + 1);
-			foreach (GameObject g in Engine.AllObjects())
+			foreach (GameObject g in path != null ? AtPath(path) : Engine.AllObjects())
 			{
 				if (g.destroyed || !g.activeInHierarchy) continue;
-				if (path != null && PathOf(g) != path) continue;
 				foreach (Component c in g.components.ToArray())
 				{
 					if (c.destroyed) continue;
@@ -109,6 +108,27 @@ namespace UnityEngine
 				}
 			}
 			return fallback;
+		}
+
+		// The active objects in the order `show` lists them.
+		static void ShowOrder(GameObject g, List<GameObject> list)
+		{
+			if (!g.activeInHierarchy) return;
+			list.Add(g);
+			foreach (Transform t in g.transform.children.ToArray()) ShowOrder(t.go, list);
+		}
+
+		// The active objects of a path as `show` prints it; "Path#n" is the n-th of them (rows of a list share a path).
+		static List<GameObject> AtPath(string path)
+		{
+			int n, hash = path.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(path.Substring(hash + 1), out n)) path = path.Substring(0, hash);
+			else n = 0;
+			List<GameObject> all = new List<GameObject>();
+			foreach (GameObject root in Engine.Roots()) ShowOrder(root, all);
+			List<GameObject> found = all.FindAll(g => PathOf(g) == path);
+			if (n > 0) return n <= found.Count ? found.GetRange(n - 1, 1) : new List<GameObject>();
+			return found;
 		}
 
 		static string PathOf(GameObject g)
@@ -255,11 +275,11 @@ namespace UnityEngine
 			return false;
 		}
 
-		// The first active object with that path (as `show` prints it), or else with that name.
+		// The first active object with that path (as `show` prints it, "#n" for the n-th), or else with that name.
 		static GameObject ObjectAt(string path)
 		{
-			foreach (GameObject g in Engine.AllObjects())
-				if (!g.destroyed && g.activeInHierarchy && PathOf(g) == path) return g;
+			List<GameObject> found = AtPath(path);
+			if (found.Count > 0) return found[0];
 			foreach (GameObject g in Engine.AllObjects())
 				if (!g.destroyed && g.activeInHierarchy && g.name == path) return g;
 			return null;

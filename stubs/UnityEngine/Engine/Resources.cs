@@ -60,8 +60,29 @@ namespace UnityEngine
 			Type[] parts;
 			if (SceneData.Prefabs != null && SceneData.Prefabs.TryGetValue(path, out parts))
 				foreach (Type c in parts) g.AddComponent(c);
+			// "path/Child": a named child of the prefab with its components.
+			if (SceneData.Prefabs != null)
+				foreach (KeyValuePair<string, Type[]> e in SceneData.Prefabs)
+				{
+					if (!e.Key.StartsWith(path + "/", StringComparison.Ordinal) || e.Key.IndexOf('/', path.Length + 1) >= 0) continue;
+					GameObject child = new GameObject(e.Key.Substring(path.Length + 1), false);
+					child.placeholder = true;
+					child.depth = 1;
+					child.transform.parentT = g.transform;
+					g.transform.children.Add(child.transform);
+					foreach (Type c in e.Value) child.AddComponent(c);
+				}
 			loaded[path] = g;
 			return g;
+		}
+
+		// A prefab of a downloaded bundle, asked for by its name in any case: as the host names it in its prefabs.
+		internal static GameObject BundlePrefab(string name)
+		{
+			if (SceneData.Prefabs != null)
+				foreach (string key in SceneData.Prefabs.Keys)
+					if (string.Equals(key, name, StringComparison.OrdinalIgnoreCase)) return LoadPrefab(key);
+			return LoadPrefab(name);
 		}
 
 		static Object LoadAsset(string path)

@@ -163,21 +163,14 @@ namespace UnityEngine
 			if (!done) cancel.Cancel();
 		}
 
-		// Asset bundles cannot be had here: the request ends at once with an error.
+		// No cache: the bundle is downloaded (a JSON text naming its contents, see AssetBundle).
 		public static WWW LoadFromCacheOrDownload(string url, Hash128 hash)
 		{
-			return new WWW(url, "asset bundles cannot be had here");
+			return new WWW(url);
 		}
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
-			return new WWW(url, "asset bundles cannot be had here");
-		}
-
-		WWW(string url, string failure)
-		{
-			requestUrl = url;
-			errorText = failure;
-			done = true;
+			return new WWW(url);
 		}
 
 		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString((s ?? "").Replace('+', ' ')); }
