@@ -1,66 +1,88 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
-using GarsaVik.HTTPService;
-using UnityEngine;
 using Xunit;
 
-// The sports-picks jobs, in the player of this process. The start stores --server only under the
-// ACTIVE*URL keys, which the old HTTPManager (the sports requests) never reads; so each test first
-// does what a tester does on the config screen (TempConfig.ChangeInstance), then guest login reaches
-// the casino lobby, and the SPORTSLOBBY command of a server alert's button
-// (GarsaVikNetworkManager.AlertDialogActionListener) opens the sports product.
+// The sports-picks jobs as a player reaches them: guest login to the casino lobby, then the game
+// server's alert (pushes/sports-lobby-alert.json) whose button carries SPORTSLOBBY opens the sports
+// lobby; everything after goes through the start program with typed lines.
 public class SportsJobTests
 {
-	static string Sports(params string[] lines)
+	internal static readonly string[] ToSportsLobby = { "wait 8", "call LoginSceneManager.OnClickGuestLogin", "wait 10",
+		"push pushes/sports-lobby-alert.json", "wait 2", "call AlertDialogItem.OnClickButtonOk", "wait 5" };
+	const string ToLeagues = "call SportsLobbyMenuItem.OnButtonClick";
+	const string ToDemoPrompt = "call LeagueSelectMenuItem.OnButtonClick";
+	internal static readonly string[] ToActiveGames = { ToLeagues, "wait 5", ToDemoPrompt, "wait 8", "call StartDemoHandler.OnClickSkipDemo", "wait 5" };
+
+	/// <summary>The screens that `show` prints from the sports lobby on, each with the server's log of the requests
+	/// that came before it.</summary>
+	internal static string[] Sports(params string[] lines)
 	{
-		string auth = HTTPManager.GARSAVIK_AUTH_SERVER_DEFAULT_URL, gameUrl = HTTPManager.GARSAVIK_GAME_SERVER_DEFAULT_URL;
-		StringWriter output = new StringWriter();
-		TextWriter old = Console.Out;
+		using (Game game = new Game())
+			return Screens(Logged(game, JobTests.Data(), ToSportsLobby.Concat(new[] { "show" }).Concat(lines).ToArray()));
+	}
+
+	internal static string[] Screens(string output)
+	{
+		List<string> screens = new List<string>();
+		string requests = "", screen = null;
+		foreach (string line in output.Split('\n'))
+		{
+			if (Regex.IsMatch(line, "^(GET|POST) /")) requests += line + "\n";
+			else if (line == "DeepLink")
+			{
+				if (screen != null) screens.Add(screen);
+				screen = requests + line + "\n";
+				requests = "";
+			}
+			else if (screen != null) screen += line + "\n";
+		}
+		if (screen != null) screens.Add(screen + requests);
+		return screens.ToArray();
+	}
+
+	/// <summary>JobTests.Play with the lines of the start program and of the server stand-in of this process in one output.</summary>
+	internal static string Logged(Game game, string data, params string[] lines)
+	{
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GarsaVikStart.dll") + "\" --server " + game.Url);
+		info.RedirectStandardInput = info.RedirectStandardOutput = true;
+		info.UseShellExecute = false;
+		info.WorkingDirectory = AppContext.BaseDirectory;
+		info.Environment["GARSAVIK_DATA"] = data;
+		StringWriter all = new StringWriter();
+		TextWriter output = TextWriter.Synchronized(all), old = Console.Out;
 		Console.SetOut(output);
 		try
 		{
-			using (Game game = new Game())
+			using (Process p = new Process { StartInfo = info })
 			{
-				// A player run of this process before this one left its SmartFox request handler on the destroyed manager.
-				typeof(SFSAbstract.SFSManager).GetField("mRequestHandler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-				SFSAbstract.SFSManager.IsBusy = false;
-				game.Start(TempConfig.SceneName);
-				foreach (string line in new[] { "set TempConfig.authURLInputField " + game.Url, "set TempConfig.gameURLInputField " + game.Url,
-					"call TempConfig.ChangeInstance", "call TempConfig.OnClickBackListener", "wait 8", "call LoginSceneManager.OnClickGuestLogin", "wait 10" })
-					output.Write(game.Do(line));
-				Assert.NotNull(Player.Find<CasinoLobby>());
-				GarsaVik.Notifications.AlertDialogInfo button = new GarsaVik.Notifications.AlertDialogInfo();
-				button.command = "SPORTSLOBBY";
-				GarsaVik.NetworkServices.GarsaVikNetworkManager.AlertDialogActionListener(button);
-				output.Write("\n== sports\n");
-				foreach (string line in lines)
-					output.Write(game.Do(line));
+				p.OutputDataReceived += (s, e) => { if (e.Data != null) output.WriteLine(e.Data); };
+				p.Start();
+				p.BeginOutputReadLine();
+				foreach (string line in lines) p.StandardInput.WriteLine(line);
+				p.StandardInput.WriteLine("quit");
+				Assert.True(p.WaitForExit(120000));
+				p.WaitForExit();
 			}
 		}
 		finally
 		{
 			Console.SetOut(old);
-			HTTPManager.GARSAVIK_AUTH_SERVER_DEFAULT_URL = auth;
-			HTTPManager.GARSAVIK_GAME_SERVER_DEFAULT_URL = gameUrl;
-			HTTPManager.ChangeInstance();
-			if (Constants.IsDemoGamePlay) Constants.IsDemoGamePlay = false;
-			UserProperty.CurrentSportName = UserProperty.CurrentLeagueName = string.Empty;
 		}
-		string all = output.ToString();
-		return all.Substring(all.IndexOf("\n== sports\n"));
+		return all.ToString();
 	}
 
-	static string[] Screens(string output) { return output.Split("\nDeepLink\n"); }
-
-	const string ToLeagues = "call SportsLobbyMenuItem.OnButtonClick";
-	const string ToDemoPrompt = "call LeagueSelectMenuItem.OnButtonClick";
+	internal static string[] Then(string[] first, params string[] more) { return first.Concat(more).ToArray(); }
 
 	[Fact]
-	public void TheSportsLobbyListsTheSportsOfTheServer()
+	public void TheServersAlertOpensTheSportsLobbyWithTheSportsOfTheServer()
 	{
-		string screen = Sports("wait 5", "show");
+		string screen = Sports()[0];
 		Assert.Contains("POST /telnera-sports/game/available/sports/get/V2.0 -> 200", screen);
+		Assert.DoesNotContain("CasinoLobby", screen);
 		Assert.Contains("SportsLobbySceneManager/gridParentObj/sportsItemPrefab(Clone)/SportName  UILabel.text=\"Football\"", screen);
 		Assert.Contains("SportsLobbySceneManager/gridParentObj/sportsItemPrefab(Clone)/SportName  UILabel.text=\"Soccer\"", screen);
 	}
@@ -68,7 +90,7 @@ public class SportsJobTests
 	[Fact]
 	public void ASportOpensItsLeaguesAndALeagueIsSentThenANewPlayerIsOfferedTheDemo()
 	{
-		string[] screens = Screens(Sports("wait 5", ToLeagues, "wait 5", "show", ToDemoPrompt, "wait 8", "show"));
+		string[] screens = Sports(ToLeagues, "wait 5", "show", ToDemoPrompt, "wait 8", "show");
 		Assert.Equal(3, screens.Length);
 		Assert.Contains("LeagueSelectSceneManger/gridParentObj/leagueItemPrefab(Clone)/SportName  UILabel.text=\"NFL\"", screens[1]);
 		Assert.DoesNotContain("\"ITA\"", screens[1]);
@@ -79,19 +101,40 @@ public class SportsJobTests
 	[Fact]
 	public void SkippingTheDemoListsThePlayersActiveGames()
 	{
-		string screen = Sports("wait 5", ToLeagues, "wait 5", ToDemoPrompt, "wait 8", "call StartDemoHandler.OnClickSkipDemo", "wait 5", "show");
+		string screen = Sports(Then(ToActiveGames, "show"))[1];
 		Assert.Contains("POST /telnera-sports/game/player/activegames/V2.0 -> 200", screen);
 		Assert.Single(Regex.Matches(screen, @"^ActiveGames/AcitveGamePagination/Prefab\(Clone\)$", RegexOptions.Multiline));
 		Assert.Contains("Prefab(Clone)/CustomLabelItem  UILabel.text=\"SUNDAY PLAY BY PLAY\"", screen);
 		Assert.Contains("Prefab(Clone)/CustomLabelItem  UILabel.text=\"7 / 20\"", screen);
 		Assert.Contains("Prefab(Clone)/Label  UILabel.text=\"COMMON_BUTTON_REJOIN\"", screen);
+		Assert.Contains("Prefab(Clone)/Label  UILabel.text=\"MENU_ITEM_WITHDRAW_GAME\"", screen);
+	}
+
+	[Fact]
+	public void WithdrawAsksFirstThenSendsTheGameAndTheServersRefreshReloadsTheActiveGames()
+	{
+		string[] screens = Sports(Then(ToActiveGames, "call ActiveGameItem.OnWithDrawBtnClick", "wait 2", "show",
+			"call AlertDialogItem.OnClickButtonOk", "wait 3", "show", "call AlertDialogItem.OnClickButtonOk", "wait 5", "show"));
+		Assert.Contains("ActiveGames/AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"POPUP_WITHDRAW_MESSEGE\"", screens[1]);
+		Assert.DoesNotContain("usergame/user/cancel", screens[1]);
+		Assert.Contains("POST /telnera-sports/game/usergame/user/cancel -> 200", screens[2]);
+		Assert.Contains("UILabel.text=\"You have left Sunday Play by Play. Your entry fee of 500 chips is back in your balance.\"", screens[2]);
+		Assert.Contains("POST /telnera-sports/game/player/activegames/V2.0 -> 200", screens[3]);
+		Assert.DoesNotContain("AlertDialog(Clone)", screens[3]);
+	}
+
+	[Fact]
+	public void WithdrawCancelledSendsNothing()
+	{
+		string[] screens = Sports(Then(ToActiveGames, "call ActiveGameItem.OnWithDrawBtnClick", "wait 2", "call AlertDialogItem.OnClickButtonCancel", "wait 3", "show"));
+		Assert.DoesNotContain("usergame/user/cancel", screens[1]);
+		Assert.DoesNotContain("AlertDialog(Clone)", screens[1]);
 	}
 
 	[Fact]
 	public void TheGameLobbysGameSelectListsTheMatchesOfTheServer()
 	{
-		string screen = Sports("wait 5", ToLeagues, "wait 5", ToDemoPrompt, "wait 8", "call StartDemoHandler.OnClickSkipDemo", "wait 5",
-			"call ActiveGames.OnClickBackListener", "wait 5", "call LobbyManager.OnclickGame GameSelect", "wait 5", "show");
+		string screen = Sports(Then(ToActiveGames, "call ActiveGames.OnClickBackListener", "wait 5", "call LobbyManager.OnclickGame GameSelect", "wait 5", "show"))[1];
 		Assert.Contains("POST /telnera-sports/game/list/V2.0 -> 200", screen);
 		Assert.Equal(2, Regex.Matches(screen, @"^GameSelect/FeatureGameSelectPagination/Prefab\(Clone\)$", RegexOptions.Multiline).Count);
 		Assert.Contains("Prefab(Clone)/MainHeading  UILabel.text=\"RVR\"", screen);
@@ -102,11 +145,11 @@ public class SportsJobTests
 	[Fact]
 	public void TheDemoPlaysFromItsLocalDataUpToTheFootballGameScreen()
 	{
-		string[] screens = Screens(Sports("wait 5", ToLeagues, "wait 5", ToDemoPrompt, "wait 8", "call StartDemoHandler.OnClickPlayDemo", "wait 5",
+		string[] screens = Sports(ToLeagues, "wait 5", ToDemoPrompt, "wait 8", "call StartDemoHandler.OnClickPlayDemo", "wait 5",
 			"call GameSelect/FeatureGameSelectPagination/Prefab(Clone)/TeamHeaderItem.OnBtnClick", "wait 5", "show",
-			"call GameSelect/AvailableUserGamePagination/Prefab(Clone)/ActiveGameItem.OnJoinBtnClick", "wait 5", "show"));
+			"call GameSelect/AvailableUserGamePagination/Prefab(Clone)/ActiveGameItem.OnJoinBtnClick", "wait 5", "show");
 		Assert.Equal(3, screens.Length);
-		Assert.DoesNotContain("/telnera-sports/game/list", screens[0] + screens[1]);
+		Assert.DoesNotContain("/telnera-sports/game/list", screens[1] + screens[2]);
 		Assert.Contains("GameSelect/FeatureGameSelectPagination/Prefab(Clone)/MainHeading  UILabel.text=\"HGL\"", screens[1]);
 		Assert.Contains("GameSelect/AvailableUserGamePagination/Prefab(Clone)/CustomLabelItem  UILabel.text=\"DEMO PLAY BY PLAY\"", screens[1]);
 		Assert.Contains("\nDemoGame\n", screens[2]);
