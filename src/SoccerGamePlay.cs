@@ -83,11 +83,12 @@ public class SoccerGamePlay : AbstractGamePlay {
 	}
 
 	/// <summary>
-	/// Only the three quick-picks views are handled; every other view reports Failed.
+	/// Only the game's entry view and the three quick-picks views are handled; every other view
+	/// reports Failed.
 	/// </summary>
 	public override UpdateViewStatus UpdateView (ViewID view, System.Object data = null)
 	{
-		if (view == SylaTixtate.SoccerGame.QuickPicks)
+		if (view == SylaTixtate.SoccerGame.Init || view == SylaTixtate.SoccerGame.QuickPicks)
 		{
 			return UpdateViewStatus.Complete;
 		}

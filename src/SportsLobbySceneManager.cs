@@ -213,7 +213,7 @@ public class SportsLobbySceneManager : GarsaVikSceneManager, IAbstractSportsLobb
         {
             try
             {
-                _hamburgerMenu.FillUI(((string)SFSAbstract.SFSManager.LobbyData), false);
+                _hamburgerMenu.FillUI(((string)SFSAbstract.SFSManager.SettingsData), false);
             }
             catch (Exception ex)
             {

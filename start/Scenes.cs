@@ -31,7 +31,7 @@ public static class Scenes
 		{ SylaTixtate.SCENE_COMMON_LEAGUE_SELECT, new[] { typeof(LeagueSelectSceneManger) } },
 		{ SylaTixtate.SCENE_FOOTBALL_GAMEPLAY, new[] { typeof(FootballGamePlay), typeof(GameScreenHeaderHandler), typeof(FootballGameScreenFooterHandler),
 			typeof(SoccerLeaderBoardHandler), typeof(PlayFieldButtonBarHandler), typeof(FootBallHamburgerMenu), typeof(IndeterminateProgressPickCounter) } },
-		{ SylaTixtate.SCENE_SOCCER_GAMEPLAY, new[] { typeof(SoccerGamePlay) } },
+		{ SylaTixtate.SCENE_SOCCER_GAMEPLAY, new[] { typeof(SoccerGamePlay), typeof(GameScreenFooterHandler), typeof(SoccerHamburgerMenu), typeof(IndeterminateProgressPickCounter) } },
 		{ SylaTixtate.SCENE_COMMON_PAST_TOURNAMENTS, new[] { typeof(PastTournamentSceneManger) } },
 		{ SylaTixtate.SCENE_GAME_HISTORY, new[] { typeof(GameHistorySceneManager) } },
 		{ TempConfig.SceneName, new[] { typeof(TempConfig) } },
@@ -58,6 +58,21 @@ public static class Scenes
 		{ "EVS_PopUp_LikeUs", new[] { typeof(FeedbackPopUpHandler) } },
 		{ "EVS_PopUp_DailyBonus", new[] { typeof(DailyBonusPopupHandler) } },
 		{ "EVS_PopUp_BreakTheBank", new[] { typeof(BreakTheBankPopUpHandler) } },
+		// The rows of the side menus.
+		{ "AbstractUIHamburgerMenu._menuItemParentPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
+		{ "AbstractUIHamburgerMenu._menuItemPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
+		// The football play field's band and the band's pick spot, the pick popup; the game's leaderboard rows.
+		{ "FootballBand", new[] { typeof(PlayFieldBandHandler) } },
+		{ "FootballPickSpot", new[] { typeof(PlayFieldRingHandler) } },
+		{ "SubmitPicksPopup", new[] { typeof(GarsaVik.AddPicks.SubmitPicksPopup) } },
+		{ "quickPicksPlayField", new[] { typeof(SoccerQuickPicksPlayField) } },
+		{ "PickItemControls.prefabPickItem", new[] { typeof(SoccerPickItemHandler) } },
+		{ "PickCalloutControls.presetItemPrefab", new[] { typeof(GarsaVik.AddPicks.PresetItemHandler) } },
+		{ "AbstractGamePlay._gameResultPrefab", new[] { typeof(GameResultPopUpVarB) } },
+		{ "ResultPopUp.LeaderBoarditemPrefab", new[] { typeof(LeaderBoardExpandedItemHandler) } },
+		{ "ResultPopUp.MoneyLineSprite", new[] { typeof(LeaderBoardExpandedItemHandler) } },
+		{ "LeaderBoardComponents.LeaderboardItemPrefab", new[] { typeof(LeaderBoardItemHandler) } },
+		{ "LeaderBoardComponents.MoneyLineSprite", new[] { typeof(UILabel) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -126,6 +141,17 @@ public static class Scenes
 		// A settings row's toggle is also its button, which calls the row with the toggle once it has flipped.
 		{ "SettingsToggleFieldItem.ButtonItem", (Func<GameObject, object>)(g => g.transform.Find("ToggleItem").GetComponent<UIButton>()) },
 		{ "settingsItemPrefab(Clone)/ToggleItem.onClick", Wire<SettingsMenuItem>("OnClickToggleBtn", typeof(UIToggle)) },
+		// The football play field: quick picks in bands of variant B, one column of pick spots; the leaderboard's menu row.
+		{ "PlayFieldComponents.pickCategory", GarsaVik.GamePlay.PickCategory.QP },
+		{ "PlayFieldComponents.variant", "B" },
+		{ "PlayFieldComponents.bandPrefabList", PrefabList("FootballBand") },
+		{ "PlayFieldComponents.submitPicksPrefab", PrefabList("SubmitPicksPopup") },
+		{ "BandComponents.tableForRings", (Func<GameObject, object>)(g => new[] { Inside(g, "tableForRings").AddComponent<UITable>() }) },
+		{ "BandComponents.bandColumns", 1 },
+		{ "BandColumn.prefab", PrefabList("FootballPickSpot") },
+		{ "LeaderBoardComponents.LeaderboardMenuItemPrefab", new[] { typeof(LeaderBoardItemHandler) } },
+		// The soccer game's quick picks field starts hidden: showing it asks for the picks.
+		{ "SoccerGamePlay._quickPicksPlayField", HiddenPrefab<SoccerQuickPicksPlayField>("quickPicksPlayField") },
 	};
 
 	/// <summary>The component of that type on the object or the nearest object above it, active or not (none is added).</summary>
@@ -156,6 +182,25 @@ public static class Scenes
 			hidden.SetActive(false);
 			return hidden;
 		};
+	}
+
+	/// <summary>An object of the scene under the field's holder that starts hidden, as the prefab of that path holds it.</summary>
+	static Func<GameObject, object> HiddenPrefab<T>(string path) where T : Component
+	{
+		return g =>
+		{
+			GameObject prefab = Resources.Load<GameObject>(path);
+			prefab.SetActive(false);
+			GameObject hidden = UnityEngine.Object.Instantiate(prefab, g.transform);
+			hidden.name = path;
+			return hidden.GetComponent<T>();
+		};
+	}
+
+	/// <summary>A list of prefabs (assets, not scene objects), each with the components Prefabs names for its path.</summary>
+	static Func<GameObject, object> PrefabList(params string[] paths)
+	{
+		return g => Array.ConvertAll(paths, p => Resources.Load<GameObject>(p));
 	}
 
 	/// <summary>A widget's delegate list as a scene wires it: a method of the component T on or above the widget,

@@ -167,7 +167,7 @@ public class LobbyManager : GarsaVikSceneManager
 
     public override void StartState(object data)
     {
-
+        FillLobbyMenuList();
     }
 
     /// <summary>
@@ -310,7 +310,7 @@ public class LobbyManager : GarsaVikSceneManager
             try
             {
                 // The exit row is not added on the lobby menu.
-                LobbyMenu.FillUI((string)SFSManager.LobbyData, false);
+                LobbyMenu.FillUI((string)SFSManager.SettingsData, false);
             }
             catch (Exception ex)
             {
