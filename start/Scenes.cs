@@ -58,6 +58,26 @@ public static class Scenes
 		{ "EVS_PopUp_LikeUs", new[] { typeof(FeedbackPopUpHandler) } },
 		{ "EVS_PopUp_DailyBonus", new[] { typeof(DailyBonusPopupHandler) } },
 		{ "EVS_PopUp_BreakTheBank", new[] { typeof(BreakTheBankPopUpHandler) } },
+		// The past tournaments' matches and games, and the result shown for one.
+		{ "PastTournamentSceneManger/paginationPastTournamentsFeatureGames._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(TeamHeaderItem) } },
+		{ "PastTournamentSceneManger/paginationPastTournaments._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(PastTournamentListItem) } },
+		{ "PastTournamentSceneManger._gameResultPrefab", new[] { typeof(GameResultPopUpVarB) } },
+		{ "PastTournamentSceneManger/SwipeHandler._prefabScrollItem", new[] { typeof(SwipeItemHandler) } },
+		{ "PastTournamentSceneManger/SwipeHandler._prefabPageItem", new[] { typeof(PlayfieldTypePagination) } },
+		// A game's pick history, by drive, in the past tournaments and in the game's menu.
+		{ "PastTournamentSceneManger._gameHistoryPrefab", new[] { typeof(SoccerBetHistory) } },
+		{ "PastTournamentSceneManger/GameResult_History_Parent/gameHistoryPrefab(Clone)/pagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(BetHistoryItem) } },
+		{ "SoccerHamburgerMenu.BetHistoryPrefab", new[] { typeof(SoccerBetHistory) } },
+		{ "SoccerHamburgerMenu.playerRecapPrefab", new[] { typeof(SoccerPlayerRecap) } },
+		{ "FootBallHamburgerMenu._BonusPicksPrefab", new[] { typeof(BonusPicksHandler) } },
+		{ "FootBallHamburgerMenu/ParentScreenPanel/BonusPicksPrefab(Clone)/Pagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(BetHistoryItem) } },
+		{ "FootBallHamburgerMenu/ParentScreenPanel/playerRecapPrefab(Clone)/pagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(PlayerRecapItems) } },
+		{ "FootBallHamburgerMenu/ParentScreenPanel/BetHistoryPrefab(Clone)/pagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(BetHistoryItem) } },
+		{ "SoccerHamburgerMenu/ParentScreenPanel/BetHistoryPrefab(Clone)/pagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(BetHistoryItem) } },
+		// A game's projected payouts and its players.
+		{ "projectedPayoutPopUp", new[] { typeof(ProjectedPayoutPopupHandler) } },
+		{ "PayOutPopUpContents.payoutListItem", new[] { typeof(ProjectedPayoutsItem) } },
+		{ "PayOutPopUpContents.playerListItem", new[] { typeof(ProjectedPayoutsItem) } },
 		// The rows of the side menus.
 		{ "AbstractUIHamburgerMenu._menuItemParentPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
 		{ "AbstractUIHamburgerMenu._menuItemPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
@@ -73,6 +93,9 @@ public static class Scenes
 		{ "ResultPopUp.MoneyLineSprite", new[] { typeof(LeaderBoardExpandedItemHandler) } },
 		{ "LeaderBoardComponents.LeaderboardItemPrefab", new[] { typeof(LeaderBoardItemHandler) } },
 		{ "LeaderBoardComponents.MoneyLineSprite", new[] { typeof(UILabel) } },
+		{ "LeaderBoardComponents.ScoreTrackPopUp", new[] { typeof(SoccerLeaderBoardExpandedHandler) } },
+		{ "ScoreTrackPopupComponents.LeaderBoardItemPrefab", new[] { typeof(LeaderBoardExpandedItemHandler) } },
+		{ "ScoreTrackPopupComponents.MoneyLine", new[] { typeof(LeaderBoardExpandedItemHandler) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -150,6 +173,12 @@ public static class Scenes
 		{ "BandComponents.bandColumns", 1 },
 		{ "BandColumn.prefab", PrefabList("FootballPickSpot") },
 		{ "LeaderBoardComponents.LeaderboardMenuItemPrefab", new[] { typeof(LeaderBoardItemHandler) } },
+		// The projected payouts popup of a game row, a prefab of its own.
+		{ "ProjectedPayout._projectedPayoutPopUp", (Func<GameObject, object>)(g => Resources.Load<GameObject>("projectedPayoutPopUp")) },
+		{ "PayOutPopUpContents.payOutTable", TableInScrollView("payOutTable") },
+		{ "PayOutPopUpContents.playerTable", TableInScrollView("playerTable") },
+		// The game screen's panel for popups, which the leaderboard finds by name.
+		{ "AbstractGamePlay._coreScreenPanelGo", (Func<GameObject, object>)(g => Inside(g, "CoreScreen_panel")) },
 		// The soccer game's quick picks field starts hidden: showing it asks for the picks.
 		{ "SoccerGamePlay._quickPicksPlayField", HiddenPrefab<SoccerQuickPicksPlayField>("quickPicksPlayField") },
 	};
@@ -181,6 +210,17 @@ public static class Scenes
 			GameObject hidden = Inside(g, name);
 			hidden.SetActive(false);
 			return hidden;
+		};
+	}
+
+	/// <summary>A table of the scene under the field's holder, inside its scroll view.</summary>
+	static Func<GameObject, object> TableInScrollView(string name)
+	{
+		return g =>
+		{
+			GameObject view = Inside(g, name + "ScrollView");
+			view.AddComponent<UIScrollView>();
+			return Inside(view, name).AddComponent<UITable>();
 		};
 	}
 
