@@ -30,8 +30,9 @@ public static class Scenes
 		{ SylaTixtate.SCENE_COMMON_SPORTS_LOBBY, new[] { typeof(SportsLobbySceneManager) } },
 		{ SylaTixtate.SCENE_COMMON_LEAGUE_SELECT, new[] { typeof(LeagueSelectSceneManger) } },
 		{ SylaTixtate.SCENE_FOOTBALL_GAMEPLAY, new[] { typeof(FootballGamePlay), typeof(GameScreenHeaderHandler), typeof(FootballGameScreenFooterHandler),
-			typeof(SoccerLeaderBoardHandler), typeof(PlayFieldButtonBarHandler), typeof(FootBallHamburgerMenu), typeof(IndeterminateProgressPickCounter) } },
-		{ SylaTixtate.SCENE_SOCCER_GAMEPLAY, new[] { typeof(SoccerGamePlay), typeof(GameScreenFooterHandler), typeof(SoccerHamburgerMenu), typeof(IndeterminateProgressPickCounter) } },
+			typeof(SoccerLeaderBoardHandler), typeof(PlayFieldButtonBarHandler), typeof(FootBallHamburgerMenu), typeof(IndeterminateProgressPickCounter),
+			typeof(ChatFunctionality) } },
+		{ SylaTixtate.SCENE_SOCCER_GAMEPLAY, new[] { typeof(SoccerGamePlay), typeof(GameScreenFooterHandler), typeof(SoccerHamburgerMenu), typeof(IndeterminateProgressPickCounter), typeof(ChatFunctionality) } },
 		{ SylaTixtate.SCENE_COMMON_PAST_TOURNAMENTS, new[] { typeof(PastTournamentSceneManger) } },
 		{ SylaTixtate.SCENE_GAME_HISTORY, new[] { typeof(GameHistorySceneManager) } },
 		{ TempConfig.SceneName, new[] { typeof(TempConfig) } },
@@ -78,6 +79,9 @@ public static class Scenes
 		{ "projectedPayoutPopUp", new[] { typeof(ProjectedPayoutPopupHandler) } },
 		{ "PayOutPopUpContents.payoutListItem", new[] { typeof(ProjectedPayoutsItem) } },
 		{ "PayOutPopUpContents.playerListItem", new[] { typeof(ProjectedPayoutsItem) } },
+		// The chat's message bubbles and the rows of its users.
+		{ "ChatFunctionality.userBubblePrefab", new[] { typeof(Chat_UserGuestBubbleItemhandle) } },
+		{ "ChatFunctionality.newChatItemPrefab", new[] { typeof(ChatNewChat_PrefabItems) } },
 		// The rows of the side menus.
 		{ "AbstractUIHamburgerMenu._menuItemParentPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
 		{ "AbstractUIHamburgerMenu._menuItemPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
