@@ -85,11 +85,12 @@ public static class Scenes
 		// The rows of the side menus.
 		{ "AbstractUIHamburgerMenu._menuItemParentPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
 		{ "AbstractUIHamburgerMenu._menuItemPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
-		// The football play field's band and the band's pick spot, the pick popup; the game's leaderboard rows.
+		// A game's play field: its band and the band's pick spot, the soccer quick picks field, the pick popup with its
+		// pick items and stake presets; the game result popup and its rows; the game's leaderboard rows.
 		{ "FootballBand", new[] { typeof(PlayFieldBandHandler) } },
 		{ "FootballPickSpot", new[] { typeof(PlayFieldRingHandler) } },
-		{ "SubmitPicksPopup", new[] { typeof(GarsaVik.AddPicks.SubmitPicksPopup) } },
 		{ "quickPicksPlayField", new[] { typeof(SoccerQuickPicksPlayField) } },
+		{ "SubmitPicksPopup", new[] { typeof(GarsaVik.AddPicks.SubmitPicksPopup) } },
 		{ "PickItemControls.prefabPickItem", new[] { typeof(SoccerPickItemHandler) } },
 		{ "PickCalloutControls.presetItemPrefab", new[] { typeof(GarsaVik.AddPicks.PresetItemHandler) } },
 		{ "AbstractGamePlay._gameResultPrefab", new[] { typeof(GameResultPopUpVarB) } },
@@ -168,7 +169,7 @@ public static class Scenes
 		// A settings row's toggle is also its button, which calls the row with the toggle once it has flipped.
 		{ "SettingsToggleFieldItem.ButtonItem", (Func<GameObject, object>)(g => g.transform.Find("ToggleItem").GetComponent<UIButton>()) },
 		{ "settingsItemPrefab(Clone)/ToggleItem.onClick", Wire<SettingsMenuItem>("OnClickToggleBtn", typeof(UIToggle)) },
-		// The football play field: quick picks in bands of variant B, one column of pick spots; the leaderboard's menu row.
+		// The games' play fields: quick picks in bands of variant B, one column of pick spots; the leaderboard's menu row.
 		{ "PlayFieldComponents.pickCategory", GarsaVik.GamePlay.PickCategory.QP },
 		{ "PlayFieldComponents.variant", "B" },
 		{ "PlayFieldComponents.bandPrefabList", PrefabList("FootballBand") },
