@@ -1,5 +1,5 @@
 // Test helper: runs the player's frames at about real speed until a condition holds, for replies
-// that come over real HTTP (the SmartFox stand-in's posts do not hold the frame loop like WWW does).
+// that come over real HTTP (a frame waits on requests only up to its own length).
 using System;
 using System.Diagnostics;
 using System.Threading;

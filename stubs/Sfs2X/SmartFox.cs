@@ -29,6 +29,8 @@
 //   thread), never from the HTTP thread. A failed request (refused, HTTP error such as 404, reply not
 //   JSON) queues nothing, except: a failed connect queues CONNECTION {success: false, errorMessage},
 //   a failed login queues LOGIN_ERROR {errorMessage}.
+// - While posts are out, the player's frames wait on them (in real time, up to a frame's length
+//   each), as on WWW requests.
 // - A message that the server sends unasked (a push: an extension response, a chat message, ...) is
 //   a file in the same form as a reply, handed in by the host (the typed line `push <file>`); its
 //   events are queued on the client that connected last, as if they came over its connection.
@@ -245,6 +247,20 @@ namespace Sfs2X
             {
                 int generation = mGeneration;
                 mLastPost = mLastPost.ContinueWith(t => PostAsync(url, path, body, failureEvent, generation)).Unwrap();
+                lock (sInFlight)
+                    sInFlight.Add(mLastPost);
+            }
+        }
+
+        // The posts of all clients still out: the player waits (in real time) on these while it runs frames, as on WWW.
+        private static readonly List<Task> sInFlight = new List<Task>();
+
+        internal static Task[] Pending()
+        {
+            lock (sInFlight)
+            {
+                sInFlight.RemoveAll(t => t.IsCompleted);
+                return sInFlight.ToArray();
             }
         }
 

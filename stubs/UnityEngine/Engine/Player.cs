@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -58,7 +59,7 @@ namespace UnityEngine
 			Engine.RunDestroys();
 			SceneManager.LoadPending();
 			// While requests are out, a frame lasts (up to) its real length, so HTTP can finish.
-			Task[] pending = WWW.Pending();
+			Task[] pending = WWW.Pending().Concat(Sfs2X.SmartFox.Pending()).ToArray();
 			if (pending.Length > 0) Task.WaitAny(pending, (int)(Time.Step * 1000f));
 		}
 
