@@ -338,7 +338,7 @@ public class SportsJobTests
 	public void TheFootballDemoPlaysFromItsLocalDataThroughAPickToItsResult()
 	{
 		string[] screens = Sports(Then(ToDemoGame, "show", "press " + Ring + "/ringBtn", "wait 2", "press " + PickPopup + "/tablePresetItems/presetItemPrefab(Clone)/btnPreset",
-			"wait 1", "press " + PickPopup + "/btnSubmitPicks", "wait 2", "show", "wait 20", "wait 20", "show"));
+			"wait 1", "press " + PickPopup + "/btnSubmitPicks", "wait 2", "show", "wait 15", "show"));
 		Assert.Equal(4, screens.Length);
 		Assert.DoesNotContain("/telnera-sports/", screens[1] + screens[2] + screens[3]);
 		Assert.Contains("\nDemoGame\n", screens[1]);
