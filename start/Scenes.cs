@@ -31,8 +31,9 @@ public static class Scenes
 		{ SylaTixtate.SCENE_COMMON_SPORTS_LOBBY, new[] { typeof(SportsLobbySceneManager) } },
 		{ SylaTixtate.SCENE_COMMON_LEAGUE_SELECT, new[] { typeof(LeagueSelectSceneManger) } },
 		{ SylaTixtate.SCENE_FOOTBALL_GAMEPLAY, new[] { typeof(FootballGamePlay), typeof(GameScreenHeaderHandler), typeof(FootballGameScreenFooterHandler),
-			typeof(SoccerLeaderBoardHandler), typeof(PlayFieldButtonBarHandler), typeof(FootBallHamburgerMenu), typeof(IndeterminateProgressPickCounter) } },
-		{ SylaTixtate.SCENE_SOCCER_GAMEPLAY, new[] { typeof(SoccerGamePlay) } },
+			typeof(SoccerLeaderBoardHandler), typeof(PlayFieldButtonBarHandler), typeof(FootBallHamburgerMenu), typeof(IndeterminateProgressPickCounter),
+			typeof(ChatFunctionality) } },
+		{ SylaTixtate.SCENE_SOCCER_GAMEPLAY, new[] { typeof(SoccerGamePlay), typeof(GameScreenFooterHandler), typeof(SoccerHamburgerMenu), typeof(IndeterminateProgressPickCounter), typeof(ChatFunctionality) } },
 		{ SylaTixtate.SCENE_COMMON_PAST_TOURNAMENTS, new[] { typeof(PastTournamentSceneManger) } },
 		{ SylaTixtate.SCENE_GAME_HISTORY, new[] { typeof(GameHistorySceneManager) } },
 		{ TempConfig.SceneName, new[] { typeof(TempConfig) } },
@@ -76,6 +77,45 @@ public static class Scenes
 		{ "GameHistorySceneManager/AcitveGamePagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(ActiveGameItem) } },
 		{ "PasswordManagement.confirmationpopupPrefab", new[] { typeof(PasswordChangeConfirmation_Popup) } },
 		{ "DropDownMenu._ListItemPrefab", new[] { typeof(DateItem) } },
+		// The past tournaments' matches and games, and the result shown for one.
+		{ "PastTournamentSceneManger/paginationPastTournamentsFeatureGames._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(TeamHeaderItem) } },
+		{ "PastTournamentSceneManger/paginationPastTournaments._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(PastTournamentListItem) } },
+		{ "PastTournamentSceneManger._gameResultPrefab", new[] { typeof(GameResultPopUpVarB) } },
+		{ "PastTournamentSceneManger/SwipeHandler._prefabScrollItem", new[] { typeof(SwipeItemHandler) } },
+		{ "PastTournamentSceneManger/SwipeHandler._prefabPageItem", new[] { typeof(PlayfieldTypePagination) } },
+		// A game's pick history, by drive, in the past tournaments and in the game's menu.
+		{ "PastTournamentSceneManger._gameHistoryPrefab", new[] { typeof(SoccerBetHistory) } },
+		{ "PastTournamentSceneManger/GameResult_History_Parent/gameHistoryPrefab(Clone)/pagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(BetHistoryItem) } },
+		{ "SoccerHamburgerMenu.BetHistoryPrefab", new[] { typeof(SoccerBetHistory) } },
+		{ "SoccerHamburgerMenu.playerRecapPrefab", new[] { typeof(SoccerPlayerRecap) } },
+		{ "FootBallHamburgerMenu._BonusPicksPrefab", new[] { typeof(BonusPicksHandler) } },
+		{ "FootBallHamburgerMenu/ParentScreenPanel/BonusPicksPrefab(Clone)/Pagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(BetHistoryItem) } },
+		{ "FootBallHamburgerMenu/ParentScreenPanel/playerRecapPrefab(Clone)/pagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(PlayerRecapItems) } },
+		{ "FootBallHamburgerMenu/ParentScreenPanel/BetHistoryPrefab(Clone)/pagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(BetHistoryItem) } },
+		{ "SoccerHamburgerMenu/ParentScreenPanel/BetHistoryPrefab(Clone)/pagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(BetHistoryItem) } },
+		// A game's projected payouts and its players.
+		{ "projectedPayoutPopUp", new[] { typeof(ProjectedPayoutPopupHandler) } },
+		{ "PayOutPopUpContents.payoutListItem", new[] { typeof(ProjectedPayoutsItem) } },
+		{ "PayOutPopUpContents.playerListItem", new[] { typeof(ProjectedPayoutsItem) } },
+		// The chat's message bubbles and the rows of its users.
+		{ "ChatFunctionality.userBubblePrefab", new[] { typeof(Chat_UserGuestBubbleItemhandle) } },
+		{ "ChatFunctionality.newChatItemPrefab", new[] { typeof(ChatNewChat_PrefabItems) } },
+		// A game's play field: its band and the band's pick spot, the soccer quick picks field, the pick popup with its
+		// pick items and stake presets; the game result popup and its rows; the game's leaderboard rows.
+		{ "FootballBand", new[] { typeof(PlayFieldBandHandler) } },
+		{ "FootballPickSpot", new[] { typeof(PlayFieldRingHandler) } },
+		{ "quickPicksPlayField", new[] { typeof(SoccerQuickPicksPlayField) } },
+		{ "SubmitPicksPopup", new[] { typeof(GarsaVik.AddPicks.SubmitPicksPopup) } },
+		{ "PickItemControls.prefabPickItem", new[] { typeof(SoccerPickItemHandler) } },
+		{ "PickCalloutControls.presetItemPrefab", new[] { typeof(GarsaVik.AddPicks.PresetItemHandler) } },
+		{ "AbstractGamePlay._gameResultPrefab", new[] { typeof(GameResultPopUpVarB) } },
+		{ "ResultPopUp.LeaderBoarditemPrefab", new[] { typeof(LeaderBoardExpandedItemHandler) } },
+		{ "ResultPopUp.MoneyLineSprite", new[] { typeof(LeaderBoardExpandedItemHandler) } },
+		{ "LeaderBoardComponents.LeaderboardItemPrefab", new[] { typeof(LeaderBoardItemHandler) } },
+		{ "LeaderBoardComponents.MoneyLineSprite", new[] { typeof(UILabel) } },
+		{ "LeaderBoardComponents.ScoreTrackPopUp", new[] { typeof(SoccerLeaderBoardExpandedHandler) } },
+		{ "ScoreTrackPopupComponents.LeaderBoardItemPrefab", new[] { typeof(LeaderBoardExpandedItemHandler) } },
+		{ "ScoreTrackPopupComponents.MoneyLine", new[] { typeof(LeaderBoardExpandedItemHandler) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -188,6 +228,23 @@ public static class Scenes
 		{ "Language.selectionGo", (Func<GameObject, object>)(g => new[] { LanguageRow(g, 0, "English", Constants.ENGLISH_LANGUAGE_CODE),
 			LanguageRow(g, 1, "Italiano", Constants.ITALIAN_LANGUAGE_CODE) }) },
 		{ "Language.languageList", (Func<GameObject, object>)(g => Array.ConvertAll(Up<Language>(g).selectionGo, t => t.transform.parent.GetComponent<UIToggleItem>())) },
+		// The games' play fields: quick picks in bands of variant B, one column of pick spots; the leaderboard's menu row.
+		{ "PlayFieldComponents.pickCategory", GarsaVik.GamePlay.PickCategory.QP },
+		{ "PlayFieldComponents.variant", "B" },
+		{ "PlayFieldComponents.bandPrefabList", PrefabList("FootballBand") },
+		{ "PlayFieldComponents.submitPicksPrefab", PrefabList("SubmitPicksPopup") },
+		{ "BandComponents.tableForRings", (Func<GameObject, object>)(g => new[] { Inside(g, "tableForRings").AddComponent<UITable>() }) },
+		{ "BandComponents.bandColumns", 1 },
+		{ "BandColumn.prefab", PrefabList("FootballPickSpot") },
+		{ "LeaderBoardComponents.LeaderboardMenuItemPrefab", new[] { typeof(LeaderBoardItemHandler) } },
+		// The projected payouts popup of a game row, a prefab of its own.
+		{ "ProjectedPayout._projectedPayoutPopUp", (Func<GameObject, object>)(g => Resources.Load<GameObject>("projectedPayoutPopUp")) },
+		{ "PayOutPopUpContents.payOutTable", TableInScrollView("payOutTable") },
+		{ "PayOutPopUpContents.playerTable", TableInScrollView("playerTable") },
+		// The game screen's panel for popups, which the leaderboard finds by name.
+		{ "AbstractGamePlay._coreScreenPanelGo", (Func<GameObject, object>)(g => Inside(g, "CoreScreen_panel")) },
+		// The soccer game's quick picks field starts hidden: showing it asks for the picks.
+		{ "SoccerGamePlay._quickPicksPlayField", HiddenPrefab<SoccerQuickPicksPlayField>("quickPicksPlayField") },
 	};
 
 	/// <summary>The component of that type on the object or the nearest object above it, active or not (none is added).</summary>
@@ -272,6 +329,36 @@ public static class Scenes
 		d.parameters[0].obj = box;
 		button.onClick.Add(d);
 		return box;
+	}
+
+	/// <summary>A table of the scene under the field's holder, inside its scroll view.</summary>
+	static Func<GameObject, object> TableInScrollView(string name)
+	{
+		return g =>
+		{
+			GameObject view = Inside(g, name + "ScrollView");
+			view.AddComponent<UIScrollView>();
+			return Inside(view, name).AddComponent<UITable>();
+		};
+	}
+
+	/// <summary>An object of the scene under the field's holder that starts hidden, as the prefab of that path holds it.</summary>
+	static Func<GameObject, object> HiddenPrefab<T>(string path) where T : Component
+	{
+		return g =>
+		{
+			GameObject prefab = Resources.Load<GameObject>(path);
+			prefab.SetActive(false);
+			GameObject hidden = UnityEngine.Object.Instantiate(prefab, g.transform);
+			hidden.name = path;
+			return hidden.GetComponent<T>();
+		};
+	}
+
+	/// <summary>A list of prefabs (assets, not scene objects), each with the components Prefabs names for its path.</summary>
+	static Func<GameObject, object> PrefabList(params string[] paths)
+	{
+		return g => Array.ConvertAll(paths, p => Resources.Load<GameObject>(p));
 	}
 
 	/// <summary>A widget's delegate list as a scene wires it: a method of the component T on or above the widget,

@@ -12,7 +12,7 @@ public class ProfileMoneyJobTests
 	static readonly string[] ToProfile = { "wait 8", "call LoginSceneManager.OnClickGuestLogin", "wait 10",
 		"push pushes/sports-lobby-alert.json", "wait 3", "call AlertDialogItem.OnClickButtonOk", "wait 5",
 		"call SportsLobbySceneManager.OnClickSportLobbyMenu",
-		"call SportsLobbySceneManager/hamburgerMenu/menuTable/Profile/HamburgerMenuItemHandler.OnClickMenuItem", "wait 5" };
+		"call SportsLobbySceneManager/hamburgerMenu/menuTable/MENU_ITEM_PROFILE/HamburgerMenuItemHandler.OnClickMenuItem", "wait 5" };
 
 	static readonly string[] ToWallet = ToProfile.Concat(new[] { "call UserProfile.ShowAccountFunds", "wait 5" }).ToArray();
 
