@@ -38,8 +38,8 @@ public class SlotGamePlayScene : GarsaVik.GarsaVikSceneManager
 								// error alert was shown.
 								mGameController.LoadGame (data); //To Load a GameController.
 								// InComplete keeps the view pending until OnWebViewLoaded reports
-								// that loading finished.
-								return UpdateViewStatus.InComplete;
+								// that loading finished; a game without a URL has no page to wait for.
+								return (slotResponse != null && !string.IsNullOrEmpty (slotResponse.HtmlUrl)) ? UpdateViewStatus.InComplete : UpdateViewStatus.Complete;
 						}
 				}
 				return UpdateViewStatus.Failed;// return Failed if the game details not provided

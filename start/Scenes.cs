@@ -20,7 +20,7 @@ public static class Scenes
 		{ SylaTixtate.SCENE_USER_PROFILE, new[] { typeof(Profile) } },
 		{ SylaTixtate.SCENE_SETTINGS, new[] { typeof(Settings) } },
 		{ SylaTixtate.SCENE_ADD_FUNDS, new[] { typeof(AddFunds) } },
-		{ SylaTixtate.SCENE_SLOT_MACHINE_3X5, new[] { typeof(SlotGamePlayScene) } },
+		{ SylaTixtate.SCENE_SLOT_MACHINE_3X5, new[] { typeof(SlotGamePlayScene), typeof(SlotGameUnityController), typeof(SlotGameControls), typeof(SlotGamePlayField), typeof(SoundManager) } },
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X1, new[] { typeof(SlotGamePlayScene) } },
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X3, new[] { typeof(SlotGamePlayScene) } },
 		{ SylaTixtate.SCEME_SLOT_LOBBY, new[] { typeof(CasinoLobby) } },
@@ -58,6 +58,13 @@ public static class Scenes
 		{ "EVS_PopUp_LikeUs", new[] { typeof(FeedbackPopUpHandler) } },
 		{ "EVS_PopUp_DailyBonus", new[] { typeof(DailyBonusPopupHandler) } },
 		{ "EVS_PopUp_BreakTheBank", new[] { typeof(BreakTheBankPopUpHandler) } },
+		{ "EVS_PopUp_Settings", new[] { typeof(SlotGameSettings), typeof(SlotGameSettingsHandler) } },
+		{ "SlotGameSettingsHandler._MenuItemPrefab", new[] { typeof(SlotGameSettingsItemHandler) } },
+		{ "SlotGameSettingsHandler._RadioItemPrefab", new[] { typeof(SlotGameSettingsItemHandler) } },
+		{ "SwipeViewHandler._prefabScrollItem", new[] { typeof(SwipeItemHandler) } },
+		{ "SwipeViewHandler._prefabPageItem", new[] { typeof(PlayfieldTypePagination) } },
+		{ "PlayFieldComponents.prefabReel", new[] { typeof(ReelHandler) } },
+		{ "ReelComponents.prefabSymbol", new[] { typeof(SymbolHandler) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -79,6 +86,7 @@ public static class Scenes
 				config._FeedbackPopup = Resources.Load<GameObject>("EVS_PopUp_Feedback");
 				config._LikeUsPopup = Resources.Load<GameObject>("EVS_PopUp_LikeUs");
 				config._DailyBonus = Resources.Load<GameObject>("EVS_PopUp_DailyBonus");
+				config._EvsSettings = Resources.Load<GameObject>("EVS_PopUp_Settings");
 				return config;
 			} },
 		{ "PurchaseAssetConfig", () =>
@@ -126,6 +134,45 @@ public static class Scenes
 		// A settings row's toggle is also its button, which calls the row with the toggle once it has flipped.
 		{ "SettingsToggleFieldItem.ButtonItem", (Func<GameObject, object>)(g => g.transform.Find("ToggleItem").GetComponent<UIButton>()) },
 		{ "settingsItemPrefab(Clone)/ToggleItem.onClick", Wire<SettingsMenuItem>("OnClickToggleBtn", typeof(UIToggle)) },
+		// The slot machine: its theme's timings, the symbol table and payline data it holds as text assets, one payline
+		// container per payline and one win animation per symbol, and reels that show three rows of their symbols, each row
+		// with a spot for a payline and one for an animation.
+		// The slot game's header sits in the scene's UI, under the game controller.
+		{ "SlotGameUnityController._GameHeaderHandler", new[] { typeof(SlotGameHeaderHandler) } },
+		// A slot settings row: its toggle is also its button; the support, sound and logout icons.
+		{ "SlotGameSettingsItemHandler._Toggle", new[] { typeof(UIToggle), typeof(UIButton) } },
+		{ "SlotGameSettingsItemHandler.iconSprites", (Func<GameObject, object>)(g => new List<Sprite> { null, null, null }) },
+		{ "ConfigureSlotTheme.reelCount", 5 },
+		{ "ConfigureSlotTheme.startDelayBetweenReels", 0.1f },
+		{ "ConfigureSlotTheme.reelStopDelay", 0.5f },
+		{ "ConfigureSlotTheme.stopDelayBetweenReels", 0.2f },
+		{ "ConfigureSlotTheme.animationDelayBetweenPaylines", 1f },
+		{ "ConfigureSlotTheme.defaultSpinSpeed", 0.25f },
+		{ "ConfigureSlotTheme.boostSpinSpeed", 0.5f },
+		{ "ConfigureSlotTheme.defaultAnticipateWaitSeconds", 1f },
+		{ "ConfigPlayfield.paylineData", (Func<GameObject, object>)(g => Resources.Load<TextAsset>("Slots/paylines")) },
+		{ "ReelComponents.symbolTextAsset", (Func<GameObject, object>)(g => Resources.Load<TextAsset>("Slots/symbols")) },
+		{ "SlotGamePlayField._PaylineContainersList", (Func<GameObject, object>)(g => new[] { new SlotGamePlayField.PaylineDataContainer { id = 1 },
+			new SlotGamePlayField.PaylineDataContainer { id = 2 }, new SlotGamePlayField.PaylineDataContainer { id = 3 } }) },
+		{ "SlotGamePlayField._SymbolData", (Func<GameObject, object>)(g => Array.ConvertAll(new[] { "S01", "S02", "S03", "S04", "S05", "S06", "S07", "S08", "WL1", "SC1" },
+			id => new SlotGamePlayField.SymbolData { id = id, prefab = Resources.Load<GameObject>("Slots/" + id) })) },
+		{ "DrawLines._brickPrefab", new[] { typeof(UISprite) } },
+		{ "ReelComponents.scrollView", (Func<GameObject, object>)(g =>
+			{
+				UIScrollView reel = Inside(g, "scrollView").AddComponent<UIScrollView>();
+				reel.movement = UIScrollView.Movement.Vertical;
+				reel.panel.SetRect(-50f, -150f, 100f, 300f);
+				return reel;
+			}) },
+		{ "ReelComponents.table", (Func<GameObject, object>)(g =>
+			{
+				UITable symbols = Inside(g.transform.Find("scrollView").gameObject, "table").AddComponent<UITable>();
+				symbols.columns = 1;
+				return symbols;
+			}) },
+		{ "ReelComponents.centerOnChildTable", (Func<GameObject, object>)(g => g.transform.Find("scrollView/table").gameObject.AddComponent<UICenterOnChild>()) },
+		{ "ReelComponents.tablePayline", Rows("tablePayline", 3) },
+		{ "ReelComponents.tableSymbolAnimation", Rows("tableSymbolAnimation", 3) },
 	};
 
 	/// <summary>The component of that type on the object or the nearest object above it, active or not (none is added).</summary>
@@ -155,6 +202,17 @@ public static class Scenes
 			GameObject hidden = Inside(g, name);
 			hidden.SetActive(false);
 			return hidden;
+		};
+	}
+
+	/// <summary>A table of the scene under the field's holder with one object per row, named by its number from 1.</summary>
+	static Func<GameObject, object> Rows(string name, int rows)
+	{
+		return g =>
+		{
+			GameObject table = Inside(g, name);
+			for (int i = 1; i <= rows; i++) Inside(table, i.ToString());
+			return table.AddComponent<UITable>();
 		};
 	}
 

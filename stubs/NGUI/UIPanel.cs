@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIPanel and UICamera (not NGUI itself): a panel that keeps depth, alpha and a view region (the screen, offset by clipOffset); no touch input or drawing.
+// Stand-in for NGUI's UIPanel and UICamera (not NGUI itself): a panel that keeps depth, alpha and a view region (its clipping rectangle, else the screen, offset by clipOffset); no touch input or drawing.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -7,6 +7,8 @@ public class UIPanel : UIRect
 	[SerializeField] float mAlpha = 1f;
 	[SerializeField] int mDepth = 0;
 	[SerializeField] Vector2 mClipOffset = Vector2.zero;
+	// The clipping rectangle as the scene sets it (corner and size in the panel's space); none (no size): nothing clips.
+	[SerializeField] Rect mClipRegion = new Rect(0f, 0f, 0f, 0f);
 
 	public override float alpha
 	{
@@ -26,10 +28,17 @@ public class UIPanel : UIRect
 		set { mClipOffset = value; }
 	}
 
-	// Nothing clips here, so the panel sees what the screen shows.
+	bool clips { get { return mClipRegion.width > 0f && mClipRegion.height > 0f; } }
+
+	public void SetRect(float x, float y, float width, float height)
+	{
+		mClipRegion = new Rect(x, y, width, height);
+	}
+
+	// A panel that does not clip sees what the screen shows.
 	public Vector2 GetViewSize()
 	{
-		return new Vector2(Screen.width, Screen.height);
+		return clips ? mClipRegion.size : new Vector2(Screen.width, Screen.height);
 	}
 
 	public float height { get { return GetViewSize().y; } }
@@ -40,6 +49,7 @@ public class UIPanel : UIRect
 		get
 		{
 			Vector2 size = GetViewSize();
+			if (clips) return new Rect(mClipOffset + mClipRegion.position, size);
 			return new Rect(mClipOffset.x - size.x * 0.5f, mClipOffset.y - size.y * 0.5f, size.x, size.y);
 		}
 	}
@@ -50,6 +60,15 @@ public class UIPanel : UIRect
 		Bounds b = NGUIMath.CalculateRelativeWidgetBounds(transform, w.transform);
 		Rect r = viewRect;
 		return b.max.x >= r.xMin && b.min.x <= r.xMax && b.max.y >= r.yMin && b.min.y <= r.yMax;
+	}
+
+	// A widget that this panel's clipping hides: it lies wholly outside the view region.
+	internal bool ClipsAway(UIWidget w)
+	{
+		if (!clips) return false;
+		Bounds b = NGUIMath.CalculateRelativeWidgetBounds(transform, w.transform);
+		Rect r = viewRect;
+		return b.max.x <= r.xMin || b.min.x >= r.xMax || b.max.y <= r.yMin || b.min.y >= r.yMax;
 	}
 
 	// Moves target (at once) so that its widgets lie within the view region where they fit.

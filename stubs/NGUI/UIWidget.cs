@@ -90,10 +90,20 @@ public class UIWidget : UIRect
 		}
 	}
 
-	// Nothing is clipped here: a widget shows when it is enabled, active and not transparent.
+	// A widget shows when it is enabled, active and not transparent (clipping aside: see clippedAway).
 	public bool isVisible
 	{
 		get { return enabled && gameObject.activeInHierarchy && mColor.a > 0.001f; }
+	}
+
+	// Hidden by the clipping of the panel that holds it (the screen shows nothing of it).
+	internal bool clippedAway
+	{
+		get
+		{
+			UIPanel p = NGUITools.FindInParents<UIPanel>(gameObject);
+			return p != null && p.ClipsAway(this);
+		}
 	}
 
 	public void SetDimensions(int w, int h)

@@ -380,7 +380,8 @@ namespace UnityEngine
 			Console.Out.WriteLine("error: " + holder.GetType().Name + " has no settable value or text");
 		}
 
-		// The screen: each active object's path, with the texts and values of its UI widgets.
+		// The screen: each active object's path, with the texts and values of its UI widgets (a sprite's name), except
+		// objects whose widget a panel clips away.
 		public static string Show()
 		{
 			StringBuilder sb = new StringBuilder();
@@ -392,10 +393,21 @@ namespace UnityEngine
 		static void ShowObject(GameObject g, string path, StringBuilder sb)
 		{
 			if (!g.activeInHierarchy) return;
+			bool clipped = false;
+			foreach (Component c in g.components.ToArray())
+				clipped |= !c.destroyed && c is UIWidget && ((UIWidget)c).clippedAway;
+			if (!clipped) ShowWidgets(g, path, sb);
+			foreach (Transform t in g.transform.children.ToArray())
+				ShowObject(t.go, path + "/" + t.go.name, sb);
+		}
+
+		static void ShowWidgets(GameObject g, string path, StringBuilder sb)
+		{
 			sb.Append(path);
 			foreach (Component c in g.components.ToArray())
 			{
 				if (c.destroyed || !c.GetType().Name.StartsWith("UI")) continue;
+				if (c is UISprite && ((UISprite)c).spriteName.Length > 0) sb.Append("  UISprite.spriteName=\"").Append(((UISprite)c).spriteName).Append('"');
 				foreach (string name in new string[] { "value", "text" })
 				{
 					PropertyInfo p = c.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public);
@@ -412,8 +424,6 @@ namespace UnityEngine
 				}
 			}
 			sb.Append('\n');
-			foreach (Transform t in g.transform.children.ToArray())
-				ShowObject(t.go, path + "/" + t.go.name, sb);
 		}
 	}
 }

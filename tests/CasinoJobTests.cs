@@ -1,0 +1,145 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// The casino jobs as a player runs them: the start program with the server stand-in (its
+// responses-native-slot folder where a lobby game is played on the device), typed input lines, what
+// `show` prints and what the server was asked.
+public class CasinoJobTests
+{
+	static readonly string Native = Path.Combine(AppContext.BaseDirectory, "responses-native-slot");
+
+	static readonly string[] ToSlotGame = { "wait 8", "call LoginSceneManager.OnClickGuestLogin", "wait 10",
+		"call SlotGameItem.OnClickGame", "wait 5", "call AlertDialogItem.OnClickButtonOk", "wait 1" };
+
+	const string Reel = "SlotGamePlayField/gridReels/prefabReel(Clone)/";
+
+	/// <summary>What the start program printed, then what the server stand-in logged meanwhile.</summary>
+	internal static string Played(string overrides, params string[] lines)
+	{
+		StringWriter log = new StringWriter();
+		TextWriter old = Console.Out;
+		Console.SetOut(TextWriter.Synchronized(log));
+		try
+		{
+			using (Game game = new Game(null, null, overrides))
+				return "\n" + JobTests.Play(game, JobTests.Data(), lines) + "\n== server\n" + log;
+		}
+		finally
+		{
+			Console.SetOut(old);
+		}
+	}
+
+	static string[] Then(params string[] lines)
+	{
+		string[] all = new string[ToSlotGame.Length + lines.Length];
+		ToSlotGame.CopyTo(all, 0);
+		lines.CopyTo(all, ToSlotGame.Length);
+		return all;
+	}
+
+	/// <summary>The symbols the reels show, reel by reel: each row's place on its strip and its sprite.</summary>
+	static string Reels(string screen)
+	{
+		string reels = "";
+		foreach (string line in screen.Split('\n'))
+		{
+			Match row = Regex.Match(line, @"^" + Regex.Escape(Reel) + @"scrollView/table/(\d+)/sprtSymbol  UISprite.spriteName=""(\w+)""$");
+			if (line == Reel.TrimEnd('/') && reels.Length > 0) reels += " |";
+			else if (row.Success) reels += (reels.Length == 0 || reels.EndsWith("|") ? " " : ", ") + row.Groups[1].Value + " " + row.Groups[2].Value;
+		}
+		return reels.Trim();
+	}
+
+	static int Count(string text, string what) { return Regex.Matches(text, Regex.Escape(what)).Count; }
+
+	[Fact]
+	public void ANativeLobbyGameOpensTheSlotMachineFromGameDataWithoutAPageAndHomeReturnsToTheLobby()
+	{
+		string output = Played(Native, "wait 8", "call LoginSceneManager.OnClickGuestLogin", "wait 10", "call SlotGameItem.OnClickGame", "wait 5", "show",
+			"call AlertDialogItem.OnClickButtonOk", "wait 1", "call SlotGameHeaderHandler.OnClickHomeOrBack", "wait 5", "show");
+		string[] screens = output.Split("\nDeepLink\n");
+		Assert.Equal(3, screens.Length);
+		Assert.Contains("SlotGamePlayScene/AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"ERROR_SFS_UNABLE_TO_JOIN_GAME\"", screens[1]);
+		Assert.Contains("SlotGameUnityController/GameHeaderHandler/lblIncrementEffect  UILabel.text=\"$25,000\"", screens[1]);
+		Assert.Equal(5, Regex.Matches(screens[1], "^" + Regex.Escape(Reel) + "scrollView/table/1/sprtSymbol ", RegexOptions.Multiline).Count);
+		Assert.Contains("SlotGameControls/betAmounts/tableSwipeView/3/lblPlayFieldTypeName  UILabel.text=\"100\"", screens[1]);
+		Assert.DoesNotContain("\nSlotGamePlayScene\n", screens[2]);
+		Assert.Contains("\nCasinoLobby/ChipBal  UILabel.text=\"$25,000\"\n", screens[2]);
+		Assert.Contains("POST /telnera-casino/slots/getgame -> 200", output);
+	}
+
+	[Fact]
+	public void ASpinStopsTheReelsOnTheAnswersSymbolsPaysTheWinIntoTheHeaderAndDrawsItsLine()
+	{
+		string output = Played(Native, Then("call SlotGameControls.OnClickSpin", "wait 5", "show"));
+		string screen = output.Substring(output.LastIndexOf("\nDeepLink\n"));
+		Assert.Contains("SlotGameControls/lblWinAmt  UILabel.text=\"50\"", screen);
+		Assert.Contains("SlotGameUnityController/GameHeaderHandler/lblIncrementEffect  UILabel.text=\"$25,040\"", screen);
+		// Each reel shows the three rows around its answer's middle index (3, 4, 5, 3, 4) of its strip from the game data.
+		Assert.Equal("2 orange, 3 plum, 4 wild | 3 bell, 4 plum, 5 wild | 4 melon, 5 plum, 6 seven | 2 cherry, 3 lemon, 4 orange | 3 cherry, 4 lemon, 5 orange",
+			Reels(screen));
+		// Payline 1 (the middle row) won with three plums: its line runs through row 2, the plums animate.
+		Assert.Equal(4, Count(screen, Reel + "tablePayline/2/brickPrefab(Clone)\n"));
+		Assert.Equal(3, Count(screen, Reel + "tableSymbolAnimation/2/S04(Clone)\n"));
+		Assert.Equal(1, Count(output, "POST /telnera-casino/slots/spin -> 200"));
+	}
+
+	[Fact]
+	public void TheNextBetAndPaylineSetTheTotalBetAndShowTheChosenLines()
+	{
+		string screen = Played(Native, Then("press SlotGameControls/betAmounts/btnNext", "press SlotGameControls/payLines/btnNext", "wait 1", "show"));
+		Assert.Contains("SlotGameControls/lblTotalBetAmt  UILabel.text=\"100\"", screen);
+		Assert.Equal(4, Count(screen, Reel + "tablePayline/1/brickPrefab(Clone)\n"));
+		Assert.Equal(4, Count(screen, Reel + "tablePayline/2/brickPrefab(Clone)\n"));
+		Assert.Equal(0, Count(screen, Reel + "tablePayline/3/brickPrefab(Clone)\n"));
+	}
+
+	[Fact]
+	public void BetMaxSpinsWithTheLastBetOnAllPaylines()
+	{
+		string output = Played(Native, Then("call SlotGameControls.OnClickBetMax", "wait 5", "show"));
+		Assert.Contains("SlotGameControls/lblTotalBetAmt  UILabel.text=\"300\"", output);
+		Assert.Contains("SlotGameControls/lblWinAmt  UILabel.text=\"50\"", output);
+		Assert.Equal(1, Count(output, "POST /telnera-casino/slots/spin -> 200"));
+	}
+
+	[Fact]
+	public void HoldingSpinForTwoSecondsStartsAutoSpinsAndAShortPressSpinsOnce()
+	{
+		string held = Played(Native, Then("call SlotGameControls.OnPress", "wait 10"));
+		Assert.True(Count(held, "POST /telnera-casino/slots/spin -> 200") >= 3);
+		string tapped = Played(Native, Then("call SlotGameControls.OnPress", "call SlotGameControls.OnRelease", "wait 10"));
+		Assert.Equal(1, Count(tapped, "POST /telnera-casino/slots/spin -> 200"));
+	}
+
+	[Fact]
+	public void TheSlotSettingsPopupListsTheServersMenuRowsAndLogout()
+	{
+		string output = Played(Native, Then("call SlotGameHeaderHandler.OnClickSettings", "wait 3", "show"));
+		const string Menu = "SlotGameUnityController/EVS_PopUp_Settings(Clone)/MenuTable/";
+		Assert.Contains(Menu + "MenuItemPrefab(Clone)/Title  UILabel.text=\"Customer support\"", output);
+		Assert.Contains(Menu + "RadioItemPrefab(Clone)/Title  UILabel.text=\"Sound\"", output);
+		Assert.Contains(Menu + "RadioItemPrefab(Clone)/Title  UILabel.text=\"Push notifications\"", output);
+		Assert.Contains(Menu + "MenuItemPrefab(Clone)/Title  UILabel.text=\"Logout\"", output);
+		Assert.Contains("POST /telnera-auth/get/user/settings -> 200", output);
+	}
+
+	[Fact]
+	public void ASpinBeyondTheBalanceShowsTheNoBalanceAlertAndAsksNothing()
+	{
+		string low = Path.Combine(Path.GetTempPath(), "garsavik-low-" + Guid.NewGuid().ToString("N"));
+		foreach (string file in Directory.GetFiles(Native, "*.json", SearchOption.AllDirectories))
+		{
+			string to = Path.Combine(low, Path.GetRelativePath(Native, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(to));
+			File.WriteAllText(to, File.ReadAllText(file).Replace("\"chipBal\": 25000", "\"chipBal\": 5"));
+		}
+		string output = Played(low, Then("call SlotGameControls.OnClickSpin", "wait 3", "show"));
+		Assert.Contains("AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"SLOT_NO_BALANCE\"", output);
+		Assert.Contains("SlotGameUnityController/GameHeaderHandler/lblIncrementEffect  UILabel.text=\"$5\"", output);
+		Assert.Equal(0, Count(output, "POST /telnera-casino/slots/spin"));
+	}
+}
