@@ -71,6 +71,7 @@ public class CasinoLobby : GarsaVikSceneManager
                     // The chip balance is cast to float, so very large balances lose precision.
                     _ChipBal.ChipBalance = (float)lobbyResponse.ChipBalance;
 
+                    UserProperty.UserLevel = lobbyResponse.SlotUserInfo;
                     if (_UserCurrentLvl != null)
                     {
                         _UserCurrentLvl.text = lobbyResponse.SlotUserInfo.Level;

@@ -16,6 +16,8 @@ using GarsaVik.Asset;
 
 		public TournamentResultControls _tournamentResultControls;
 
+		private GarsaVik.Notifications.Notification.Action mOkAction;
+
 		void Start ()
 		{
 		
@@ -39,8 +41,10 @@ using GarsaVik.Asset;
 			// button text comes from its first action.
 			if (dataList != null && dataList.Length > 0) {
 					for (int i=0; i<dataList.Length; i++) {
-						if (dataList [i] is TournamentEndNotification) {
-								TournamentEndNotification tournamentEndNotification = dataList [i] as TournamentEndNotification;
+						// The notification display hands on the notification, whose data is the tournament's end.
+						object data = dataList [i] is GarsaVik.Notifications.Notification ? (dataList [i] as GarsaVik.Notifications.Notification).DataObject : dataList [i];
+						if (data is TournamentEndNotification) {
+								TournamentEndNotification tournamentEndNotification = data as TournamentEndNotification;
 								if (tournamentEndNotification.Content != null && tournamentEndNotification.Content.Count > 0 && tournamentEndNotification.Content [0].Actions != null) {
 										Container container = tournamentEndNotification.Content [0];
 										if (_tournamentResultControls.lblTitle != null) {
@@ -51,6 +55,9 @@ using GarsaVik.Asset;
 										}
 										if (container.Actions.Count > 0 && _tournamentResultControls.lblOkBtn != null) {
 												_tournamentResultControls.lblOkBtn.text = container.Actions [0].Text;
+										}
+										if (container.Actions.Count > 0) {
+												mOkAction = container.Actions [0];
 										}
 								}
 						}
@@ -71,12 +78,16 @@ using GarsaVik.Asset;
 		}
 	
 		/// <summary>
-		/// Closing destroys the whole result popup object.
+		/// The button runs its action (the notification is answered), then the whole result popup
+		/// object is destroyed.
 		/// </summary>
 		public 
 		void OnClickOk ()
 		{
 				JalvabexUtils.Log ("Close Called");
+				if (mOkAction != null) {
+						mOkAction.StartAction ();
+				}
 				Destroy (this.gameObject);
 		}
 	}

@@ -20,10 +20,10 @@ public static class Scenes
 		{ SylaTixtate.SCENE_USER_PROFILE, new[] { typeof(Profile) } },
 		{ SylaTixtate.SCENE_SETTINGS, new[] { typeof(Settings) } },
 		{ SylaTixtate.SCENE_ADD_FUNDS, new[] { typeof(AddFunds) } },
-		{ SylaTixtate.SCENE_SLOT_MACHINE_3X5, new[] { typeof(SlotGamePlayScene), typeof(SlotGameUnityController), typeof(SlotGameControls), typeof(SlotGamePlayField), typeof(SoundManager) } },
+		{ SylaTixtate.SCENE_SLOT_MACHINE_3X5, new[] { typeof(SlotGamePlayScene), typeof(SlotGameUnityController), typeof(SlotGameControls), typeof(SlotGamePlayField), typeof(SoundManager), typeof(UIRoot) } },
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X1, new[] { typeof(SlotGamePlayScene) } },
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X3, new[] { typeof(SlotGamePlayScene) } },
-		{ SylaTixtate.SCEME_SLOT_LOBBY, new[] { typeof(CasinoLobby) } },
+		{ SylaTixtate.SCEME_SLOT_LOBBY, new[] { typeof(CasinoLobby), typeof(UIRoot), typeof(HourlyBonusCollector) } },
 		{ SylaTixtate.SCENE_WEB_CASINO, new[] { typeof(WebCasinoGame) } },
 		{ SylaTixtate.SCENE_GAME_SELECT, new[] { typeof(GameSelect) } },
 		{ SylaTixtate.SCENE_ACTIVE_GAMES, new[] { typeof(ActiveGames) } },
@@ -61,6 +61,11 @@ public static class Scenes
 		{ "EVS_PopUp_Settings", new[] { typeof(SlotGameSettings), typeof(SlotGameSettingsHandler) } },
 		{ "SlotGameSettingsHandler._MenuItemPrefab", new[] { typeof(SlotGameSettingsItemHandler) } },
 		{ "SlotGameSettingsHandler._RadioItemPrefab", new[] { typeof(SlotGameSettingsItemHandler) } },
+		{ LobbySceneHandler.TOURNAMENT_RESULT_PATH, new[] { typeof(SlotTournamentResultHandler) } },
+		{ "LeaderBoardControls.prefabLeaderBoardItem", new[] { typeof(GarsaVik.Tournament.LeaderBoard.LeaderBoardItemHandler) } },
+		{ "LeaderBoardControls.prefabMoneyLineItem", new Type[0] },
+		{ "LevelSlider._loyaltyMatrix", new[] { typeof(LoyaltyPopupHandler) } },
+		{ "LoyaltyPopupHandler._lyltItemPrefab", new[] { typeof(LoyaltyItemHandler) } },
 		{ "SwipeViewHandler._prefabScrollItem", new[] { typeof(SwipeItemHandler) } },
 		{ "SwipeViewHandler._prefabPageItem", new[] { typeof(PlayfieldTypePagination) } },
 		{ "PlayFieldComponents.prefabReel", new[] { typeof(ReelHandler) } },
@@ -76,6 +81,7 @@ public static class Scenes
 				config._AlertDialougeConfig = Resources.Load<AlertDialougeConfig>("AlertDialougeConfig");
 				config._CommonAlerts = Resources.Load<SlotPopupConfig>("SlotPopupConfig");
 				config._PurchaseConfig = Resources.Load<PurchaseAssetConfig>("PurchaseAssetConfig");
+				config._NotificationConfig = Resources.Load<NotificationConfig>("NotificationConfig");
 				return config;
 			} },
 		{ "SlotPopupConfig", () =>
@@ -94,6 +100,15 @@ public static class Scenes
 				PurchaseAssetConfig config = ScriptableObject.CreateInstance<PurchaseAssetConfig>();
 				config.AssetName = "PurchaseAssetConfig";
 				config.BreakTheBankChipPurchasePackageListPopup = Resources.Load<GameObject>("EVS_PopUp_BreakTheBank");
+				return config;
+			} },
+		{ "NotificationConfig", () =>
+			{
+				// A notification key's popup for each of its view types.
+				NotificationConfig config = ScriptableObject.CreateInstance<NotificationConfig>();
+				config.AssetName = "NotificationConfig";
+				config._Types = new List<NotificationItem> { new NotificationItem { _Category = "TOURNEND",
+					_Type = new List<NotificationType> { new NotificationType { _TypeID = "T1", _PrefabRef = Resources.Load<GameObject>(LobbySceneHandler.TOURNAMENT_RESULT_PATH) } } } };
 				return config;
 			} },
 		{ "AlertDialougeConfig", () =>
@@ -137,11 +152,15 @@ public static class Scenes
 		// The slot machine: its theme's timings, the symbol table and payline data it holds as text assets, one payline
 		// container per payline and one win animation per symbol, and reels that show three rows of their symbols, each row
 		// with a spot for a payline and one for an animation.
+		// The lobby's hourly bonus is the lobby's own.
+		{ "HourlyBonusCollector._lobby", (Func<GameObject, object>)(g => UnityEngine.Object.FindObjectOfType<CasinoLobby>()) },
 		// The slot game's header sits in the scene's UI, under the game controller.
 		{ "SlotGameUnityController._GameHeaderHandler", new[] { typeof(SlotGameHeaderHandler) } },
 		// A slot settings row: its toggle is also its button; the support, sound and logout icons.
 		{ "SlotGameSettingsItemHandler._Toggle", new[] { typeof(UIToggle), typeof(UIButton) } },
 		{ "SlotGameSettingsItemHandler.iconSprites", (Func<GameObject, object>)(g => new List<Sprite> { null, null, null }) },
+		// The slot tournament board listens to the leaderboard and tournament notifications.
+		{ "LeaderBoardControls.broadcastKeys", (Func<GameObject, object>)(g => new List<GarsaVik.BroadcastKeys> { GarsaVik.BroadcastKeys.LeaderBoard, GarsaVik.BroadcastKeys.TournamentStart, GarsaVik.BroadcastKeys.TournamentEnd }) },
 		{ "ConfigureSlotTheme.reelCount", 5 },
 		{ "ConfigureSlotTheme.startDelayBetweenReels", 0.1f },
 		{ "ConfigureSlotTheme.reelStopDelay", 0.5f },

@@ -130,16 +130,100 @@ public class CasinoJobTests
 	[Fact]
 	public void ASpinBeyondTheBalanceShowsTheNoBalanceAlertAndAsksNothing()
 	{
-		string low = Path.Combine(Path.GetTempPath(), "garsavik-low-" + Guid.NewGuid().ToString("N"));
-		foreach (string file in Directory.GetFiles(Native, "*.json", SearchOption.AllDirectories))
-		{
-			string to = Path.Combine(low, Path.GetRelativePath(Native, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(to));
-			File.WriteAllText(to, File.ReadAllText(file).Replace("\"chipBal\": 25000", "\"chipBal\": 5"));
-		}
+		string low = Overrides(Native, "telnera-casino/slots/getgame", File.ReadAllText(Path.Combine(Native, "telnera-casino/slots/getgame.json")).Replace("\"chipBal\": 25000", "\"chipBal\": 5"));
 		string output = Played(low, Then("call SlotGameControls.OnClickSpin", "wait 3", "show"));
 		Assert.Contains("AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"SLOT_NO_BALANCE\"", output);
 		Assert.Contains("SlotGameUnityController/GameHeaderHandler/lblIncrementEffect  UILabel.text=\"$5\"", output);
 		Assert.Equal(0, Count(output, "POST /telnera-casino/slots/spin"));
+	}
+
+	static string Push(string name) { return "push " + Path.Combine(AppContext.BaseDirectory, "pushes", name + ".json"); }
+
+	[Fact]
+	public void TheSlotTournamentCountsDownItsLeaderboardFollowsTheServerAndItsResultPaysIntoTheHeader()
+	{
+		string output = Played(Native, Then("show", Push("tournament-leaderboard"), "wait 1", Push("tournament-end"), "wait 2", "show",
+			"call SlotTournamentResultHandler.OnClickOk", "wait 1", "show", "call SlotGameHeaderHandler.OnClickHomeOrBack", "wait 5", "show"));
+		string[] screens = output.Split("\nDeepLink\n");
+		const string Board = "SlotGameUnityController/mSlotLeaderBoard/";
+		Assert.Contains(Board + "lblTournamentName  UILabel.text=\"Fruit Reels Rush\"", screens[1]);
+		Assert.Matches(Regex.Escape(Board) + @"countDownTimer/mLbl  UILabel.text=""(30:00|29:5\d)""", screens[1]);
+		Assert.Contains(Board + "lblPrizePool  UILabel.text=\"$50,000\"", screens[2]);
+		Assert.Contains(Board + "tableLeaderBoard/prefabLeaderBoardItem(Clone)/lblRank  UILabel.text=\"TEXT_YOU #2\"", screens[2]);
+		Assert.Contains(Board + "tableLeaderBoard/prefabLeaderBoardItem(Clone)/lblPays  UILabel.text=\"9,800\"", screens[2]);
+		Assert.Contains("UI Root/Notification/lblMsg  UILabel.text=\"You finished 2nd and won 5,000 chips.\"", screens[2]);
+		Assert.Contains("UI Root/Notification/lblOkBtn  UILabel.text=\"Collect\"", screens[2]);
+		Assert.DoesNotContain("UI Root/Notification", screens[3]);
+		Assert.Contains("SlotGameUnityController/GameHeaderHandler/lblIncrementEffect  UILabel.text=\"$30,040\"", screens[3]);
+		Assert.Contains("\nCasinoLobby\n", screens[4]);
+		Assert.Contains("POST /telnera-casino/slots/tourney/startdata -> 200", output);
+	}
+
+	[Fact]
+	public void WithNoTournamentRunningTheServersMessageShowsInsteadOfACountdown()
+	{
+		string none = Overrides(Native, "telnera-casino/slots/tourney/startdata",
+			"{\"tourName\":\"\",\"msg\":\"No tournament is running right now\",\"tourIntDur\":600,\"remainDur\":0,\"tourActvStatus\":false}");
+		string output = Played(none, Then("show"));
+		Assert.Contains("SlotGameUnityController/mSlotLeaderBoard/lblNoTournament  UILabel.text=\"No tournament is running right now\"", output);
+		Assert.Contains("SlotGameUnityController/mSlotLeaderBoard/countDownTimer/mLbl  UILabel.text=\"\"", output);
+	}
+
+	const string ToLobby = "wait 8\ncall LoginSceneManager.OnClickGuestLogin\nwait 10";
+
+	[Fact]
+	public void TheHourlyBonusFromTheLoginDataIsReadyAndCollectingStartsTheNextHour()
+	{
+		string output = Played(null, (ToLobby + "\nshow\ncall HourlyBonusCollector.OnClickCollect\nwait 3\nshow").Split('\n'));
+		string[] screens = output.Split("\nDeepLink\n");
+		Assert.Contains("\nHourlyBonusCollector/collectState\n", screens[1]);
+		Assert.DoesNotContain("HourlyBonusCollector/runningState", screens[1]);
+		Assert.Contains("\nHourlyBonusCollector/runningState\n", screens[2]);
+		Assert.DoesNotContain("HourlyBonusCollector/collectState", screens[2]);
+		Assert.Matches(@"HourlyBonusCollector/counterHandler/mLbl  UILabel.text=""(60:00|59:5\d)""", screens[2]);
+		Assert.Contains("POST /telnera-auth/collect/hourlybonus -> 200", output);
+	}
+
+	[Fact]
+	public void AHourlyBonusTheServerRefusesShowsItsAlertAndKeepsTheBonusReady()
+	{
+		string refused = Overrides(null, "telnera-auth/collect/hourlybonus",
+			"{\"type\":\"error\",\"message\":{\"code\":\"701\",\"title\":\"Hourly bonus\",\"value\":\"Your bonus is not ready yet.\"}}");
+		string output = Played(refused, (ToLobby + "\ncall HourlyBonusCollector.OnClickCollect\nwait 3\nshow").Split('\n'));
+		Assert.Contains("AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"Your bonus is not ready yet.\"", output);
+		Assert.Contains("\nHourlyBonusCollector/collectState\n", output);
+		Assert.DoesNotContain("HourlyBonusCollector/runningState", output);
+	}
+
+	[Fact]
+	public void ALevelUpNotificationFillsTheLobbysLevelSliderAndItsHintShowsTheLoyaltyTiers()
+	{
+		string output = Played(null, (ToLobby + "\n" + Push("level-xp") + "\nwait 2\ncall CasinoLobby/LevelSlider/LevelSlider.OnClickHint\nwait 2\nshow").Split('\n'));
+		Assert.Contains("CasinoLobby/LevelSlider/level  UILabel.text=\"LEVEL 4\"", output);
+		Assert.Contains("CasinoLobby/LevelSlider/pointDistribution  UILabel.text=\"XP - [73BDE1FF]2050 /[FFFFFF] 3000([73BDE1FF]5%[FFFFFF] )\"", output);
+		Assert.Contains("UI Root/loyaltyMatrix(Clone)/table/lyltItemPrefab(Clone)/lyltName  UILabel.text=\"Silver\"", output);
+		Assert.Contains("UI Root/loyaltyMatrix(Clone)/table/lyltItemPrefab(Clone)/levelToReach  UILabel.text=\"LEVEL 25\"", output);
+		Assert.DoesNotContain("Exception", output);
+		Assert.Contains("POST /telnera-auth/get/vip/matrix -> 200", output);
+	}
+
+	/// <summary>An overrides folder: the files of basis (if any) and the given answers (path, then its JSON).</summary>
+	static string Overrides(string basis, params string[] answers)
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "garsavik-answers-" + Guid.NewGuid().ToString("N"));
+		if (basis != null)
+			foreach (string file in Directory.GetFiles(basis, "*.json", SearchOption.AllDirectories))
+			{
+				string to = Path.Combine(dir, Path.GetRelativePath(basis, file));
+				Directory.CreateDirectory(Path.GetDirectoryName(to));
+				File.Copy(file, to);
+			}
+		for (int i = 0; i + 1 < answers.Length; i += 2)
+		{
+			string to = Path.Combine(dir, answers[i] + ".json");
+			Directory.CreateDirectory(Path.GetDirectoryName(to));
+			File.WriteAllText(to, answers[i + 1]);
+		}
+		return dir;
 	}
 }

@@ -1,6 +1,6 @@
 // Plain stand-in of the game's servers (HTTP services and the SmartFox server), not the real ones:
 // an HttpListener on 127.0.0.1 that answers a request for /a/b/c with responses/a/b/c.json, else 404.
-// Static sample files only; ${HOST} and ${PORT} in a file become this server's address.
+// Static sample files only; ${HOST} and ${PORT} in a file become this server's address, ${NOW} its clock (epoch ms).
 // It checks no token: a request that carries one is answered as a signed-in player's.
 using System;
 using System.IO;
@@ -113,7 +113,7 @@ public class GameServer
 			}
 			if (file != null && File.Exists(file))
 			{
-				string text = File.ReadAllText(file).Replace("${HOST}", Host).Replace("${PORT}", Port.ToString());
+				string text = File.ReadAllText(file).Replace("${HOST}", Host).Replace("${PORT}", Port.ToString()).Replace("${NOW}", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString());
 				byte[] body = Encoding.UTF8.GetBytes(text);
 				response.StatusCode = 200;
 				response.ContentType = "application/json";
