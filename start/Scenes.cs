@@ -61,6 +61,9 @@ public static class Scenes
 		{ "EVS_PopUp_Settings", new[] { typeof(SlotGameSettings), typeof(SlotGameSettingsHandler) } },
 		{ "SlotGameSettingsHandler._MenuItemPrefab", new[] { typeof(SlotGameSettingsItemHandler) } },
 		{ "SlotGameSettingsHandler._RadioItemPrefab", new[] { typeof(SlotGameSettingsItemHandler) } },
+		{ "EVS_PopUp_ChipPackages", new[] { typeof(PurchasePackageListHandler) } },
+		{ "PurchasePackageItemAsset._DefaultPackage", new[] { typeof(BuyChipsPackageEVS) } },
+		{ "PurchasePackageItemAsset._BonusPackage", new[] { typeof(BuyChipsPackageEVS) } },
 		{ LobbySceneHandler.TOURNAMENT_RESULT_PATH, new[] { typeof(SlotTournamentResultHandler) } },
 		{ "LeaderBoardControls.prefabLeaderBoardItem", new[] { typeof(GarsaVik.Tournament.LeaderBoard.LeaderBoardItemHandler) } },
 		{ "LeaderBoardControls.prefabMoneyLineItem", new Type[0] },
@@ -100,6 +103,7 @@ public static class Scenes
 				PurchaseAssetConfig config = ScriptableObject.CreateInstance<PurchaseAssetConfig>();
 				config.AssetName = "PurchaseAssetConfig";
 				config.BreakTheBankChipPurchasePackageListPopup = Resources.Load<GameObject>("EVS_PopUp_BreakTheBank");
+				config.GeneralChipPurchasePackageListPopup = Resources.Load<GameObject>("EVS_PopUp_ChipPackages");
 				return config;
 			} },
 		{ "NotificationConfig", () =>
