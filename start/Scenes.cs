@@ -17,7 +17,7 @@ public static class Scenes
 		{ SylaTixtate.SCENE_ACCOUNT_FUNDS, new[] { typeof(AccountFunds) } },
 		{ SylaTixtate.SCENE_WITHDRAW_FUNDS, new[] { typeof(WithdrawFunds) } },
 		{ SylaTixtate.SCENE_TRANSACTION_HISTORY, new[] { typeof(TransactionHistory) } },
-		{ SylaTixtate.SCENE_USER_PROFILE, new[] { typeof(Profile) } },
+		{ SylaTixtate.SCENE_USER_PROFILE, new[] { typeof(UserProfile) } },
 		{ SylaTixtate.SCENE_SETTINGS, new[] { typeof(Settings) } },
 		{ SylaTixtate.SCENE_ADD_FUNDS, new[] { typeof(AddFunds) } },
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X5, new[] { typeof(SlotGamePlayScene), typeof(SlotGameUnityController), typeof(SlotGameControls), typeof(SlotGamePlayField), typeof(SoundManager), typeof(UIRoot) } },
@@ -73,6 +73,17 @@ public static class Scenes
 		{ "SwipeViewHandler._prefabPageItem", new[] { typeof(PlayfieldTypePagination) } },
 		{ "PlayFieldComponents.prefabReel", new[] { typeof(ReelHandler) } },
 		{ "ReelComponents.prefabSymbol", new[] { typeof(SymbolHandler) } },
+		{ "MarketingPopUp", new[] { typeof(MarketingPopupHandler) } },
+		{ "EVS_PopUp_GuestConversion", new[] { typeof(MarketingPopupHandler) } },
+		// The rows of the hamburger menus (from the SmartFox login data), and the rows of the profile and money screens.
+		{ "AbstractUIHamburgerMenu._menuItemParentPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
+		{ "AbstractUIHamburgerMenu._menuItemPrefab", new[] { typeof(HamburgerMenuItemHandler) } },
+		{ "UserProfile.trophyItem_Small", new[] { typeof(TrophyItem) } },
+		{ "TransactionHistory/transactionHistoryPagination.itemPrefab", new[] { typeof(PaginationItemSupportHandler), typeof(TranactionHistory_Handler) } },
+		{ "WithdrawFunds/countryPagination.itemPrefab", new[] { typeof(PaginationItemSupportHandler), typeof(StateAndCountryItem_Handler) } },
+		{ "WithdrawFunds.state_item", new[] { typeof(UILabel), typeof(UIButton), typeof(UISprite) } },
+		{ "AddFunds._GOPackageItem", new[] { typeof(AddFundPackageHandler) } },
+		{ "GameHistorySceneManager/AcitveGamePagination._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(ActiveGameItem) } },
 	};
 
 	/// <summary>The ScriptableObject assets under Resources that the jobs load: path -> the asset as it is set up.</summary>
@@ -96,6 +107,7 @@ public static class Scenes
 				config._LikeUsPopup = Resources.Load<GameObject>("EVS_PopUp_LikeUs");
 				config._DailyBonus = Resources.Load<GameObject>("EVS_PopUp_DailyBonus");
 				config._EvsSettings = Resources.Load<GameObject>("EVS_PopUp_Settings");
+				config._GuestConversion = Resources.Load<GameObject>("EVS_PopUp_GuestConversion");
 				return config;
 			} },
 		{ "PurchaseAssetConfig", () =>
@@ -111,8 +123,10 @@ public static class Scenes
 				// A notification key's popup for each of its view types.
 				NotificationConfig config = ScriptableObject.CreateInstance<NotificationConfig>();
 				config.AssetName = "NotificationConfig";
-				config._Types = new List<NotificationItem> { new NotificationItem { _Category = "TOURNEND",
-					_Type = new List<NotificationType> { new NotificationType { _TypeID = "T1", _PrefabRef = Resources.Load<GameObject>(LobbySceneHandler.TOURNAMENT_RESULT_PATH) } } } };
+				config._Types = new List<NotificationItem> { new NotificationItem { _Category = "LVL",
+					_Type = new List<NotificationType> { new NotificationType { _TypeID = "T1", _PrefabRef = Resources.Load<GameObject>("MarketingPopUp") } } } };
+				config._Types.Add(new NotificationItem { _Category = "TOURNEND",
+					_Type = new List<NotificationType> { new NotificationType { _TypeID = "T1", _PrefabRef = Resources.Load<GameObject>(LobbySceneHandler.TOURNAMENT_RESULT_PATH) } } });
 				return config;
 			} },
 		{ "AlertDialougeConfig", () =>
@@ -138,9 +152,9 @@ public static class Scenes
 		{ "SignUpScreen/ConfirmPassword._InputType", InputType.PasswordField },
 		{ "SignUpScreen/Couponcode._InputType", InputType.CouponField },
 		{ "SignUpScreen/DOBField._InputType", InputType.DOBField },
-		// Objects that a scene names under two fields: the swipe table centres on its child; the history's grid is its pagination's table.
+		// Objects that a scene names under two fields: the swipe table centres on its child; the history's grid is its pagination's table, inside it.
 		{ "SwipeViewHandler._centeronChild", (Func<GameObject, object>)(g => Up<SwipeViewHandler>(g)._tableSwipeView.GetComponent<UICenterOnChild>()) },
-		{ "TransactionHistory/transactionHistoryPagination.table", (Func<GameObject, object>)(g => Up<TransactionHistory>(g).TransactionHistoryGrid) },
+		{ "TransactionHistory/transactionHistoryPagination.table", TableInside<TransactionHistory>(h => h.TransactionHistoryGrid) },
 		// The game header's drive notice is a scene object with its handler.
 		{ "AbstractGameScreenHeaderHandler._driveGo", new[] { typeof(DriveNotificationHandler) } },
 		// The date-of-birth drop-downs start closed, each holding its table of rows.
@@ -153,9 +167,6 @@ public static class Scenes
 		// A settings row's toggle is also its button, which calls the row with the toggle once it has flipped.
 		{ "SettingsToggleFieldItem.ButtonItem", (Func<GameObject, object>)(g => g.transform.Find("ToggleItem").GetComponent<UIButton>()) },
 		{ "settingsItemPrefab(Clone)/ToggleItem.onClick", Wire<SettingsMenuItem>("OnClickToggleBtn", typeof(UIToggle)) },
-		// The slot machine: its theme's timings, the symbol table and payline data it holds as text assets, one payline
-		// container per payline and one win animation per symbol, and reels that show three rows of their symbols, each row
-		// with a spot for a payline and one for an animation.
 		// The lobby's hourly bonus is the lobby's own.
 		{ "HourlyBonusCollector._lobby", (Func<GameObject, object>)(g => UnityEngine.Object.FindObjectOfType<CasinoLobby>()) },
 		// The slot game's header sits in the scene's UI, under the game controller.
@@ -165,6 +176,9 @@ public static class Scenes
 		{ "SlotGameSettingsItemHandler.iconSprites", (Func<GameObject, object>)(g => new List<Sprite> { null, null, null }) },
 		// The slot tournament board listens to the leaderboard and tournament notifications.
 		{ "LeaderBoardControls.broadcastKeys", (Func<GameObject, object>)(g => new List<GarsaVik.BroadcastKeys> { GarsaVik.BroadcastKeys.LeaderBoard, GarsaVik.BroadcastKeys.TournamentStart, GarsaVik.BroadcastKeys.TournamentEnd }) },
+		// The slot machine: its theme's timings, the symbol table and payline data it holds as text assets, one payline
+		// container per payline and one win animation per symbol, and reels that show three rows of their symbols, each row
+		// with a spot for a payline and one for an animation.
 		{ "ConfigureSlotTheme.reelCount", 5 },
 		{ "ConfigureSlotTheme.startDelayBetweenReels", 0.1f },
 		{ "ConfigureSlotTheme.reelStopDelay", 0.5f },
@@ -196,6 +210,9 @@ public static class Scenes
 		{ "ReelComponents.centerOnChildTable", (Func<GameObject, object>)(g => g.transform.Find("scrollView/table").gameObject.AddComponent<UICenterOnChild>()) },
 		{ "ReelComponents.tablePayline", Rows("tablePayline", 3) },
 		{ "ReelComponents.tableSymbolAnimation", Rows("tableSymbolAnimation", 3) },
+		// The profile's favourite-team list starts closed; the withdraw screen's country grid is its pagination's table, inside it.
+		{ "UserProfile.favTeam", Hidden("favTeam") },
+		{ "WithdrawFunds/countryPagination.table", TableInside<WithdrawFunds>(w => w.countryGrid) },
 	};
 
 	/// <summary>The component of that type on the object or the nearest object above it, active or not (none is added).</summary>
@@ -207,6 +224,17 @@ public static class Scenes
 			if (c.Length > 0) return c[0];
 		}
 		return null;
+	}
+
+	/// <summary>A list's grid (a field of the screen T) that is also its pagination's table, inside the pagination.</summary>
+	static Func<GameObject, object> TableInside<T>(Func<T, UITable> grid) where T : Component
+	{
+		return g =>
+		{
+			UITable table = grid(Up<T>(g));
+			table.transform.parent = g.transform;
+			return table;
+		};
 	}
 
 	/// <summary>A new object of the scene under parent.</summary>
