@@ -23,7 +23,7 @@ public static class Scenes
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X5, new[] { typeof(SlotGamePlayScene), typeof(SlotGameUnityController), typeof(SlotGameControls), typeof(SlotGamePlayField), typeof(SoundManager), typeof(UIRoot) } },
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X1, new[] { typeof(SlotGamePlayScene) } },
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X3, new[] { typeof(SlotGamePlayScene) } },
-		{ SylaTixtate.SCEME_SLOT_LOBBY, new[] { typeof(CasinoLobby), typeof(UIRoot), typeof(HourlyBonusCollector) } },
+		{ SylaTixtate.SCEME_SLOT_LOBBY, new[] { typeof(CasinoLobby), typeof(UIRoot), typeof(HourlyBonusCollector), typeof(GiftManager) } },
 		{ SylaTixtate.SCENE_WEB_CASINO, new[] { typeof(WebCasinoGame) } },
 		{ SylaTixtate.SCENE_GAME_SELECT, new[] { typeof(GameSelect) } },
 		{ SylaTixtate.SCENE_ACTIVE_GAMES, new[] { typeof(ActiveGames) } },
@@ -64,6 +64,10 @@ public static class Scenes
 		{ "EVS_PopUp_ChipPackages", new[] { typeof(PurchasePackageListHandler) } },
 		{ "PurchasePackageItemAsset._DefaultPackage", new[] { typeof(BuyChipsPackageEVS) } },
 		{ "PurchasePackageItemAsset._BonusPackage", new[] { typeof(BuyChipsPackageEVS) } },
+		{ GarsaVik.Notifications.Notification.Resources.GiftPopUp, new[] { typeof(GiftHandler) } },
+		{ "GiftManager/UIParent/EVS_PopUp_Gifts(Clone)/paginationCollectGift._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(CollectGiftItem) } },
+		{ "GiftManager/UIParent/EVS_PopUp_Gifts(Clone)/paginationGiftInvite._Prefab", new[] { typeof(GarsaVik.Pagination.Internal.PaginationItem), typeof(FriendsInviteSendGiftItem) } },
+		{ GarsaVik.Notifications.Notification.Resources.AchivementsPopUp, new[] { typeof(AchivementsPopupHandler) } },
 		{ LobbySceneHandler.TOURNAMENT_RESULT_PATH, new[] { typeof(SlotTournamentResultHandler) } },
 		{ "LeaderBoardControls.prefabLeaderBoardItem", new[] { typeof(GarsaVik.Tournament.LeaderBoard.LeaderBoardItemHandler) } },
 		{ "LeaderBoardControls.prefabMoneyLineItem", new Type[0] },
@@ -107,6 +111,7 @@ public static class Scenes
 				config._LikeUsPopup = Resources.Load<GameObject>("EVS_PopUp_LikeUs");
 				config._DailyBonus = Resources.Load<GameObject>("EVS_PopUp_DailyBonus");
 				config._EvsSettings = Resources.Load<GameObject>("EVS_PopUp_Settings");
+				config._GiftPopup = Resources.Load<GameObject>(GarsaVik.Notifications.Notification.Resources.GiftPopUp);
 				config._GuestConversion = Resources.Load<GameObject>("EVS_PopUp_GuestConversion");
 				return config;
 			} },

@@ -207,6 +207,101 @@ public class CasinoJobTests
 		Assert.Contains("POST /telnera-auth/get/vip/matrix -> 200", output);
 	}
 
+	// The billing plugin's answers (UnitySendMessage to InAppPurchase): ready, then which store products exist. It never reports a purchase.
+	const string BillingReady = "send InAppPurchase.InAppPurchasePluginResponseListener {\"response_type\":1,\"status_code\":200}";
+	const string StoreHas = "send InAppPurchase.InAppPurchasePluginResponseListener {\"response_type\":2,\"status_code\":200,\"products\":{\"valid\":[";
+
+	[Fact]
+	public void BuyChipsFromTheSlotHeaderShowsTheChipOffersAndAChosenPackageStaysUnpaid()
+	{
+		string output = Played(Native, Then("call SlotGameHeaderHandler.OnClickBuyChips", "wait 5", BillingReady, "wait 1",
+			StoreHas + "{\"product_id\":\"chips_50k\",\"price\":\"$4.99\"},{\"product_id\":\"chips_120k\",\"price\":\"$9.99\"}],\"invalid\":[]}}", "wait 2", "show",
+			"call SlotGamePlayScene/EVS_PopUp_ChipPackages(Clone)/UIParentTable/DefaultPackage(Clone)/BuyChipsPackageEVS.OnClickPackage", "wait 10", "show"));
+		string[] screens = output.Split("\nDeepLink\n");
+		const string Offers = "SlotGamePlayScene/EVS_PopUp_ChipPackages(Clone)/UIParentTable/";
+		Assert.Contains(Offers + "DefaultPackage(Clone)/PackageName  UILabel.text=\"50,000 Chips\"", screens[1]);
+		Assert.Contains(Offers + "BonusPackage(Clone)/PackageChips  UILabel.text=\"120,000\"", screens[1]);
+		Assert.Contains(Offers + "BonusPackage(Clone)/IntegerPackagePrice  UILabel.text=\"$ 9.\"", screens[1]);
+		Assert.Contains("POST /studio-auth/purchase/select -> 200", output);
+		Assert.Contains("SlotGameUnityController/GameHeaderHandler/lblIncrementEffect  UILabel.text=\"$25,000\"", screens[2]);
+		Assert.DoesNotContain("AlertDialog(Clone)", screens[2]);
+	}
+
+	[Fact]
+	public void WhenTheStoreHasNoneOfTheServersPackagesThePurchaseIsCancelledWithAnAlert()
+	{
+		string output = Played(Native, Then("call SlotGameHeaderHandler.OnClickBuyChips", "wait 5", BillingReady, "wait 1",
+			StoreHas + "],\"invalid\":[\"chips_50k\",\"chips_120k\"]}}", "wait 3", "show"));
+		Assert.Contains("AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"ERROR_PACKAGES_NOT_AVAILABLE\"", output);
+		Assert.DoesNotContain("EVS_PopUp_ChipPackages(Clone)", output);
+		Assert.Contains("POST /studio-auth/purchase/cancel -> 200", output);
+	}
+
+	[Fact]
+	public void BreakTheBankFromTheSlotHeaderOffersTheServersPackageAndBreakingItStaysUnpaid()
+	{
+		string output = Played(Native, Then("call SlotGameHeaderHandler.OnClickBank", "wait 3", "show", "call BreakTheBankPopUpHandler.OnBreakTheBankBtn", "wait 5",
+			BillingReady, "wait 1", StoreHas + "{\"product_id\":\"chips_bank_300k\",\"price\":\"$4.99\"}],\"invalid\":[]}}", "wait 5", "show"));
+		string[] screens = output.Split("\nDeepLink\n");
+		const string Bank = "SlotGamePlayScene/EVS_PopUp_BreakTheBank(Clone)/";
+		Assert.Contains(Bank + "CoinSaved  UILabel.text=\"180,000\"", screens[1]);
+		Assert.Contains(Bank + "OrginalPrice  UILabel.text=\"$19.99VALUE\"", screens[1]);
+		Assert.Contains(Bank + "BreakTheBankLable  UILabel.text=\"BREAK_NOW_FOR$4.99\"", screens[1]);
+		Assert.Contains("POST /studio-auth/purchase/get/breakbank -> 200", output);
+		Assert.Contains("POST /studio-auth/purchase/initiate/breakbank -> 200", output);
+		Assert.Contains("SlotGameUnityController/GameHeaderHandler/lblIncrementEffect  UILabel.text=\"$25,000\"", screens[2]);
+		Assert.DoesNotContain("AlertDialog(Clone)", screens[2]);
+	}
+
+	[Fact]
+	public void ABankAnswerWithoutAPackageOpensNoPopup()
+	{
+		string empty = Overrides(Native, "studio-auth/purchase/get/breakbank", "{\"coinSaved\":\"180,000\",\"currency\":{\"code\":\"USD\",\"symbol\":\"$\"}}");
+		string output = Played(empty, Then("call SlotGameHeaderHandler.OnClickBank", "wait 3", "show"));
+		Assert.Contains("POST /studio-auth/purchase/get/breakbank -> 200", output);
+		Assert.DoesNotContain("EVS_PopUp_BreakTheBank(Clone)", output);
+	}
+
+	[Fact]
+	public void ASaleOfferNotificationShowsItsBannerInTheSlotHeaderAndAnAchievementItsPopup()
+	{
+		string output = Played(Native, Then(Push("sale-offer"), "wait 3", "show", Push("achievement"), "wait 2", "show"));
+		string[] screens = output.Split("\nDeepLink\n");
+		Assert.Contains("SlotGameUnityController/GameHeaderHandler/BannerLabel  UILabel.text=\"50% MORE CHIPS TODAY\"", screens[1]);
+		Assert.Contains("SlotGameUnityController/GameHeaderHandler/SaleOffer  UILabel.text=\"50% MORE CHIPS TODAY\"", screens[1]);
+		Assert.Contains("UI Root/AchivementsPopUp(Clone)/Heading  UILabel.text=\"High roller\"", screens[2]);
+		Assert.Contains("UI Root/AchivementsPopUp(Clone)/SubHeading  UILabel.text=\"You played 100 spins in Fruit Reels.\"", screens[2]);
+	}
+
+	const string Gifts = "GiftManager/UIParent/EVS_PopUp_Gifts(Clone)/";
+
+	[Fact]
+	public void TheGiftCountComesByNotificationAndTheGiftsPopupListsTheGiftsToCollectThenRedeemsThem()
+	{
+		string output = Played(null, (ToLobby + "\n" + Push("gifts") + "\nwait 2\nshow\ncall GiftManager.OnClickGift\nwait 3\nshow\ncall GiftHandler.OnClickCollectAllGift\nwait 3").Split('\n'));
+		string[] screens = output.Split("\nDeepLink\n");
+		Assert.Contains("\nGiftManager/GiftCountNotification\nGiftManager/NotificationCount  UILabel.text=\"2\"\n", screens[1]);
+		Assert.Contains(Gifts + "paginationCollectGift/Prefab(Clone)/PlayerName  UILabel.text=\"Reel Rita\"", screens[2]);
+		Assert.Contains(Gifts + "paginationCollectGift/Prefab(Clone)/GiftValue  UILabel.text=\"250\"", screens[2]);
+		Assert.Contains(Gifts + "TotalCollectGift  UILabel.text=\"750\"", screens[2]);
+		Assert.DoesNotContain("GiftManager/GiftCountNotification\n", screens[2]);
+		Assert.Contains("POST /ringitgames-gift/gift/redeem -> 200", output);
+	}
+
+	[Fact]
+	public void WithNoGiftsToCollectThePopupListsThePlayingFriendsAndAGiftCanBeSent()
+	{
+		string friends = Overrides(null, "ringitgames-gift/gift/get/playing/friends",
+			"{\"pf\":[{\"id\":\"fr-101\",\"name\":\"Lucky Lou\"},{\"id\":\"fr-103\",\"name\":\"Spin Sam\"}],\"tgr\":0}");
+		string output = Played(friends, (ToLobby + "\ncall GiftManager.OnClickGift\nwait 3\ncall " + Gifts
+			+ "paginationGiftInvite/Prefab(Clone)/FriendsInviteSendGiftItem.OnClickSendGiftToFriend\nwait 3\nshow").Split('\n'));
+		string rows = "";
+		foreach (Match m in Regex.Matches(output, Regex.Escape(Gifts) + @"paginationGiftInvite/Prefab\(Clone\)/(?:PlayerName|ButtonText)  UILabel.text=""([^""]*)"""))
+			rows += m.Groups[1].Value + (rows.EndsWith(": ") ? "; " : ": ");
+		Assert.Equal("Lucky Lou: GIFT SENT; Spin Sam: SEND GIFT; ", rows);
+		Assert.Contains("POST /ringitgames-gift/gift/to/friend -> 200", output);
+	}
+
 	/// <summary>An overrides folder: the files of basis (if any) and the given answers (path, then its JSON).</summary>
 	static string Overrides(string basis, params string[] answers)
 	{
