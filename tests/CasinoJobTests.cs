@@ -199,6 +199,7 @@ public class CasinoJobTests
 	public void ALevelUpNotificationFillsTheLobbysLevelSliderAndItsHintShowsTheLoyaltyTiers()
 	{
 		string output = Played(null, (ToLobby + "\n" + Push("level-xp") + "\nwait 2\ncall CasinoLobby/LevelSlider/LevelSlider.OnClickHint\nwait 2\nshow").Split('\n'));
+		Assert.Contains("UI Root/Notification/Heading  UILabel.text=\"Level up!\"", output);
 		Assert.Contains("CasinoLobby/LevelSlider/level  UILabel.text=\"LEVEL 4\"", output);
 		Assert.Contains("CasinoLobby/LevelSlider/pointDistribution  UILabel.text=\"XP - [73BDE1FF]2050 /[FFFFFF] 3000([73BDE1FF]5%[FFFFFF] )\"", output);
 		Assert.Contains("UI Root/loyaltyMatrix(Clone)/table/lyltItemPrefab(Clone)/lyltName  UILabel.text=\"Silver\"", output);
