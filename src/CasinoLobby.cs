@@ -107,6 +107,8 @@ public class CasinoLobby : GarsaVikSceneManager
 
         if (view == SylaTixtate.SlotLobby.SlotLobbyView)
         {
+            //Display Daily Bonus Here
+            GarsaVik.BonusRewardService.BonusRewardManager.Instance.ShowDailyBonus();
             var req = CasinoSlotRequest.CreateSlotLobbyRequest(new HTTPResponseDelegate(LoadViewListener));
             req.SendReq();
 

@@ -24,7 +24,7 @@ public static class Scenes
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X5, new[] { typeof(SlotGamePlayScene), typeof(SlotGameUnityController), typeof(SlotGameControls), typeof(SlotGamePlayField), typeof(SoundManager), typeof(UIRoot) } },
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X1, new[] { typeof(SlotGamePlayScene) } },
 		{ SylaTixtate.SCENE_SLOT_MACHINE_3X3, new[] { typeof(SlotGamePlayScene) } },
-		{ SylaTixtate.SCEME_SLOT_LOBBY, new[] { typeof(CasinoLobby), typeof(UIRoot), typeof(HourlyBonusCollector), typeof(GiftManager) } },
+		{ SylaTixtate.SCEME_SLOT_LOBBY, new[] { typeof(CasinoLobby), typeof(UIRoot), typeof(HourlyBonusCollector), typeof(GiftManager), typeof(SoundManager) } },
 		{ SylaTixtate.SCENE_WEB_CASINO, new[] { typeof(WebCasinoGame) } },
 		{ SylaTixtate.SCENE_GAME_SELECT, new[] { typeof(GameSelect) } },
 		{ SylaTixtate.SCENE_ACTIVE_GAMES, new[] { typeof(ActiveGames) } },
@@ -194,6 +194,9 @@ public static class Scenes
 	public static readonly Dictionary<string, object> Values = new Dictionary<string, object>
 	{
 		{ "PaginationHandler._MaxItemsPerPage", 10 },
+		// The daily bonus popup's strip of ten days.
+		{ "DailyBonusPopupHandler.daysList", 10 },
+		{ "DaysInfo._otherDay", new[] { typeof(UILabel) } },
 		{ "TeamHeaderItem._TeamList", 1 },
 		{ "TeamHeaderData.AdmID", null },
 		{ "TeamHeaderData.EntryFee", null },

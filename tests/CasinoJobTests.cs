@@ -185,6 +185,18 @@ public class CasinoJobTests
 	}
 
 	[Fact]
+	public void TheDailyBonusOfTheLoginDataShowsItsDayAndRewardInTheLobbyAndCollectingClosesIt()
+	{
+		string output = Played(null, (ToLobby + "\nshow\ncall DailyBonusPopupHandler.OnClickCollect\nwait 3\nshow").Split('\n'));
+		string[] screens = output.Split("\nDeepLink\n");
+		Assert.Contains("UI Root/EVS_PopUp_DailyBonus(Clone)/otherDay  UILabel.text=\"TOMORROW\"", screens[1]);
+		Assert.Contains("UI Root/EVS_PopUp_DailyBonus(Clone)/multiplier  UILabel.text=\"x3\"", screens[1]);
+		Assert.Contains("UI Root/EVS_PopUp_DailyBonus(Clone)/totalCoins  UILabel.text=\"$1,500\"", screens[1]);
+		Assert.DoesNotContain("EVS_PopUp_DailyBonus", screens[2]);
+		Assert.Contains("POST /telnera-auth/dailybonus/tracking -> 200", output);
+	}
+
+	[Fact]
 	public void AHourlyBonusTheServerRefusesShowsItsAlertAndKeepsTheBonusReady()
 	{
 		string refused = Overrides(null, "telnera-auth/collect/hourlybonus",

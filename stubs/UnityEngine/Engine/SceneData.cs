@@ -79,12 +79,13 @@ namespace UnityEngine
 				if (ValueOf(f, owner, out set) && IsDefault(f.GetValue(target), f.FieldType))
 				{
 					if (set is Func<GameObject, object>) set = ((Func<GameObject, object>)set)(owner);
-					// An int for an array is its length: that many elements, each as the scene fills it.
-					if (set is int && f.FieldType.IsArray)
+					// An int for an array or list is its length: that many elements, each as the scene fills it.
+					if (set is int && (f.FieldType.IsArray || IsList(f.FieldType)))
 					{
-						Array a = Array.CreateInstance(f.FieldType.GetElementType(), (int)set);
-						for (int i = 0; i < a.Length; i++) a.SetValue(ValueFor(f.FieldType.GetElementType(), f.Name, depth, owner, nesting), i);
-						set = a;
+						Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+						Array a = Array.CreateInstance(et, (int)set);
+						for (int i = 0; i < a.Length; i++) a.SetValue(ValueFor(et, f.Name, depth, owner, nesting), i);
+						set = f.FieldType.IsArray ? (object)a : Activator.CreateInstance(f.FieldType, a);
 					}
 					// Types for an object: a scene object (not a prefab) that carries those components.
 					else if (set is Type[] && owner != null && (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType)))
