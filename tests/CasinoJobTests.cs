@@ -18,18 +18,8 @@ public class CasinoJobTests
 	/// <summary>What the start program printed, then what the server stand-in logged meanwhile.</summary>
 	internal static string Played(string overrides, params string[] lines)
 	{
-		StringWriter log = new StringWriter();
-		TextWriter old = Console.Out;
-		Console.SetOut(TextWriter.Synchronized(log));
-		try
-		{
-			using (Game game = new Game(null, null, overrides))
-				return "\n" + JobTests.Play(game, JobTests.Data(), lines) + "\n== server\n" + log;
-		}
-		finally
-		{
-			Console.SetOut(old);
-		}
+		using (Game game = new Game(null, null, overrides))
+			return "\n" + JobTests.Played(game, lines);
 	}
 
 	static string[] Then(params string[] lines)

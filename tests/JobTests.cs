@@ -25,6 +25,22 @@ public class JobTests
 		}
 	}
 
+	/// <summary>What the start prints, then what the server stand-in of this process logged meanwhile.</summary>
+	internal static string Played(Game game, params string[] lines)
+	{
+		StringWriter served = new StringWriter();
+		TextWriter old = Console.Out;
+		Console.SetOut(TextWriter.Synchronized(served));
+		try
+		{
+			return Play(game, Data(), lines) + "\n== served\n" + served;
+		}
+		finally
+		{
+			Console.SetOut(old);
+		}
+	}
+
 	internal static string Data() { return Path.Combine(Path.GetTempPath(), "garsavik-job-" + Guid.NewGuid().ToString("N")); }
 
 	[Fact]

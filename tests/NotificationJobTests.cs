@@ -9,22 +9,6 @@ public class NotificationJobTests
 {
 	static readonly string[] GuestLogin = { "wait 8", "call LoginSceneManager.OnClickGuestLogin", "wait 10" };
 
-	/// <summary>What the start prints, then what the server stand-in of this process logged meanwhile.</summary>
-	static string Played(Game game, params string[] lines)
-	{
-		StringWriter served = new StringWriter();
-		TextWriter old = Console.Out;
-		Console.SetOut(served);
-		try
-		{
-			return JobTests.Play(game, JobTests.Data(), lines) + "\n== served\n" + served;
-		}
-		finally
-		{
-			Console.SetOut(old);
-		}
-	}
-
 	static string[] Screens(string output) { return ("\n" + output).Split("\nDeepLink\n"); }
 
 	static string Local(Game game, string path) { return "send PushNotification.GcmResponeHandler {\"code\":\"801\",\"surl\":\"" + game.Url + path + "\"}"; }
@@ -34,7 +18,7 @@ public class NotificationJobTests
 	{
 		using (Game game = new Game())
 		{
-			string output = Played(game, GuestLogin.Concat(new[] { "send PushNotification.GcmResponeHandler {\"code\":\"800\",\"pntoken\":\"tok-1\"}", "wait 2" }).ToArray());
+			string output = JobTests.Played(game, GuestLogin.Concat(new[] { "send PushNotification.GcmResponeHandler {\"code\":\"800\",\"pntoken\":\"tok-1\"}", "wait 2" }).ToArray());
 			Assert.Contains("POST /telnera-auth/update/pntoken -> 200", output);
 		}
 	}
@@ -44,7 +28,7 @@ public class NotificationJobTests
 	{
 		using (Game game = new Game())
 		{
-			string output = Played(game, GuestLogin.Concat(new[] { Local(game, "/notif/game-result"), "wait 3", "show",
+			string output = JobTests.Played(game, GuestLogin.Concat(new[] { Local(game, "/notif/game-result"), "wait 3", "show",
 				"call AlertDialogItem.OnClickButtonCancel", "wait 5", "show" }).ToArray());
 			string[] screens = Screens(output);
 			Assert.Equal(3, screens.Length);
@@ -62,7 +46,7 @@ public class NotificationJobTests
 	{
 		using (Game game = new Game())
 		{
-			string output = Played(game, GuestLogin.Concat(new[] { "push pushes/sports-lobby-alert.json", "wait 1", "call AlertDialogItem.OnClickButtonOk", "wait 5",
+			string output = JobTests.Played(game, GuestLogin.Concat(new[] { "push pushes/sports-lobby-alert.json", "wait 1", "call AlertDialogItem.OnClickButtonOk", "wait 5",
 				"call SportsLobbyMenuItem.OnButtonClick", "wait 5", "call LeagueSelectMenuItem.OnButtonClick", "wait 8",
 				Local(game, "/notif/game-result"), "wait 3", "call AlertDialogItem.OnClickButtonCancel", "wait 8", "show" }).ToArray());
 			Assert.Contains("POST /telnera-auth/auth/sports/select -> 200", output);
@@ -76,7 +60,7 @@ public class NotificationJobTests
 	{
 		using (Game game = new Game())
 		{
-			string[] screens = Screens(Played(game, GuestLogin.Concat(new[] { "push pushes/level-up.json", "wait 2", "show",
+			string[] screens = Screens(JobTests.Played(game, GuestLogin.Concat(new[] { "push pushes/level-up.json", "wait 2", "show",
 				"call MarketingPopupHandler.OnClickOk", "wait 1", "show" }).ToArray()));
 			Assert.Equal(3, screens.Length);
 			Assert.Contains("UI Root/Notification/Heading  UILabel.text=\"Level up!\"", screens[1]);
@@ -91,7 +75,7 @@ public class NotificationJobTests
 	{
 		using (Game game = new Game(null, null, Path.Combine(AppContext.BaseDirectory, "responses-guest-offer")))
 		{
-			string[] screens = Screens(Played(game, GuestLogin.Concat(new[] { "show", "press UI Root/Notification/garsavik", "wait 3", "show" }).ToArray()));
+			string[] screens = Screens(JobTests.Played(game, GuestLogin.Concat(new[] { "show", "press UI Root/Notification/garsavik", "wait 3", "show" }).ToArray()));
 			Assert.Equal(3, screens.Length);
 			Assert.Contains("UI Root/Notification/Heading  UILabel.text=\"Keep your chips\"", screens[1]);
 			Assert.Contains("\nCasinoLobby\n", screens[1]);
@@ -104,7 +88,7 @@ public class NotificationJobTests
 	{
 		using (Game game = new Game())
 		{
-			string[] screens = Screens(Played(game, "wait 8", Local(game, "/notif/alert"), "wait 3", "show",
+			string[] screens = Screens(JobTests.Played(game, "wait 8", Local(game, "/notif/alert"), "wait 3", "show",
 				"call LoginSceneManager.OnClickGuestLogin", "wait 10", "show", "call AlertDialogItem.OnClickButtonOk", "wait 1", "show"));
 			Assert.Equal(4, screens.Length);
 			Assert.Contains("\nLoginSceneManager\n", screens[1]);
@@ -120,7 +104,7 @@ public class NotificationJobTests
 	{
 		using (Game game = new Game())
 		{
-			string[] screens = Screens(Played(game, GuestLogin.Concat(new[] { Local(game, "/notif/game-result"), "wait 3", "push pushes/level-up.json", "wait 2", "show",
+			string[] screens = Screens(JobTests.Played(game, GuestLogin.Concat(new[] { Local(game, "/notif/game-result"), "wait 3", "push pushes/level-up.json", "wait 2", "show",
 				"call AlertDialogItem.OnClickButtonOk", "wait 1", "show" }).ToArray()));
 			Assert.Equal(3, screens.Length);
 			Assert.Contains("CasinoLobby/AlertDialog(Clone)/Label  UILabel.text=\"ALERT_BUTTON_CONTINUE\"", screens[1]);
@@ -135,7 +119,7 @@ public class NotificationJobTests
 	{
 		using (Game game = new Game())
 		{
-			string output = Played(game, GuestLogin.Concat(new[] { "send DeepLink.DeepLinkEventHandler {\"status_code\":404,\"error\":\"Link expired\"}", "wait 2", "show",
+			string output = JobTests.Played(game, GuestLogin.Concat(new[] { "send DeepLink.DeepLinkEventHandler {\"status_code\":404,\"error\":\"Link expired\"}", "wait 2", "show",
 				"send DeepLink.DeepLinkEventHandler {\"surl\":\"" + game.Url + "/notif/game-result\"}", "wait 3", "show" }).ToArray());
 			string[] screens = Screens(output);
 			Assert.Equal(3, screens.Length);

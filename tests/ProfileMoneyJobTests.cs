@@ -16,22 +16,6 @@ public class ProfileMoneyJobTests
 
 	static readonly string[] ToWallet = ToProfile.Concat(new[] { "call UserProfile.ShowAccountFunds", "wait 5" }).ToArray();
 
-	/// <summary>What the start prints, then what the server stand-in of this process logged meanwhile.</summary>
-	static string Played(Game game, params string[] lines)
-	{
-		StringWriter served = new StringWriter();
-		TextWriter old = Console.Out;
-		Console.SetOut(served);
-		try
-		{
-			return JobTests.Play(game, JobTests.Data(), lines) + "\n== served\n" + served;
-		}
-		finally
-		{
-			Console.SetOut(old);
-		}
-	}
-
 	static string[] Screens(string output) { return ("\n" + output).Split("\nDeepLink\n"); }
 
 	static int Count(string output, string line) { return Regex.Matches(output, "^" + Regex.Escape(line) + "( .*)?$", RegexOptions.Multiline).Count; }
@@ -41,7 +25,7 @@ public class ProfileMoneyJobTests
 	{
 		using (Game game = new Game())
 		{
-			string screen = Played(game, ToProfile.Concat(new[] { "show" }).ToArray());
+			string screen = JobTests.Played(game, ToProfile.Concat(new[] { "show" }).ToArray());
 			Assert.Contains("POST /telnera-auth/userprofile/get -> 200", screen);
 			Assert.Contains("\nUserProfile\n", screen);
 			Assert.Contains("UserProfile/userName  UILabel.text=\"GUEST 7F3A\"", screen);
@@ -59,7 +43,7 @@ public class ProfileMoneyJobTests
 	{
 		using (Game game = new Game())
 		{
-			string output = Played(game, ToProfile.Concat(new[] { "call UserProfile.ShowFavTeam", "wait 3", "show",
+			string output = JobTests.Played(game, ToProfile.Concat(new[] { "call UserProfile.ShowFavTeam", "wait 3", "show",
 				"press UserProfile/favTeamGrid/Team/SelectedTeam_txt#2", "wait 3", "show",
 				"call UserProfile.OnClickAvathar", "wait 3", "press UserProfile/avatharTable/UserProfile_EditProfilePicture_Gallery_listItem(Clone)#1", "wait 3" }).ToArray());
 			string[] screens = Screens(output);
@@ -76,7 +60,7 @@ public class ProfileMoneyJobTests
 	{
 		using (Game game = new Game())
 		{
-			string[] screens = Screens(Played(game, ToWallet.Concat(new[] { "show", "call AccountFunds.OnClickWithdrawFunds", "wait 5", "show",
+			string[] screens = Screens(JobTests.Played(game, ToWallet.Concat(new[] { "show", "call AccountFunds.OnClickWithdrawFunds", "wait 5", "show",
 				"call WithdrawFunds.OpenCountryList", "press WithdrawFunds/countryPagination/countryGrid/item0/OnClick", "wait 3",
 				"call WithdrawFunds.OpenStateList", "press WithdrawFunds/stateGrid/state_item(Clone)",
 				"set WithdrawFunds.amountTowd 50", "set WithdrawFunds.firstName Ann", "set WithdrawFunds.lastname Lee",
@@ -103,7 +87,7 @@ public class ProfileMoneyJobTests
 	{
 		using (Game game = new Game())
 		{
-			string output = Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickTransactionHistory", "wait 5", "show",
+			string output = JobTests.Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickTransactionHistory", "wait 5", "show",
 				"call TransactionHistory.OnScrillViewReachEnd", "wait 5" }).ToArray());
 			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item0/RefId  UILabel.text=\"#tx-1002\"", output);
 			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item0/TransactionType  UILabel.text=\"DEPOSIT\"", output);
@@ -119,7 +103,7 @@ public class ProfileMoneyJobTests
 	{
 		using (Game game = new Game())
 		{
-			string output = Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickAddFunds", "wait 8", "show",
+			string output = JobTests.Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickAddFunds", "wait 8", "show",
 				"call AddFunds/packageTable/GOPackageItem(Clone)/AddFundPackageHandler.OnSelectPackage", "call AddFunds.OnClickDeposit", "wait 5", "show" }).ToArray());
 			string[] screens = Screens(output);
 			Assert.Contains("POST /studio-auth/purchase/initiate/buychips -> 200", output);
@@ -136,7 +120,7 @@ public class ProfileMoneyJobTests
 	{
 		using (Game game = new Game())
 		{
-			string output = Played(game, ToProfile.Concat(new[] { "call UserProfile.OnClickPickHistory", "wait 5", "show" }).ToArray());
+			string output = JobTests.Played(game, ToProfile.Concat(new[] { "call UserProfile.OnClickPickHistory", "wait 5", "show" }).ToArray());
 			Assert.Contains("POST /telnera-sports/game/gamehistory/V2.0 -> 200", output);
 			Assert.Equal(1, Count(output, "GameHistorySceneManager/AcitveGamePagination/Prefab(Clone)"));
 			Assert.Contains("Prefab(Clone)/CustomLabelItem  UILabel.text=\"PRESEASON PLAY BY PLAY\"", output);
@@ -150,7 +134,7 @@ public class ProfileMoneyJobTests
 	{
 		using (Game game = new Game())
 		{
-			string[] screens = Screens(Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickWithdrawFunds", "wait 5",
+			string[] screens = Screens(JobTests.Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickWithdrawFunds", "wait 5",
 				"call WithdrawFunds.OnClickSubmit", "wait 1", "show", "call WithdrawFunds.OnClickBackListener", "wait 5",
 				"call AccountFunds.OnClickAddFunds", "wait 8", "set AddFunds._inptDepositAmt 5", "call AddFunds.OnValueChangeDepositAmount",
 				"call AddFunds.OnClickDeposit", "wait 2", "show" }).ToArray()));
@@ -175,7 +159,7 @@ public class ProfileMoneyJobTests
 			"{\"cp\":1,\"ipp\":10,\"tp\":1,\"np\":0,\"txn\":[{\"trd\":\"tx-1001\",\"td\":\"1725710400000\",\"tt\":\"CHIP PURCHASE\",\"ta\":\"25000\",\"ba\":\"25000\"}]}");
 		using (Game game = new Game(null, null, overrides))
 		{
-			string output = Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickWithdrawFunds", "wait 1", "show",
+			string output = JobTests.Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickWithdrawFunds", "wait 1", "show",
 				"call AlertDialogItem.OnClickButtonOk", "call AccountFunds.OnClickTransactionHistory", "wait 5", "call TransactionHistory.OnScrillViewReachEnd", "wait 5", "show" }).ToArray());
 			Assert.Contains("AccountFunds/fundsBal  UILabel.text=\"$0.00\"", output);
 			Assert.Contains("AccountFunds/AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"You don't have sufficient amount to withdraw\"", output);
