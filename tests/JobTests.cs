@@ -10,18 +10,28 @@ public class JobTests
 {
 	internal static string Play(Game game, string data, params string[] lines)
 	{
+		StringWriter output = new StringWriter();
+		Run(game, data, TextWriter.Synchronized(output), lines);
+		return output.ToString();
+	}
+
+	/// <summary>Runs the start program against the game's server with the typed lines; writes each line it prints to output.</summary>
+	internal static void Run(Game game, string data, TextWriter output, params string[] lines)
+	{
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GarsaVikStart.dll") + "\" --server " + game.Url);
 		info.RedirectStandardInput = info.RedirectStandardOutput = true;
 		info.UseShellExecute = false;
 		info.WorkingDirectory = AppContext.BaseDirectory;
 		info.Environment["GARSAVIK_DATA"] = data;
-		using (Process p = Process.Start(info))
+		using (Process p = new Process { StartInfo = info })
 		{
-			System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
+			p.OutputDataReceived += (s, e) => { if (e.Data != null) output.WriteLine(e.Data); };
+			p.Start();
+			p.BeginOutputReadLine();
 			foreach (string line in lines) p.StandardInput.WriteLine(line);
 			p.StandardInput.WriteLine("quit");
 			Assert.True(p.WaitForExit(120000));
-			return output.Result;
+			p.WaitForExit();
 		}
 	}
 

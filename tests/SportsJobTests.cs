@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -64,26 +63,12 @@ public class SportsJobTests
 	/// <summary>JobTests.Play with the lines of the start program and of the server stand-in of this process in one output.</summary>
 	internal static string Logged(Game game, string data, params string[] lines)
 	{
-		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GarsaVikStart.dll") + "\" --server " + game.Url);
-		info.RedirectStandardInput = info.RedirectStandardOutput = true;
-		info.UseShellExecute = false;
-		info.WorkingDirectory = AppContext.BaseDirectory;
-		info.Environment["GARSAVIK_DATA"] = data;
 		StringWriter all = new StringWriter();
 		TextWriter output = TextWriter.Synchronized(all), old = Console.Out;
 		Console.SetOut(output);
 		try
 		{
-			using (Process p = new Process { StartInfo = info })
-			{
-				p.OutputDataReceived += (s, e) => { if (e.Data != null) output.WriteLine(e.Data); };
-				p.Start();
-				p.BeginOutputReadLine();
-				foreach (string line in lines) p.StandardInput.WriteLine(line);
-				p.StandardInput.WriteLine("quit");
-				Assert.True(p.WaitForExit(120000));
-				p.WaitForExit();
-			}
+			JobTests.Run(game, data, output, lines);
 		}
 		finally
 		{
