@@ -350,12 +350,7 @@ public static class Scenes
 	/// <summary>An object of the scene under the field's holder that starts hidden.</summary>
 	static Func<GameObject, object> Hidden(string name)
 	{
-		return g =>
-		{
-			GameObject hidden = Inside(g, name);
-			hidden.SetActive(false);
-			return hidden;
-		};
+		return g => Shown(Inside(g, name), false);
 	}
 
 	/// <summary>A table of the scene under the field's holder with one object per row, named by its number from 1.</summary>

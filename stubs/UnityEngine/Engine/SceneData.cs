@@ -21,14 +21,14 @@ namespace UnityEngine
 		// (worked out from the object that holds the field, e.g. the object of another field or a wired delegate).
 		internal static IDictionary<string, object> Values;
 
-		// The value the scene sets on this field of a component held by owner: a path key first.
-		static bool ValueOf(FieldInfo f, GameObject owner, out object set)
+		// The value the scene sets on this field of a component held by the object at ownerPath: a path key first.
+		static bool ValueOf(FieldInfo f, string ownerPath, out object set)
 		{
 			set = null;
 			if (Values == null) return false;
-			if (owner != null)
+			if (ownerPath != null)
 			{
-				string path = "/" + PathOf(owner) + "." + f.Name;
+				string path = "/" + ownerPath + "." + f.Name;
 				foreach (KeyValuePair<string, object> e in Values)
 					if (e.Key.IndexOf('/') >= 0 && path.EndsWith("/" + e.Key.TrimStart('/'), StringComparison.Ordinal)) { set = e.Value; return true; }
 			}
@@ -73,10 +73,11 @@ namespace UnityEngine
 
 		static void FillFields(object target, int depth, GameObject owner, int nesting)
 		{
+			string ownerPath = owner != null ? PathOf(owner) : null;
 			foreach (FieldInfo f in SerializedFields(target.GetType()))
 			{
 				object set;
-				if (ValueOf(f, owner, out set) && IsDefault(f.GetValue(target), f.FieldType))
+				if (ValueOf(f, ownerPath, out set) && IsDefault(f.GetValue(target), f.FieldType))
 				{
 					if (set is Func<GameObject, object>) set = ((Func<GameObject, object>)set)(owner);
 					// An int for an array or list is its length: that many elements, each as the scene fills it.
@@ -120,7 +121,7 @@ namespace UnityEngine
 				}
 				if (f.GetValue(target) != null) continue;
 				Type[] parts;
-				if (ft == typeof(GameObject) && owner != null && depth < MaxDepth && Prefabs != null && (Prefabs.TryGetValue(PathOf(owner) + "." + f.Name, out parts) || Prefabs.TryGetValue(f.DeclaringType.Name + "." + f.Name, out parts)))
+				if (ft == typeof(GameObject) && owner != null && depth < MaxDepth && Prefabs != null && (Prefabs.TryGetValue(ownerPath + "." + f.Name, out parts) || Prefabs.TryGetValue(f.DeclaringType.Name + "." + f.Name, out parts)))
 				{
 					// A prefab is an asset, not a part of the scene: only its instances are.
 					GameObject p = new GameObject(f.Name.TrimStart('_'), false);
