@@ -142,8 +142,8 @@ public class GarsaVikSignUp : MonoBehaviour, ILoginCredentials {
         }
         if (_Couponcode != null && !string.IsNullOrEmpty(_Couponcode.Value)) {
             ValidateCoupon();
-            // Return so sign-up is not sent twice; CidVerificationListener calls SignUp itself on
-            // success.
+            // Return so sign-up is not sent twice; CidVerificationListener calls OnClickSignUp itself
+            // on success.
             return;
         }
         OnClickSignUp();
@@ -263,7 +263,7 @@ public class GarsaVikSignUp : MonoBehaviour, ILoginCredentials {
                         _DOBField.MinYearsForApproval = mCouponResponse.DateOfBirth;
                     }
 
-                    SignUp();
+                    OnClickSignUp();
                 }
                 if (response.alertinfo != null) {
                     AlertDialog.Create(response.alertinfo);

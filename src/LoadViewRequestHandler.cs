@@ -4,7 +4,7 @@ using GarsaVik.GamePlay;
 
 /// <summary>
 /// Each loader is kept in a static field, and a new load starts only while that field is null. The
-/// sports lobby, league, active games and game select loaders clear theirs when they finish.
+/// loader must clear it when it finishes, or later requests are ignored.
 /// </summary>
 public class LoadViewRequestHandler
 {

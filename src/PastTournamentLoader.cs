@@ -78,6 +78,7 @@ public class PastTournamentLoader:AbstractLoadView
 
         // Hides the status dialog and marks loading done whatever the status was.
         StatusDialog.Hide();
+        LoadViewRequestHandler.ptloader = null;
         IsLoadViewProcessed = true;
     }
 }

@@ -36,6 +36,7 @@ public class TransactionHistoryLoader : AbstractLoadView
 
 	public override void LoadViewListener (HTTPResponse httpResponse)
 	{
+		LoadViewRequestHandler.thLoader = null;
 		switch (httpResponse.responseStatus) {
 		case ResponseStatus.Success:
 			PickitUtils.Log ("200 : " + httpResponse.responseData.ToString());

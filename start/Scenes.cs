@@ -47,6 +47,7 @@ public static class Scenes
 		{ "EVS_PopUp_VersionUpdate", new[] { typeof(AlertPopupAssetParser) } },
 		{ "Settings._settingsItemPrefab", new[] { typeof(SettingsMenuItem) } },
 		{ "AlertDialog", new[] { typeof(AlertDialogItem), typeof(GarsaVik.Notifications.AlertDialog) } },
+		{ "StatusDialog", new[] { typeof(StatusDialog) } },
 		{ "SportsLobbySceneManager._sportsItemPrefab", new[] { typeof(SportsLobbyMenuItem) } },
 		{ "LeagueSelectSceneManger._leagueItemPrefab", new[] { typeof(LeagueSelectMenuItem) } },
 		{ "LeagueSelectSceneManger._demoConfirmPrefab", new[] { typeof(StartDemoHandler) } },
@@ -144,6 +145,7 @@ public static class Scenes
 			{
 				GarsaVikCasinoApplicationConfig config = ScriptableObject.CreateInstance<GarsaVikCasinoApplicationConfig>();
 				config._AlertDialougeConfig = Resources.Load<AlertDialougeConfig>("AlertDialougeConfig");
+				config._StatusDialougeConfig = Resources.Load<StatusDialougeConfig>("StatusDialougeConfig");
 				config._CommonAlerts = Resources.Load<SlotPopupConfig>("SlotPopupConfig");
 				config._PurchaseConfig = Resources.Load<PurchaseAssetConfig>("PurchaseAssetConfig");
 				config._NotificationConfig = Resources.Load<NotificationConfig>("NotificationConfig");
@@ -188,12 +190,21 @@ public static class Scenes
 				config._Types = new List<AlertDialougeItem> { new AlertDialougeItem { _PrefabRef = Resources.Load<GameObject>("AlertDialog") } };
 				return config;
 			} },
+		{ "StatusDialougeConfig", () =>
+			{
+				StatusDialougeConfig config = ScriptableObject.CreateInstance<StatusDialougeConfig>();
+				config.AssetName = "StatusDialougeConfig";
+				config._Types = new List<StatusDialougeItem> { new StatusDialougeItem { _Type = StatusDialougeType.Default, _PrefabRef = Resources.Load<GameObject>("StatusDialog") } };
+				return config;
+			} },
 	};
 
 	/// <summary>The plain values that the scenes set on their components ("Type.field").</summary>
 	public static readonly Dictionary<string, object> Values = new Dictionary<string, object>
 	{
 		{ "PaginationHandler._MaxItemsPerPage", 10 },
+		// The status dialog's prefab is blank: it holds no asset parser for a title or message.
+		{ "StatusDialog._AssetParser", null },
 		// The daily bonus popup's strip of ten days.
 		{ "DailyBonusPopupHandler.daysList", 10 },
 		{ "DaysInfo._otherDay", new[] { typeof(UILabel) } },
@@ -268,6 +279,15 @@ public static class Scenes
 		// The profile's favourite-team list starts closed; the withdraw screen's country grid is its pagination's table, inside it.
 		{ "UserProfile.favTeam", Hidden("favTeam") },
 		{ "WithdrawFunds/countryPagination.table", TableInside<WithdrawFunds>(w => w.countryGrid) },
+		// The withdraw amount is typed into an input that shows it and tells the screen when it changes; the submit button sends.
+		{ "WithdrawFunds.amountTowd", (Func<GameObject, object>)(g =>
+			{
+				UIInput input = Inside(g, "amountTowd").AddComponent<UIInput>();
+				input.label = input.gameObject.AddComponent<UILabel>();
+				input.onChange.Add(new EventDelegate(Up<WithdrawFunds>(g), "OnAmountTextUpdate"));
+				return input.label;
+			}) },
+		{ "WithdrawFunds/submitBtn.onClick", Wire<WithdrawFunds>("OnClickSubmit") },
 		// The sign-up screen carries the sign-up form and starts hidden; the form's date of birth has no text input.
 		{ "LoginSceneManager._GarsavikSighUpScreen", new[] { typeof(GarsaVikSignUp) } },
 		{ "LoginSceneManager._SignUpScreen", (Func<GameObject, object>)(g => Shown(Up<LoginSceneManager>(g)._GarsavikSighUpScreen, false).GetComponent<GarsaVikSignUp>()) },

@@ -11,14 +11,14 @@ public class JobTests
 	internal static string Play(Game game, string data, params string[] lines)
 	{
 		StringWriter output = new StringWriter();
-		Run(game, data, TextWriter.Synchronized(output), lines);
+		Run(game.Url, data, TextWriter.Synchronized(output), lines);
 		return output.ToString();
 	}
 
-	/// <summary>Runs the start program against the game's server with the typed lines; writes each line it prints to output.</summary>
-	internal static void Run(Game game, string data, TextWriter output, params string[] lines)
+	/// <summary>Runs the start program against the server with the typed lines; writes each line it prints to output.</summary>
+	internal static void Run(string server, string data, TextWriter output, params string[] lines)
 	{
-		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GarsaVikStart.dll") + "\" --server " + game.Url);
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GarsaVikStart.dll") + "\" --server " + server);
 		info.RedirectStandardInput = info.RedirectStandardOutput = true;
 		info.UseShellExecute = false;
 		info.WorkingDirectory = AppContext.BaseDirectory;
@@ -36,14 +36,19 @@ public class JobTests
 	}
 
 	/// <summary>What the start prints, then what the server stand-in of this process logged meanwhile.</summary>
-	internal static string Played(Game game, params string[] lines)
+	internal static string Played(Game game, params string[] lines) { return PlayedThrough(game.Url, lines); }
+
+	/// <summary>Played, with the start pointed at the given server (e.g. a relay to the game's server).</summary>
+	internal static string PlayedThrough(string server, params string[] lines)
 	{
 		StringWriter served = new StringWriter();
 		TextWriter old = Console.Out;
 		Console.SetOut(TextWriter.Synchronized(served));
 		try
 		{
-			return Play(game, Data(), lines) + "\n== served\n" + served;
+			StringWriter output = new StringWriter();
+			Run(server, Data(), TextWriter.Synchronized(output), lines);
+			return output + "\n== served\n" + served;
 		}
 		finally
 		{

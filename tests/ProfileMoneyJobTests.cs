@@ -1,7 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Xunit;
 
 // The profile and money jobs as a player reaches them: guest login, a server alert's button opens the
@@ -63,10 +67,11 @@ public class ProfileMoneyJobTests
 			string[] screens = Screens(JobTests.Played(game, ToWallet.Concat(new[] { "show", "call AccountFunds.OnClickWithdrawFunds", "wait 5", "show",
 				"call WithdrawFunds.OpenCountryList", "press WithdrawFunds/countryPagination/countryGrid/item0/OnClick", "wait 3",
 				"call WithdrawFunds.OpenStateList", "press WithdrawFunds/stateGrid/state_item(Clone)",
-				"set WithdrawFunds.amountTowd 50", "set WithdrawFunds.firstName Ann", "set WithdrawFunds.lastname Lee",
+				"set WithdrawFunds.amountTowd 10", "set WithdrawFunds.firstName Ann", "set WithdrawFunds.lastname Lee",
 				"set WithdrawFunds.street1 1 Main St", "set WithdrawFunds.street2 Apt 2", "set WithdrawFunds.city Salem", "set WithdrawFunds.zip 97301",
-				"call WithdrawFunds.OnClickWithDrawPolicy", "wait 2", "show", "call WithdrawFunds.OnClickSubmit", "wait 3", "show" }).ToArray()));
-			Assert.Equal(5, screens.Length);
+				"call WithdrawFunds.OnClickWithDrawPolicy", "wait 2", "show", "press WithdrawFunds/submitBtn", "wait 3", "show",
+				"set WithdrawFunds.amountTowd 50", "press WithdrawFunds/submitBtn", "wait 3", "show" }).ToArray()));
+			Assert.Equal(6, screens.Length);
 			Assert.Contains("AccountFunds/fundsBal  UILabel.text=\"$120.50\"", screens[1]);
 			Assert.Contains("AccountFunds/bonusFunds  UILabel.text=\"$10.00\"", screens[1]);
 			Assert.Contains("AccountFunds/pickitchipBal  UILabel.text=\"25,000\"", screens[1]);
@@ -76,26 +81,82 @@ public class ProfileMoneyJobTests
 			Assert.Contains("WithdrawFunds/stateGrid/state_item(Clone)  UILabel.text=\"OR-Oregon\"", screens[3]);
 			Assert.Contains("WithdrawFunds/selectedState  UILabel.text=\"Oregon\"", screens[3]);
 			Assert.Contains("WithdrawFunds/EVS_PopUp_TOS(Clone)/HeaderLabel  UILabel.text=\"WITHDRAW_POLICY\"", screens[3]);
-			Assert.Contains("GET /telnera-auth/funds/active/state/US -> 200", screens[4]);
-			Assert.Contains("POST /telnera-auth/funds/withdraw/complete -> 200", screens[4]);
-			Assert.Contains("WithdrawFunds/AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"Withdrawal of $50.00 requested\"", screens[4]);
+			Assert.DoesNotContain("WithdrawFunds/AlertDialog(Clone)", screens[4]);
+			Assert.Contains("GET /telnera-auth/funds/active/state/US -> 200", screens[5]);
+			Assert.Equal(1, Count(screens[5], "POST /telnera-auth/funds/withdraw/complete -> 200"));
+			Assert.Matches("POST /telnera-auth/funds/withdraw/complete -> 200 .*\"atw\":\"50\"", screens[5]);
+			Assert.Contains("WithdrawFunds/AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"Withdrawal of $50.00 requested\"", screens[5]);
 		}
 	}
 
 	[Fact]
-	public void TheTransactionHistoryShowsAPageAndScrollingToItsEndAsksForTheNext()
+	public void TheTransactionHistoryShowsAPageAsksOnceForTheNextWhileItLoadsAndOpensAgainFromTheWallet()
 	{
 		using (Game game = new Game())
+		using (SlowRelay relay = new SlowRelay(game.Url, "\"cp\":\"2\""))
 		{
-			string output = JobTests.Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickTransactionHistory", "wait 5", "show",
-				"call TransactionHistory.OnScrillViewReachEnd", "wait 5" }).ToArray());
-			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item0/RefId  UILabel.text=\"#tx-1002\"", output);
-			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item0/TransactionType  UILabel.text=\"DEPOSIT\"", output);
-			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item0/BonusAmount  UILabel.text=\"$50.00\"", output);
-			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item1/TransactionType  UILabel.text=\"CHIP PURCHASE\"", output);
-			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item1/ChipBalance  UILabel.text=\"25,000\"", output);
-			Assert.Equal(2, Count(output, "POST /telnera-auth/purchase/txn/history -> 200"));
+			string output = JobTests.PlayedThrough(relay.Url, ToWallet.Concat(new[] { "call AccountFunds.OnClickTransactionHistory", "wait 5", "show",
+				"call TransactionHistory.OnScrillViewReachEnd", "show", "call TransactionHistory.OnScrillViewReachEnd", "wait 5",
+				"call TransactionHistory.OnClickBackListener", "wait 5", "call AccountFunds.OnClickTransactionHistory", "wait 5", "show" }).ToArray());
+			string[] screens = Screens(output);
+			Assert.Equal(4, screens.Length);
+			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item0/RefId  UILabel.text=\"#tx-1002\"", screens[1]);
+			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item0/TransactionType  UILabel.text=\"DEPOSIT\"", screens[1]);
+			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item0/BonusAmount  UILabel.text=\"$50.00\"", screens[1]);
+			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item1/TransactionType  UILabel.text=\"CHIP PURCHASE\"", screens[1]);
+			Assert.Contains("TransactionHistory/transactionHistoryPagination/TransactionHistoryGrid/item1/ChipBalance  UILabel.text=\"25,000\"", screens[1]);
+			Assert.Contains("\nTransactionHistory/StatusDialog(Clone)\n", screens[2]);
+			Assert.Contains("\nTransactionHistory/transactionHistoryPagination\n", screens[3]);
+			Assert.DoesNotContain("StatusDialog(Clone)", screens[3]);
+			Assert.Equal(1, Regex.Matches(output, "^POST /telnera-auth/purchase/txn/history -> 200 .*\"cp\":\"2\"", RegexOptions.Multiline).Count);
+			Assert.Equal(2, Regex.Matches(output, "^POST /telnera-auth/purchase/txn/history -> 200 .*\"cp\":\"1\"", RegexOptions.Multiline).Count);
 		}
+	}
+
+	/// <summary>Passes each request on to the game's server and hands back its answer; a request whose body holds the
+	/// given text is answered two seconds late, as from a distant server.</summary>
+	sealed class SlowRelay : IDisposable
+	{
+		readonly HttpListener mListener = new HttpListener();
+		readonly HttpClient mClient = new HttpClient();
+		public readonly string Url;
+
+		public SlowRelay(string server, string slow)
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			mListener.Prefixes.Add(Url + "/");
+			mListener.Start();
+			new Thread(() =>
+			{
+				try
+				{
+					while (true)
+					{
+						HttpListenerContext context = mListener.GetContext();
+						ThreadPool.QueueUserWorkItem(_ => Relay(context, server, slow));
+					}
+				}
+				catch (Exception) { }
+			}) { IsBackground = true }.Start();
+		}
+
+		void Relay(HttpListenerContext context, string server, string slow)
+		{
+			string sent = new StreamReader(context.Request.InputStream).ReadToEnd();
+			if (sent.Contains(slow)) Thread.Sleep(2000);
+			HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(context.Request.HttpMethod), server + context.Request.Url.PathAndQuery);
+			if (sent.Length > 0) request.Content = new StringContent(sent);
+			HttpResponseMessage answer = mClient.Send(request);
+			byte[] body = answer.Content.ReadAsByteArrayAsync().Result;
+			context.Response.StatusCode = (int)answer.StatusCode;
+			context.Response.OutputStream.Write(body, 0, body.Length);
+			context.Response.Close();
+		}
+
+		public void Dispose() { mListener.Close(); }
 	}
 
 	[Fact]

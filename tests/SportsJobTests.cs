@@ -68,7 +68,7 @@ public class SportsJobTests
 		Console.SetOut(output);
 		try
 		{
-			JobTests.Run(game, data, output, lines);
+			JobTests.Run(game.Url, data, output, lines);
 		}
 		finally
 		{
@@ -157,9 +157,11 @@ public class SportsJobTests
 		Assert.Contains("\nSportsLobbySceneManager\n", screens[1]);
 		Assert.Contains("\nSettings\n", screens[2]);
 
-		string lobby = Sports(Then(ToGameLobbyMenu, "show"))[1];
-		Assert.Contains("\nLobbyManager/LobbyMenu/menuTable/MENU_ITEM_GAMEHISTORY\n", lobby);
-		Assert.Contains("\nLobbyManager/LobbyMenu/menuTable/MENU_ITEM_PROFILE\n", lobby);
+		string[] lobby = Sports(Then(ToGameLobbyMenu, "show", MenuRow("LobbyManager/LobbyMenu", "MENU_ITEM_SELECT_LEAGUE"), "wait 5", "show"));
+		Assert.Contains("\nLobbyManager/LobbyMenu/menuTable/MENU_ITEM_GAMEHISTORY\n", lobby[1]);
+		Assert.Contains("\nLobbyManager/LobbyMenu/menuTable/MENU_ITEM_PROFILE\n", lobby[1]);
+		Assert.Contains("POST /telnera-sports/game/available/league/get -> 200", lobby[2]);
+		Assert.Contains("LeagueSelectSceneManger/gridParentObj/leagueItemPrefab(Clone)/SportName  UILabel.text=\"NFL\"", lobby[2]);
 	}
 
 	[Fact]
@@ -272,12 +274,13 @@ public class SportsJobTests
 	}
 
 	[Fact]
-	public void PastTournamentsFromTheGameLobbyMenuShowAGamesResultAndItsPickHistory()
+	public void PastTournamentsOpenFromTheGameLobbyMenuEachTimeAndShowAGamesResultAndItsPickHistory()
 	{
 		string[] screens = Sports(Then(ToGameLobbyMenu, MenuRow("LobbyManager/LobbyMenu", "MENU_ITEM_GAMEHISTORY"), "wait 5",
+			"call PastTournamentSceneManger.OnClickBackListener", "wait 5", MenuRow("LobbyManager/LobbyMenu", "MENU_ITEM_GAMEHISTORY"), "wait 5",
 			"call PastTournamentSceneManger/paginationPastTournamentsFeatureGames/Prefab(Clone)/TeamHeaderItem.OnBtnClick", "wait 5", "show",
 			"call PastTournamentListItem.OnViewBtnClick", "wait 5", "show", "call PastTournamentSceneManger/SwipeHandler/SwipeViewHandler.OnClickNext", "wait 5", "show"));
-		Assert.Contains("POST /telnera-sports/game/gamehistory/featuregames -> 200", screens[1]);
+		Assert.Equal(2, Regex.Matches(screens[1], "^POST /telnera-sports/game/gamehistory/featuregames -> 200", RegexOptions.Multiline).Count);
 		Assert.Contains("POST /telnera-sports/game/gamehistory/V2.1 -> 200", screens[1]);
 		Assert.Contains("PastTournamentSceneManger/paginationPastTournaments/Prefab(Clone)/gameName  UILabel.text=\"Opening Night\"", screens[1]);
 		Assert.Contains("POST /telnera-sports/game/gamehistoryresult -> 200", screens[2]);

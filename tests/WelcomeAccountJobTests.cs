@@ -54,15 +54,17 @@ public class WelcomeAccountJobTests
 	}
 
 	[Fact]
-	public void SignUpSendsNothingWhilePasswordsDifferTheTermsAreUntickedOrTheBirthDateIsNotCertified()
+	public void SignUpSendsNothingWhilePasswordsDifferWithOrWithoutACouponTheTermsAreUntickedOrTheBirthDateIsNotCertified()
 	{
 		using (Game game = new Game())
 		{
 			string output = Play(game, JobTests.Data(), SignUpForm.Concat(new[] { "set GarsaVikSignUp._ConfirmPassword Secret124",
-				"press " + SignUp + "/OnClickSignUpBtn", "wait 2", "show", "set GarsaVikSignUp._ConfirmPassword Secret123",
+				"press " + SignUp + "/OnClickSignUpBtn", "wait 2", "show", "set GarsaVikSignUp._Couponcode WELCOME21",
+				"press " + SignUp + "/OnClickSignUpBtn", "wait 3", "set GarsaVikSignUp._ConfirmPassword Secret123",
 				"press " + SignUp + "/tOsToggle", "press " + SignUp + "/OnClickSignUpBtn", "wait 2", "show" }).Concat(BirthDate)
 				.Concat(new[] { "show", "call GarsaVikSignUp.OnClickAgeVerificationSubmit", "wait 2" }).ToArray());
 			Assert.Contains(SignUp + "/ConfirmPassword/ErrorTextLabel  UILabel.text=\"COMMON_LABEL_VALIDATE_PWD_MISMATCHED\"", output);
+			Assert.Contains("POST /telnera-auth/cidverification -> 200 {\"cid\":\"WELCOME21\"}", output);
 			Assert.Contains(SignUp + "/ValidateTerms  UILabel.text=\"SYRITRA_PICKIT_AGE_VERFICATION_ACCEPT_TERMS\"", output);
 			Assert.Contains(Dob + "/ErrorTextLabel  UILabel.text=\"SYRITRA_PICKIT_AGE_VERFICATION_ACCEPT_TERMS\"", output);
 			Assert.DoesNotContain("/user/signup", output);

@@ -52,6 +52,9 @@ public class UIInput : MonoBehaviour
 
 	[SerializeField] protected string mValue = "";
 
+	// The label that shows the value, where a scene gives the input one (left unfilled otherwise).
+	[System.NonSerialized] public UILabel label;
+
 	public string value
 	{
 		get { return mValue; }
@@ -60,6 +63,7 @@ public class UIInput : MonoBehaviour
 			if (value == null) value = "";
 			if (mValue == value) return;
 			mValue = value;
+			if (label != null) label.text = value;
 			EventDelegate.Execute(onChange);
 		}
 	}

@@ -67,8 +67,8 @@ namespace GarsaVik.Payment
 		/// <param name="purchaseRequest">Purchase request.</param>
 		public static void  GetProductList (GarsaVikInAppPurchaseRequest purchaseRequest, HTTPResponseDelegate responseCB)
 		{
-			// Left empty for any type other than BUY_CHIP or ADD_FUND, in which case FrameRequest
-			// returns null and nothing is sent.
+			// Left empty for any type other than BUY_CHIP, in which case FrameRequest returns null
+			// and nothing is sent.
 			string apiCall = string.Empty;
 			if (TransactionType.BUY_CHIP.Equals (InAppPurchase.Instance.Type)) 
 			{
@@ -85,9 +85,6 @@ namespace GarsaVik.Payment
 					apiCall = "/purchase/initiate/buychips";
 					break;
 				}
-			}
-			else if (TransactionType.ADD_FUND.Equals (InAppPurchase.Instance.Type)) {
-				apiCall = "/funds/add/initiate/purchaselist";
 			}
 
 			// Only this call and the gateway request attach the app identity parameter.
@@ -111,13 +108,10 @@ namespace GarsaVik.Payment
 		public static void  InitiatePurchase (GarsaVikInAppPurchaseRequest purchaseRequest, HTTPResponseDelegate responseCB)
 		{
 			string apiCall = string.Empty;
-			// Select is only sent for BUY_CHIP and initiate for ADD_FUND; BREAK_THE_BANK leaves the
-			// path empty and the send is skipped.
+			// Select is only sent for BUY_CHIP; BREAK_THE_BANK leaves the path empty and the send
+			// is skipped.
 			if (TransactionType.BUY_CHIP.Equals (InAppPurchase.Instance.Type)) {
 				apiCall =  "/purchase/select";
-			}
-			else if (TransactionType.ADD_FUND.Equals (InAppPurchase.Instance.Type)) {
-				apiCall = "/funds/add/initiate";
 			}
 
 			HTTPRequest request = FrameRequest (apiCall, purchaseRequest, responseCB );
@@ -147,9 +141,6 @@ namespace GarsaVik.Payment
 			    || TransactionType.BREAK_THE_BANK.Equals (InAppPurchase.Instance.Type)) {
 				apiCall = "/purchase/complete";
 			}
-			else if (TransactionType.ADD_FUND.Equals (InAppPurchase.Instance.Type)) {
-				apiCall = "/funds/add/complete";
-			}
 
 			HTTPRequest request = FrameRequest (apiCall, purchaseRequest, responseCB);
 			if (request != null) {
@@ -163,9 +154,6 @@ namespace GarsaVik.Payment
 			if (TransactionType.BUY_CHIP.Equals (InAppPurchase.Instance.Type)
 			    || TransactionType.BREAK_THE_BANK.Equals (InAppPurchase.Instance.Type)) {
 				apiCall = "/purchase/ack";
-			}
-			else if (TransactionType.ADD_FUND.Equals (InAppPurchase.Instance.Type)) {
-				apiCall = "/funds/add/ack";
 			}
 
 			HTTPRequest request = FrameRequest (apiCall, purchaseRequest, responseCB);
@@ -196,9 +184,6 @@ namespace GarsaVik.Payment
 			    || TransactionType.BREAK_THE_BANK.Equals(InAppPurchase.Instance.Type)) {
 				apiCall = "/purchase/cancel";
 			}
-			else if (TransactionType.ADD_FUND.Equals (InAppPurchase.Instance.Type)) {
-				apiCall = "/funds/add/cancel";
-			}
 
 			HTTPRequest request = FrameRequest (apiCall, purchaseRequest, responseCB);
 
@@ -218,9 +203,6 @@ namespace GarsaVik.Payment
 			if (TransactionType.BUY_CHIP.Equals(InAppPurchase.Instance.Type) 
 				|| TransactionType.BREAK_THE_BANK.Equals(InAppPurchase.Instance.Type)) {
 				apiCall = "/purchase/complete";
-			}
-			else if (TransactionType.ADD_FUND.Equals (InAppPurchase.Instance.Type)) {
-				apiCall = "/funds/add/complete";
 			}
 			
 			HTTPRequest request = FrameRequest (apiCall, purchaseRequest, responseCB);

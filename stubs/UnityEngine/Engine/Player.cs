@@ -384,6 +384,10 @@ namespace UnityEngine
 			}
 			object holder = field != null ? field.GetValue(c) : prop.GetValue(c);
 			if (holder == null || (holder is Object && !(Object)holder)) { Console.Out.WriteLine("error: " + c.GetType().Name + "." + member + " is null"); return; }
+			// A label that an input shows is typed into through that input, as on the device.
+			if (holder is UILabel)
+				foreach (UIInput input in ((UILabel)holder).GetComponents<UIInput>())
+					if (input.label == holder) holder = input;
 			foreach (string name in new string[] { "value", "text" })
 			{
 				PropertyInfo p = holder.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public)
