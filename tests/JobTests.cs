@@ -8,10 +8,13 @@ using Xunit;
 // and what `show` prints.
 public class JobTests
 {
-	internal static string Play(Game game, string data, params string[] lines)
+	internal static string Play(Game game, string data, params string[] lines) { return Play(game.Url, data, lines); }
+
+	/// <summary>What the start prints when pointed at the given server (the game's own, or a relay to it).</summary>
+	internal static string Play(string server, string data, params string[] lines)
 	{
 		StringWriter output = new StringWriter();
-		Run(game.Url, data, TextWriter.Synchronized(output), lines);
+		Run(server, data, TextWriter.Synchronized(output), lines);
 		return output.ToString();
 	}
 
@@ -38,7 +41,7 @@ public class JobTests
 	/// <summary>What the start prints, then what the server stand-in of this process logged meanwhile.</summary>
 	internal static string Played(Game game, params string[] lines) { return PlayedThrough(game.Url, lines); }
 
-	/// <summary>Played, with the start pointed at the given server (e.g. a relay to the game's server).</summary>
+	/// <summary>Played, with the start pointed at the given server.</summary>
 	internal static string PlayedThrough(string server, params string[] lines)
 	{
 		StringWriter served = new StringWriter();
@@ -46,9 +49,7 @@ public class JobTests
 		Console.SetOut(TextWriter.Synchronized(served));
 		try
 		{
-			StringWriter output = new StringWriter();
-			Run(server, Data(), TextWriter.Synchronized(output), lines);
-			return output + "\n== served\n" + served;
+			return Play(server, Data(), lines) + "\n== served\n" + served;
 		}
 		finally
 		{
