@@ -161,6 +161,7 @@ public class GarsaVikSignUp : MonoBehaviour, ILoginCredentials {
             SignUp();
         } else {
             _ConfirmPassword.SerCustomError(Localization.Get("COMMON_LABEL_VALIDATE_PWD_MISMATCHED"));
+            StatusDialog.Hide();
         }
     }
 
@@ -240,7 +241,7 @@ public class GarsaVikSignUp : MonoBehaviour, ILoginCredentials {
         switch (response.responseStatus) {
 
             // Success returns early without hiding the busy dialog, because SignUp has shown it
-            // again for the sign-up request.
+            // again for the sign-up request, or OnClickSignUp has hidden it on a password mismatch.
             case ResponseStatus.Success:
                 mCouponResponse = CidverificationResponse.JSONToCidVerification(response.responseData);
 

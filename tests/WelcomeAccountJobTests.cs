@@ -60,7 +60,7 @@ public class WelcomeAccountJobTests
 		{
 			string output = Play(game, JobTests.Data(), SignUpForm.Concat(new[] { "set GarsaVikSignUp._ConfirmPassword Secret124",
 				"press " + SignUp + "/OnClickSignUpBtn", "wait 2", "show", "set GarsaVikSignUp._Couponcode WELCOME21",
-				"press " + SignUp + "/OnClickSignUpBtn", "wait 3", "set GarsaVikSignUp._ConfirmPassword Secret123",
+				"press " + SignUp + "/OnClickSignUpBtn", "wait 3", "show", "set GarsaVikSignUp._ConfirmPassword Secret123",
 				"press " + SignUp + "/tOsToggle", "press " + SignUp + "/OnClickSignUpBtn", "wait 2", "show" }).Concat(BirthDate)
 				.Concat(new[] { "show", "call GarsaVikSignUp.OnClickAgeVerificationSubmit", "wait 2" }).ToArray());
 			Assert.Contains(SignUp + "/ConfirmPassword/ErrorTextLabel  UILabel.text=\"COMMON_LABEL_VALIDATE_PWD_MISMATCHED\"", output);
@@ -68,6 +68,8 @@ public class WelcomeAccountJobTests
 			Assert.Contains(SignUp + "/ValidateTerms  UILabel.text=\"SYRITRA_PICKIT_AGE_VERFICATION_ACCEPT_TERMS\"", output);
 			Assert.Contains(Dob + "/ErrorTextLabel  UILabel.text=\"SYRITRA_PICKIT_AGE_VERFICATION_ACCEPT_TERMS\"", output);
 			Assert.DoesNotContain("/user/signup", output);
+			// The coupon check's busy dialog is gone once the mismatch shows.
+			Assert.DoesNotContain("StatusDialog(Clone)", output);
 		}
 	}
 
