@@ -274,10 +274,10 @@ public abstract class AbstractDemoGamePlay
 					res.Add ("fromIndx", fromIndx.ToString());
 					res.Add ("toIndx", toIndx.ToString());
 					// Paging treats fromIndx as 1-based and reads indices fromIndx-1 through
-					// toIndx-fromIndx. For fromIndx=1 and toIndx=10 with 4 entries, toIndx clamps
+					// toIndx-1. For fromIndx=1 and toIndx=10 with 4 entries, toIndx clamps
 					// to 4 and entries 0..3 are returned. The echoed fromIndx and toIndx are the
 					// values before the shift.
-					int rest = toIndx-fromIndx;
+					int rest = toIndx-1;
 					if (fromIndx > 0) {
 						fromIndx = fromIndx -1;
 					}
