@@ -125,7 +125,7 @@ public abstract class AbstractLeaderBoard : MonoBehaviour, ILeaderBoard
 	}
 
     /// <summary>
-    /// On Fail or ServerError the status dialog stays open, because only the success case hides it.
+    /// On Fail or ServerError the status dialog is hidden and the view-all button is enabled again.
     /// </summary>
     public void GetLeaderboardExpandedListener(HTTPResponse response)
     {
@@ -139,6 +139,10 @@ public abstract class AbstractLeaderBoard : MonoBehaviour, ILeaderBoard
             break;
         case ResponseStatus.Fail:
         case ResponseStatus.ServerError:
+            StatusDialog.Hide();
+            if(viewAll != null) {
+                viewAll.isEnabled = true;
+            }
             if(response.alertinfo != null) {
                 AlertDialog.Create(response.alertinfo);
             }
@@ -309,6 +313,7 @@ public abstract class AbstractLeaderBoard : MonoBehaviour, ILeaderBoard
         // alert.
         if(www.isDone && www.error == null)
         {
+            StatusDialog.Hide();
             string response = www.text;
             if(!string.IsNullOrEmpty(response))
             {
@@ -318,6 +323,7 @@ public abstract class AbstractLeaderBoard : MonoBehaviour, ILeaderBoard
         }
         else
         {
+            StatusDialog.Hide();
             if(viewAll != null)
             {
                 viewAll.isEnabled = true;
