@@ -93,9 +93,9 @@ public abstract class AbstractSoccerHistory : MonoBehaviour
     jsonObj.Add("userGameId", mUserGameId);
     jsonObj.Add("drid", mDriveId);
     jsonObj.Add("fromIndx", data.FromIndex.ToString());
-    // The upper bound is FromIndex plus the page size, not data.ToIndex. For example, FromIndex 1
-    // with 10 items per page requests items 1 to 11.
-    jsonObj.Add("toIndx", (data.FromIndex + pagination._MaxItemsPerPage).ToString());
+    // The upper bound is data.ToIndex. For example, FromIndex 1
+    // with 10 items per page requests items 1 to 10.
+    jsonObj.Add("toIndx", data.ToIndex.ToString());
     HTTPRequest request = new HTTPRequest();
     request.jsonData = jsonObj.ToString();
     request.requestMethod = HTTPRequestMethod.GET_GAME_PICK_HISTORY_V2;
