@@ -127,16 +127,15 @@ public class ActiveGameItem : TimeCounter
 					FillCustomLabel(_ReturnToPlayer, userGame.Rtp + "%", LabelCasing.Upper);
 					FillSpriteTextLabel(_PicsCount, userGame.PicksCount);
 					FillGameMode(_GameMode, userGame.GameMode);
-					// The currency symbol is written to its own label, and the pot size is
-					// appended to the item text with +=, so the item text keeps what it held
-					// before.
+					// The currency symbol is written to its own label, and the pot size
+					// replaces the item text.
 					if ((bool)_PrizePoolCurrency.CurrencySymbol && !string.IsNullOrEmpty(userGame.Cs))
 					{
 						_PrizePoolCurrency.CurrencySymbol.text = string.Empty;
 						_PrizePoolCurrency.CurrencySymbol.text = userGame.Cs;
 						if (_PrizePoolCurrency.CurrencyItem != null)
 						{
-							_PrizePoolCurrency.CurrencyItem.text += PickitUtils.ConvertLargeNumberToMetrics(userGame.PotSize);
+							_PrizePoolCurrency.CurrencyItem.text = PickitUtils.ConvertLargeNumberToMetrics(userGame.PotSize);
 						}
 					}
 					else
