@@ -317,7 +317,7 @@ public class AlertDialogItem : AssetParser
 					{
 						// Only the OK button that is active gets enabled or disabled, so this
 						// depends on the button groups already being switched by EnableButtons.
-						if (_OkFullButton.Button.gameObject.activeSelf)
+						if (_OkFullButton.Button.gameObject.activeInHierarchy)
 						{
 							_OkFullButton.Button.isEnabled = true;
 						}
@@ -328,7 +328,7 @@ public class AlertDialogItem : AssetParser
 					}
 					else
 					{
-						if (_OkFullButton.Button.gameObject.activeSelf)
+						if (_OkFullButton.Button.gameObject.activeInHierarchy)
 						{
 							_OkFullButton.Button.isEnabled = false;
 						}
@@ -343,7 +343,7 @@ public class AlertDialogItem : AssetParser
 				{
 					if (InputValidator.IsValidPassword (_InputLabel))
 					{
-						if (_OkFullButton.Button.gameObject.activeSelf)
+						if (_OkFullButton.Button.gameObject.activeInHierarchy)
 						{
 							_OkFullButton.Button.isEnabled = true;
 						}
@@ -354,7 +354,7 @@ public class AlertDialogItem : AssetParser
 					}
 					else 
 					{
-						if (_OkFullButton.Button.gameObject.activeSelf)
+						if (_OkFullButton.Button.gameObject.activeInHierarchy)
 						{
 							_OkFullButton.Button.isEnabled = false;
 						}
