@@ -184,6 +184,7 @@ public class BandOperations : MonoBehaviour,IBandClickEventHandler
 			if(finalScrollOffset < 0)
 			{
 				// Nothing to scroll when the band and its container fit inside the panel.
+				_ScrollView.Press(false);
 				return;
 			}
 
