@@ -137,6 +137,10 @@ public class BonusPicksHandler : MonoBehaviour ,IBonusPickTournamentSelect{
                 {
                     FillBonusPicksHistory(lData);
                 }
+                else
+                {
+                    StatusDialog.Hide();
+                }
                 break;
             case ResponseStatus.Fail:
             case ResponseStatus.ServerError:
