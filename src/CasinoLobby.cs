@@ -92,7 +92,7 @@ public class CasinoLobby : GarsaVikSceneManager
                     // numeric.
                     if (_LevelSlider != null && lobbyResponse.SlotUserInfo.LevelPercent != null)
                     {
-                        _LevelSlider.SetLevelSlider(float.Parse(lobbyResponse.SlotUserInfo.LevelPercent));
+                        _LevelSlider.SetLevelSlider(float.Parse(lobbyResponse.SlotUserInfo.LevelPercent, System.Globalization.CultureInfo.InvariantCulture));
                     }
                 }
                 break;
@@ -143,6 +143,8 @@ public class CasinoLobby : GarsaVikSceneManager
             foreach ( Transform child in items ) NGUITools.Destroy(child.gameObject);
             StatusDialog.Hide();
         }
+        var featureItems = _FeatureGameTable != null ? _FeatureGameTable.GetChildList() : null;
+        if (featureItems != null) foreach (Transform child in featureItems) NGUITools.Destroy(child.gameObject);
         for (int i = 0; i < slotGames.Count; i++)
         {
             // A featured game gets a feature tile and also a normal row.
