@@ -598,9 +598,8 @@ public class CasinoSlotRequest : HTTPRequest
 					responseObj.GameName = jsonNode ["gameName"].Value;
 					responseObj.GameId = jsonNode ["gameId"].Value;
 					responseObj.ReelsCount = jsonNode ["reels"].AsInt;
-					// RowCount is filled from "themeId"; ThemeId itself is never set here and
-					// stays 0.
-					responseObj.RowCount = jsonNode ["themeId"].AsInt;
+					responseObj.RowCount = jsonNode ["rows"].AsInt;
+					responseObj.ThemeId = jsonNode ["themeId"].AsInt;
 					responseObj.PayLineCount = jsonNode ["paylines"].AsInt;
 					responseObj.SymbolCount = jsonNode ["noOfSym"].AsInt;
 					responseObj.ChipBalance = jsonNode ["bal"].AsFloat;
