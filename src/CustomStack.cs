@@ -180,7 +180,7 @@ public class CustomStack<T>
         {
             if (mCollection != null)
             {
-                mCollection.OrderBy(x => x.Value.Layer);
+                mCollection = mCollection.OrderBy(x => x.Value.Layer).ToDictionary(x => x.Key, x => x.Value);
             }
             // Only the first item in enumeration order becomes visible, whether active or not; all
             // others are hidden.
