@@ -189,7 +189,8 @@ public class DemoGameHandler : MonoBehaviour, IDemoGameInfo
             {
                 // Started by its string name so that StopCoroutine("StartGameEvents") in the false
                 // branch can stop it. The string form of StopCoroutine only stops coroutines
-                // started by name.
+                // started by name. Any loop already running is stopped first so only one runs.
+                StopCoroutine("StartGameEvents");
                 StartCoroutine("StartGameEvents");
             }
             else
