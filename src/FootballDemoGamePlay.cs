@@ -214,8 +214,8 @@ public class FootballDemoGamePlay : AbstractDemoGamePlay
                         drivInfo["dss"].Value = dss.ToString(); ;
                         drivInfo["des"].Value = des.ToString();
                     }
-                    // dref is generated twice here. The node gets the first value, and the field
-                    // keeps the second.
+                    // The node and the field carry the same dref, so the first window's picks
+                    // resolve under the ref the client got.
                     dref = GeneratePref();
                     if (nexdrivInfo["dref"] != null)
                     {
@@ -227,7 +227,6 @@ public class FootballDemoGamePlay : AbstractDemoGamePlay
                     pickWindowOpenTime = DateTime.Now.AddSeconds(DRIVE_DURATION);
                     ndss = des;
                     ndes = des + DRIVE_DURATION;
-                    dref = GeneratePref();
                     waitForNextEventInSecs = GetWaitPeriod();
                 }
             }
@@ -825,6 +824,7 @@ public class FootballDemoGamePlay : AbstractDemoGamePlay
                         //For Live Drive time
                         if (dss > 0)
                         {
+                            gpEvent.eventInfo = new PlayEvent();
                             gpEvent.eventInfo.gtm = dss / 60;
                             gpEvent.eventInfo.gts = dss % 60;
                         }
