@@ -108,7 +108,7 @@ public class FootballPlayField : AbstractPlayField
 			string pp =  oddsInfo.odds.OddItems[0].pp;
 			PlayFieldBandHandler playFieldBandHandler = null;
 			if(mPlayFieldBandHandlers.Count>0){
-				playFieldBandHandler = mPlayFieldBandHandlers.Where(x => x.Key.Contains(pp)).First().Value;
+				playFieldBandHandler = mPlayFieldBandHandlers.Where(x => x.Key.Contains(pp)).FirstOrDefault().Value;
 			}
 			if(playFieldBandHandler != null){
 				oddsInfo.siv= GamePlayInfo.SivList;
@@ -130,7 +130,7 @@ public class FootballPlayField : AbstractPlayField
 				Picks1 picks1 = addPicksResponse.pr[i];
 				PickItem pickItem = picks1.pi[0];
 				PlayFieldBandHandler playFieldBandHandler = null;
-				playFieldBandHandler = mPlayFieldBandHandlers.Where(x => x.Key.Contains(pickItem.pp)).First().Value;
+				playFieldBandHandler = mPlayFieldBandHandlers.Where(x => x.Key.Contains(pickItem.pp)).FirstOrDefault().Value;
 				if(playFieldBandHandler!=null){
 					playFieldBandHandler.SetPickAmount(pickItem.pp, picks1.tpa);
 				}
