@@ -51,9 +51,12 @@ public class GameInfo : MonoBehaviour
 				if (game!=null && mGameInfoPrefab != null)
 				{
                     // The caller's id and teams replace the ones parsed from the response.
-                    game.UserGameId = pyoutInfo.userGameId;
-                    game.AwayTeam = pyoutInfo.awayTeam;
-                    game.HomeTeam = pyoutInfo.homeTeam;
+                    if (pyoutInfo != null)
+                    {
+                        game.UserGameId = pyoutInfo.userGameId;
+                        game.AwayTeam = pyoutInfo.awayTeam;
+                        game.HomeTeam = pyoutInfo.homeTeam;
+                    }
 					myGameInfoPage = NGUITools.AddChild(mParentGO, mGameInfoPrefab);
 					myGameInfoPage.GetComponent<AssetFilling_GameInformation>().FillData(game);
 				}
