@@ -33,7 +33,7 @@ public class GameJoinNotificationDisplay : AbstractNotificationDisplay
             JSONNode notifActionContent;
             // Only the first action of the first content container is read, and it must carry JSON
             // content holding "userGameId".
-            if (gjNotif != null && gjNotif.Content[0].Actions != null
+            if (gjNotif != null && gjNotif.Content != null && gjNotif.Content.Count > 0 && gjNotif.Content[0].Actions != null
              && gjNotif.Content[0].Actions.Count > 0 && gjNotif.Content[0].Actions[0].Content!= null)
             {
                 notifActionContent = gjNotif.Content[0].Actions[0].Content as JSONNode;
@@ -260,7 +260,7 @@ public class GameJoinNotificationDisplay : AbstractNotificationDisplay
                         }
 
                         // If the target mode is not available, no alert is shown and the manager
-                        // state is left as is.
+                        // is set back to free.
                         if (availableModes.Contains(mode))
                         {
                             AlertDialogAction continueAction = new AlertDialogAction(AlertButton.CONTINUE, "CONTINUE");
@@ -273,6 +273,10 @@ public class GameJoinNotificationDisplay : AbstractNotificationDisplay
                         AlertDialogInfo info = AlertDialogInfo.GetSimpleAlertWithActions(Localization.Get("ERROR_CHANGE_MODE_TO_ACCEPT_INVITE"),
                                                                         actionsList, AlertDialogListner);
                         AlertDialog.Create(info);
+                    }
+                    else
+                    {
+                        NotificationManager.State = NotificationState.FREE;
                     }
                 }
                 else
