@@ -55,11 +55,10 @@ public class GameResults_Item : AssetParser {
             }
         }
 
-		// Entered when either source is present, but several steps below read userData or
-		// FanuserData without a null check.
+		// Entered when either source is present; each step checks the source it reads.
 		if(userData != null || FanuserData != null){
 
-            if (coin != null) {
+            if (coin != null && userData != null) {
 				coin.SetActive(userData.IsCurrentUser);
             }
 
@@ -84,7 +83,7 @@ public class GameResults_Item : AssetParser {
 				rank.text = (userData.Rank == 0) ? string.Empty : userData.Rank.ToString();
             }
 			
-			if(priceAmount != null){
+			if(priceAmount != null && userData != null){
 				double orgchipScore = System.Convert.ToDouble(userData.PriceAmount);
 				// Chips mode shows a formatted number; any other mode shows the raw amount with
 				// the currency symbol in front.
@@ -95,7 +94,7 @@ public class GameResults_Item : AssetParser {
                 }
             }
 			
-			if(pricePercentage != null){
+			if(pricePercentage != null && userData != null){
 				pricePercentage.text = userData.PricePercentage + "%";
 			}
 
@@ -138,7 +137,7 @@ public class GameResults_Item : AssetParser {
                 }
             }
 			
-			if(teamDetail != null){
+			if(teamDetail != null && FanuserData != null){
 				// Shown as "away@home" using the team abbreviations.
 				teamDetail.text = FanuserData.AwayTeam.TeamAbbr + "@" + FanuserData.HomeTeam.TeamAbbr;
             }
