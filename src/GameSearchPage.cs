@@ -226,9 +226,9 @@ public class GameSearchPage : AssetParser
 		switch(toggledData._ThisData.Type)
 		{
 			case UIToggleItemType.GameType:
-				// The game type is read from the toggle text, but the toggles hold localized
-				// strings. Any text other than "PUBLIC" maps to PRI.
-				this.mCurrSearchSelection.GameMode = (toggledData._ThisData.StringValue == "PUBLIC")? "PUB" : "PRI";
+				// The game type is read from the toggle text, and the toggles hold localized
+				// strings. Any text other than the localized public label maps to PRI.
+				this.mCurrSearchSelection.GameMode = (toggledData._ThisData.StringValue == Localization.Get("COMMON_LABEL_PUBLIC"))? "PUB" : "PRI";
 				break;
 			case UIToggleItemType.NoOfPlayers:
 				this.mCurrSearchSelection.NoOfSeat = toggledData._ThisData.IntValue;
