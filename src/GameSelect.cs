@@ -560,13 +560,13 @@ public class GameSelect : AbstractGameSelect {
 		switch(response.responseStatus)
 		{
 			case ResponseStatus.Success:
-				// A success that carries an alert is treated as a server message; the early return
-				// skips the busy dialog close below.
+				// A success that carries an alert is treated as a server message; it skips the
+				// results load but still reaches the busy dialog close below.
 				if(response.alertinfo != null)
 				{
 					response.alertinfo.actionCB = GarsaVikNetworkManager.AlertDialogActionListener; 
 					AlertDialog.Create(response.alertinfo);
-					return ;
+					break;
 				}
 				
 				string serverResponse = response.responseData;
