@@ -128,6 +128,8 @@ namespace GarsaVik.AssetBundleManagment
 						platform = "ios";
 						break;
 				}
+#elif UNITY_IOS
+				platform = "ios";
 #else
 				platform = "android";
 #endif
@@ -229,6 +231,7 @@ namespace GarsaVik.AssetBundleManagment
 			{
 				mActiveScenes.Remove(scene);
 			}
+			vItem.SceneId = scene.SceneId;
 			vItem.Variant = variant;
 			vItem.FileName = fileName;
 			vItem.ResourceType = type;
