@@ -98,9 +98,10 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 				{
 					if (timeOut.mIsTimeExceeded)
 					{
-						// After an abort, the id is not removed from mActiveProcess, so that slot
-						// and id stay taken.
+						// After an abort, the id is removed from mActiveProcess, so that slot
+						// and id are freed.
 						ResourceManagerErrorHandler.Instance.AbortProcess(manifest, AssetProcessErrorType.Timeout, "Timeout");
+						mActiveProcess.Remove(manifest.GetManifestId());
 						yield break;
 					}
 					yield return null;
@@ -115,17 +116,19 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 					else 
 					{
 						ResourceManagerErrorHandler.Instance.AbortProcess(manifest, AssetProcessErrorType.AssetBundleNotFound, "Manifest Is Null");
+						mActiveProcess.Remove(manifest.GetManifestId());
 						yield break;
 					}
 				}
 				else 
 				{					
 					ResourceManagerErrorHandler.Instance.AbortProcess(manifest, AssetProcessErrorType.ServerError, www.error);
+					mActiveProcess.Remove(manifest.GetManifestId());
 					yield break;
 				}
 			}
 
-			// The id is removed only on success, which frees the slot for the next queued item.
+			// On success the id is removed here, which frees the slot for the next queued item.
 			mActiveProcess.Remove(manifest.GetManifestId());
 
 			yield break;
@@ -182,6 +185,7 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 					if (timeOut.mIsTimeExceeded)
 					{
 						ResourceManagerErrorHandler.Instance.AbortProcess(assetItem, AssetProcessErrorType.Timeout, "Timeout");
+						mActiveProcess.Remove(assetItem.GetBundleId());
 						yield break;
 					}
 					yield return null;
@@ -202,12 +206,14 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 					else 
 					{
 						ResourceManagerErrorHandler.Instance.AbortProcess(assetItem, AssetProcessErrorType.AssetBundleNotFound, "AssetBundle Is Null");
+						mActiveProcess.Remove(assetItem.GetBundleId());
 						yield break;
 					}
 				}
 				else 
 				{					
 					ResourceManagerErrorHandler.Instance.AbortProcess(assetItem, AssetProcessErrorType.ServerError, www.error);
+					mActiveProcess.Remove(assetItem.GetBundleId());
 					yield break;
 				}
 			}
