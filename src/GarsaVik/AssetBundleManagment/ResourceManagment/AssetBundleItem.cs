@@ -33,7 +33,7 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 		/// </summary>
 		/// <value><c>true</c> if is bundle loaded; otherwise, <c>false</c>.</value>		
 		public bool IsBundleLoaded {
-			// Also true once an all-assets request finishes, even if Bundle was later cleared.
+			// Also true once an all-assets request finishes.
 			get { return Bundle != null || ( mProcessRequest != null && mProcessRequest.isDone ) ; }
 		}
 
@@ -77,6 +77,7 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 			}			
 			
 			BundleData = details;			
+			mProcessRequest = null;
 			GarsaVikResourceManager.Instance.LoadAssetBundle (this);
 		}
 		
@@ -205,7 +206,14 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 			
 			// It Has to be a Main Asset or Dependency Scene
 			if ( BundleData.BundleType == AssetBundleType.MainAsset || BundleData.BundleType == AssetBundleType.Dependency) { 			
-				if ( !IsBundleLoaded ) { 					
+				if ( mProcessRequest == null || !mProcessRequest.isDone ) { 					
+					// Brings the bundle into memory first when it is not there
+					if ( mProcessRequest == null && Bundle == null ) {
+						GarsaVikResourceManager.Instance.LoadAssetBundle( this );
+						while ( !IsBundleProcessed ) {
+							yield return null;
+						}
+					}
 					// If its not loaded then Load All Assets
 					if ( mProcessRequest == null ) { 
 						// Reuses an in-flight request rather than starting a second load of the
