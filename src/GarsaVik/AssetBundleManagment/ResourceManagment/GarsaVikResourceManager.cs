@@ -108,6 +108,7 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 				{
 					ResourceManaegrStatus.Hide();
 					yield return false;
+					yield break;
 				}
 				yield return null;
 			}
@@ -130,6 +131,7 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 				{
 					ResourceManaegrStatus.Hide();
 					yield return false;
+					yield break;
 				}
 				yield return null;
 			}
