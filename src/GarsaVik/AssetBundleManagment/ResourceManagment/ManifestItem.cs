@@ -167,7 +167,9 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 			Variant = variant;
 			
 			// Unload the previous Asset Bundle
-			mAssetBundle.Unload ( true );
+			if ( mAssetBundle != null ) { 
+				mAssetBundle.Unload ( true );
+			}
 			
 			// mAllAssets is not cleared here; reprocessing overwrites details for matching ids and
 			// keeps entries for bundles the new index no longer lists.
