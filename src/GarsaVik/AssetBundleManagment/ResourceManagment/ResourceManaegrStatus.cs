@@ -4,7 +4,7 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 {
 	/// <summary>
 	/// Loading overlay kept as a single static instance; counters live on that instance, so every
-	/// static helper is a no-op while no overlay exists, except IncrementDownloadCount.
+	/// static helper is a no-op while no overlay exists; IncrementDownloadCount first tries to show one.
 	/// </summary>
 	public class ResourceManaegrStatus : MonoBehaviour 
 	{
@@ -101,10 +101,13 @@ namespace GarsaVik.AssetBundleManagment.ResourceManagment
 			if(mInstance == null)
 			{
 				// Show can leave mInstance null when there is no scene manager, and the increment
-				// below then throws.
+				// below is then skipped.
 				Show();
 			}
-			mInstance.mTotalDownloadsCount++;
+			if(mInstance != null)
+			{
+				mInstance.mTotalDownloadsCount++;
+			}
 		}
 		
 		public static void UpdateDownloadCompletion()
