@@ -17,6 +17,8 @@ namespace GarsaVik.Auth.Request
 		{
 
 		}
+
+		static HTTPResponseDelegate pendingAutoLoginListener;
 		public static void VerifyLocation(HTTPResponseDelegate responseCB)
 		{
 			AuthRequest authRequest = new AuthRequest(true);
@@ -218,6 +220,7 @@ namespace GarsaVik.Auth.Request
 					{
 					
 						PlayerPrefs.DeleteKey("GPTK");
+						pendingAutoLoginListener = autoLoginListener;
 						getNewGooglePlusAccessToken();
 					
 						return true;
@@ -331,6 +334,12 @@ namespace GarsaVik.Auth.Request
 				long sec = Convert.ToInt64(expiresIn);
 				long resultantTime = ctime + (sec*1000);
 				PlayerPrefs.SetString("GPTKEXP",resultantTime.ToString());
+				if(pendingAutoLoginListener != null)
+				{
+					HTTPResponseDelegate listener = pendingAutoLoginListener;
+					pendingAutoLoginListener = null;
+					AutoLogin(listener);
+				}
 				break;
 			case ResponseStatus.Fail :
 			case ResponseStatus.ServerError :
