@@ -65,9 +65,9 @@ namespace GarsaVik.BroadcastService.Internal
         {
             if (mListners != null)
             {
-                // A listener that unsubscribes from this key while being notified changes the list
-                // during foreach and throws.
-                foreach (var item in mListners)
+                // A listener may unsubscribe from this key while being notified, so a snapshot
+                // of the list is walked.
+                foreach (var item in mListners.ToArray())
                 {
                     // Null listeners are skipped rather than failing the broadcast.
                     if (item != null)
