@@ -190,7 +190,7 @@ namespace GarsaVik.Casino.Slot.Lobby {
 				void CleanTables ()
 				{
 						List <Transform> childTransList = _lobbyComponents.gridSlots.GetChildList (); 
-						List <Transform> childFeaturedTransList = _lobbyComponents.tableFeaturedGame.GetChildList (); 
+						List <Transform> childFeaturedTransList = _lobbyComponents.tableFeaturedGame != null ? _lobbyComponents.tableFeaturedGame.GetChildList () : null; 
 						if (childTransList != null && childTransList.Count > 0) {
 								foreach (Transform trans in childTransList) {
 										NGUITools.Destroy (trans.gameObject);	
