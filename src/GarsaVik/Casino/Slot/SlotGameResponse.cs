@@ -516,8 +516,8 @@ namespace GarsaVik.Casino.Slot
                 info = new PayLineInfo();
 
                 info.PayLineID = jsonObject["plId"].AsInt;
-                info.BetAmt = jsonObject["betAmt"].AsFloat;
-                info.TotalAmt = jsonObject["totAmt"].AsFloat;
+                info.BetAmt = jsonObject["betAmt"].AsDouble;
+                info.TotalAmt = jsonObject["totAmt"].AsDouble;
 
                 if (jsonObject["payline"] != null)
                 {
