@@ -74,9 +74,9 @@ namespace GarsaVik.DataCollection.Internal
             DataCollecionFileHandler handler = obj.AddComponent<DataCollecionFileHandler>();
             handler.mConfig = config;
             handler.mDataLibrary = new Dictionary<int, DataCollectionItem>();
-            // Uploads one leftover file right away, before the handler starts accepting data.
-            handler.SyncFiles();
+            // Uploads one leftover file right away; a failure there kills the handler again.
             handler.mIsActive = true;
+            handler.SyncFiles();
             return handler;
         }
 
@@ -208,9 +208,12 @@ namespace GarsaVik.DataCollection.Internal
                     {
                         throw (routine.Exception);
                     }
-                    // Assumes the view is still in the library. If a view-switch write has already
-                    // removed it, the lookup throws, and the catch block kills the handler.
-                    mDataLibrary[currentProcess.Key].NextViewDataItem = JSONArray.Parse(routine.Value);
+                    // If a view-switch write has already removed the view, the entry is dropped.
+                    DataCollectionItem parsedItem;
+                    if (mDataLibrary.TryGetValue(currentProcess.Key, out parsedItem))
+                    {
+                        parsedItem.NextViewDataItem = JSONArray.Parse(routine.Value);
+                    }
                 }
                 catch (Exception e)
                 {
@@ -437,12 +440,11 @@ namespace GarsaVik.DataCollection.Internal
         #region Operations
  
         /// <summary>
-        /// Polls each frame until no parse or write work is queued. A job that is running but
-        /// already dequeued is not waited for.
+        /// Polls each frame until no parse or write work is queued or still running.
         /// </summary>
         private IEnumerator WaitForProcesses()
         {
-            while (mParserQueue.Count > 0 || mFileProcessingQueue.Count > 0)
+            while (mParserQueue.Count > 0 || mFileProcessingQueue.Count > 0 || mIsParserQueueRunning || mIsFielQueueProcessing)
             {
                 yield return null;
             }
@@ -451,10 +453,11 @@ namespace GarsaVik.DataCollection.Internal
 
         /// <summary>
         /// Clears all state and destroys the GameObject. Later public calls return early only if
-        /// they check mIsActive, and this method does not reset mIsActive.
+        /// they check mIsActive, which this method resets.
         /// </summary>
         private void Kill()
         {
+            mIsActive = false;
             mDataLibrary = null;
             mConfig = null;
             mParserQueue = null;
