@@ -671,7 +671,8 @@ namespace GarsaVik.GamePlay
 				slotGame.GameName=node["gameName"].Value;
 				slotGame.GameId=node["gameId"].Value;
 				slotGame.ReelsCount=node["reels"].AsInt;
-				slotGame.RowCount=node["themeId"].AsInt;
+				slotGame.RowCount=node["rows"].AsInt;
+				slotGame.ThemeId=node["themeId"].AsInt;
 				slotGame.PayLineCount=node["paylines"].AsInt;
 				slotGame.SymbolCount=node["noOfSym"].AsInt;
 				slotGame.ChipBalance=node["bal"].AsFloat;
