@@ -191,8 +191,8 @@ namespace GarsaVik.GamePlay
                     {
                         // OddPopupPicks keeps its parsed pick in pi and attaches the top-level
                         // "plyrs" list to pi, replacing any list PickItem read from "odd". If
-                        // "odd" is missing or empty, pi stays null here and this line throws when
-                        // "plyrs" has entries.
+                        // "odd" is missing or empty, an empty pi is created to hold the players.
+                        if (picks.pi == null) { picks.pi = new PickItem(); }
                         picks.pi.PlList = new List<PlayersDet>();
                         foreach (var player in players)
                         {
