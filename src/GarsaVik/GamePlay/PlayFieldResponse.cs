@@ -556,7 +556,7 @@ namespace GarsaVik.GamePlay
 
 				pfResp = new PlayFieldResponse ();
 				if (data ["notif"] != null) {
-					var tempN = Notification.ParseNotification ((string)data);
+					var tempN = Notification.ParseNotification (data.ToString ());
 					if (tempN != null)
 						pfResp.NotificationContent = tempN;
 				}
@@ -707,7 +707,7 @@ namespace GarsaVik.GamePlay
 					/*TPC-135*/
 					if (pfResp.Notif != null) {
 						pfResp.Notif.Timer = pfResp.Timer;
-						pfResp.Notif.Marketing = Notification.ParseNotification ((string)data);
+						pfResp.Notif.Marketing = Notification.ParseNotification (data.ToString ());
 						if (data ["gameInfo"] != null) {
 							pfResp.Notif.GameInfo = UserGame.JSONToUserGame (data ["gameInfo"].ToString ());
 						}
