@@ -419,12 +419,13 @@ namespace GarsaVik.HTTPService
 
 		/// <summary>
 		/// Stops every coroutine, including any request in flight and demo replies, then swaps in a
-		/// fresh queue. Callbacks of dropped requests are never invoked. isQueueProcessing is not
-		/// reset here.
+		/// fresh queue. Callbacks of dropped requests are never invoked. isQueueProcessing is
+		/// reset so the next request can start.
 		/// </summary>
 		public void ClearHttp()
 		{
 			StopAllCoroutines();
+			isQueueProcessing = false;
 			for (int i = 0; i < mRequestQueue.Count; i++)
 			{
 				mRequestQueue.Remove(i);
@@ -468,13 +469,9 @@ namespace GarsaVik.HTTPService
 		{
 
 			isQueueProcessing = true;
-			// Auth-type methods are taken out of the queue here without a web request. The network
-			// state is left at AUTHENTICATING.
+			// Auth-type methods set the network state to AUTHENTICATING while they are sent.
 			if (IsAuthRequest (request.requestMethod)) {
 				GarsaVik.NetworkServices.GarsaVikNetworkManager.NetworkState = GarsaVik.NetworkServices.NetworkState.AUTHENTICATING;
-				isQueueProcessing = false;
-				mRequestQueue.Remove (request.data.url.GetHashCode ());
-				yield break;
 			} else if (!IsValidationRequest(request.requestMethod)) {
 				GarsaVik.NetworkServices.GarsaVikNetworkManager.NetworkState = GarsaVik.NetworkServices.NetworkState.PROCESSING;
 			}
@@ -1189,8 +1186,9 @@ namespace GarsaVik.HTTPService
 				break;
 
 			case HTTPRequestMethod.GET_GOOGLE_PLUS_ACCESSTOKEN:
-				// External token endpoint. path stays empty, and the body is form-encoded (see the
-				// Content-Type choice below).
+				// External token endpoint. path holds the full endpoint URL, and the body is
+				// form-encoded (see the Content-Type choice below).
+				path = HTTPConstants.METHOD_GET_GOOGLE_PLUS_ACCESS_TOKEN;
 				url =  HTTPConstants.METHOD_GET_GOOGLE_PLUS_ACCESS_TOKEN;
 				postData = request.jsonData;
 				break;
@@ -1210,8 +1208,9 @@ namespace GarsaVik.HTTPService
 			}
 			else
 			{
-				path = HTTPManager.HTTPConstants.STATS_LOG_PATH;
+				path = GARSAVIK_LOGS_SERVER_DEFAULT_URL + HTTPManager.HTTPConstants.STATS_LOG_PATH;
 			}
+			url = path;
 			postData = request.jsonData;
 			break;
 
