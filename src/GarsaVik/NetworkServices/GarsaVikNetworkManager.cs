@@ -164,8 +164,8 @@ namespace GarsaVik.NetworkServices {
             if (data != null && data is string) {
                 Notifications.AlertDialogInfo alertInfo = Notifications.AlertDialogInfo.GetAlertDialogInfoFromJson(data as string);
                 if (alertInfo != null) {
-                    // message is read here before the null check on the next line.
-                    errorMsg = alertInfo.message.Value;
+                    // message is read here only when it is present.
+                    errorMsg = alertInfo.message != null ? alertInfo.message.Value : string.Empty;
                     alertInfo.actionCB = AlertDialogActionListener;
 
                     if (alertInfo.message != null && alertInfo.message.Actions != null && alertInfo.message.Actions.Count > 0) {
@@ -354,7 +354,7 @@ namespace GarsaVik.NetworkServices {
                         // that leads back to LOGIN.
                         case 6:
                             alertInfo.message.Actions[0].Button = Notifications.AlertButton.RETRY;
-                            alertInfo.message.Actions[0].Command = "RETRY";
+                            alertInfo.message.Actions[0].Command = "RETRYSFS";
                             Notifications.AlertDialogAction exitAction = new Notifications.AlertDialogAction();
                             exitAction.Button = Notifications.AlertButton.CANCEL;
                             exitAction.Command = "LOGIN";
