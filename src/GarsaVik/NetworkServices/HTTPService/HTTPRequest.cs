@@ -444,9 +444,11 @@ namespace GarsaVik.NetworkServices.HTTPService
                 }
                 yield break;
             }
-            // The result is not checked here, so a request that failed to generate still reaches
-            // the parallel processor.
-            GenerateReuqest();
+            // A request that fails to generate ends here and never reaches the parallel processor.
+            if (!GenerateReuqest())
+            {
+                yield break;
+            }
             HTTPManager.Instance.CreatePrellelReqProcessor(this);
             // Without a host MonoBehaviour nothing drives the parallel request and the coroutine
             // ends at once.
@@ -713,10 +715,9 @@ namespace GarsaVik.NetworkServices.HTTPService
 			if (QueryDict != null)
 			{
 				Uri i = new Uri(initUrl);
-				i.AppendQueryStrings(QueryDict);
-				// AbsolutePath holds only the path, so the scheme, host and query string are not
-				// part of the returned value.
-				initUrl = i.AbsolutePath;
+				// AppendQueryStrings returns a new Uri; its AbsoluteUri holds the scheme, host, path
+				// and query string of the address.
+				initUrl = i.AppendQueryStrings(QueryDict).AbsoluteUri;
 			}
 			return initUrl; 
 		}
