@@ -358,6 +358,10 @@ namespace GarsaVik.NetworkServices.HTTPService.Internal
 					RemoveRequest(request);
 					StopActiveProcess();
 				}
+				if(mActiveSeqProcess != null && mActiveSeqProcess.Process == routine)
+				{
+					mActiveSeqProcess = null;
+				}
 			}
 			else
 			{
@@ -393,6 +397,10 @@ namespace GarsaVik.NetworkServices.HTTPService.Internal
 				catch(Exception e)
 				{
 					HandleException(e, process.Request);
+					lock(mActiveParellelProcessObj)
+					{
+						mActiveParProcesses.Remove(process);
+					}
 				}
 			}
 			else
@@ -468,8 +476,7 @@ namespace GarsaVik.NetworkServices.HTTPService.Internal
 				process.Request.LogRequest(HTTPRequestState.NONE,null,string.Empty,string.Empty);
 				HTTPResponse response;
 				// Downloads go back on the parallel queue when retries are allowed. With retries
-				// off, a failed download is neither removed nor answered, and stays in the active
-				// list.
+				// off, a failed download is marked failed and removed from the active list.
 				if(!process.Request.ProcessReseponse(www, out response))
 				{
 					if(process.Request.DoAllowRetry)
@@ -480,6 +487,11 @@ namespace GarsaVik.NetworkServices.HTTPService.Internal
 						{
 							mParProcesses.Enqueue(process);
 						}
+					}
+					else
+					{
+						UpdatePriority(HTTPRequestState.Failed, ref process.Request);
+						RemoveRequest(process.Request);
 					}
 				}
 				else
@@ -818,7 +830,9 @@ namespace GarsaVik.NetworkServices.HTTPService.Internal
 				if(mActiveSeqProcess != null)
 				{
 					mActiveSeqProcess.Process.StopProcess();
+					mActiveSeqProcess = null;
 				}
+				mIsQueueProcessing = false;
 				if(mActiveParProcesses!=null)
 				{
 					foreach(HttpProcess process in mActiveParProcesses)
