@@ -268,9 +268,11 @@ namespace GarsaVik.Notifications
 				{
 						if (notification != null) {
 								// Notifications with ShowImmediate false are dropped here after
-								// being taken off the queue, and State stays BUSY.
+								// being taken off the queue, and State is set FREE.
 								if (notification.ShowImmediate == true) {
 										DisplayNotification (notification);
+								} else {
+										State = NotificationState.FREE;
 								}
 						} else {
 								PickitUtils.Log ("Notif Mode Not defined");
@@ -381,10 +383,10 @@ namespace GarsaVik.Notifications
 										//Another Notifcation In Progress Pause 
 										if (State == NotificationState.BUSY)  {
 												PickitUtils.Log("Another Notification In Progress Freeing Up Holded View controller");
-												// This removes the status listener rather than
-												// releasing the hold, so later FREE events no longer
-												// reach this manager.
-												ViewController.pInstance.RemoveViewControllerStatusListner(this);
+												// This releases the hold and keeps the status
+												// listener, so later FREE events still reach this
+												// manager.
+												ViewController.pInstance.ReleaseViewController(this);
 												return;
 										} else {
 												ShowNotification ();
