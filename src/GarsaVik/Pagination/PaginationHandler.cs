@@ -148,9 +148,11 @@ namespace GarsaVik.Pagination
             if (data == null)
                 return;
 
-            // If no entry matches, Find returns a default pair with a null Value, and the next
-            // line throws.
+            // If no entry matches, Find returns a default pair with a null Value, and nothing is
+            // set.
             KeyValuePair<int, PaginationData> item = mItemCollection.Find(x => x.Key == key && x.Value.TypeId == (typeId == -1 ? _DefaultTypeId : typeId));
+            if (item.Value == null)
+                return;
             item.Value.DataCollection = data;
 
             UpdateItems();
@@ -174,10 +176,9 @@ namespace GarsaVik.Pagination
                 switch (_ListDirection)
                 {
                     case ListGrowingDirection.Append:
-                        // Starts from the full list count, which includes rows of other types, so
-                        // with inserted rows fewer default rows may be added than the new total
-                        // needs.
-                        for (int i = mItemCollection.Count; i < data.TotalItems; i++)
+                        // Starts from the count of rows of this type, so rows of other types do not
+                        // reduce the rows added.
+                        for (int i = changeInItems; i < data.TotalItems; i++)
                         {
                             mItemCollection.Add(new KeyValuePair<int, PaginationData>(-1, new PaginationData(mItemCollection.Count, i + 1, -1, (typeId == -1 ? _DefaultTypeId : typeId), null, this, mTarget)));
                         }
@@ -208,7 +209,8 @@ namespace GarsaVik.Pagination
                             mItemCollection.Insert(i, new KeyValuePair<int, PaginationData>(-1, new PaginationData(i, i + 1, -1, (typeId == -1 ? _DefaultTypeId : typeId), null, this, mTarget)));
                             // Each row put at the top moves the active window down one step, so it
                             // keeps pointing at the same views.
-                            mActiveItems++;
+                            mActiveItems.TopIndex++;
+                            mActiveItems.BottomIndex++;
                         }
                         break;
                 }
@@ -354,7 +356,7 @@ namespace GarsaVik.Pagination
                 return;// no room for new item
 
             // Grows the window down one row and makes a view for the new bottom row.
-            if (mItemCollection.Count > 0 && mActiveItems.BottomIndex < mItemCollection.Count)
+            if (mItemCollection.Count > 0 && mActiveItems.BottomIndex < mItemCollection.Count - 1)
             {
                 mActiveItems++;
                 mItemCollection[mActiveItems.BottomIndex].Value.InitGO();                   // To Instanitate / Or Reuse new Pagination Item - Or During REsetup for same data - No pattern
