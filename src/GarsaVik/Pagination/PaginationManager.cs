@@ -184,6 +184,8 @@ public class PaginationManager : MonoBehaviour
 		// This must be cleared before refilling, because Hashtable.Add throws on a repeated key.
 		dataTracker.Clear();
 		dataList = new ArrayList (inDataList);
+		sectionsIndices = new List<int>(inSectionsIndices);
+		numberOfSections = sectionsIndices.Count;
 
 	
 		int poolIndex = 0;
