@@ -405,7 +405,7 @@ namespace GarsaVik.Payment.Plugin
 						AddReceipt(txn);
 					}
 					
-					if(rootNode["error"] != null && rootNode["message"] != null)
+					if(rootNode["error"] != null && rootNode["error"]["message"] != null)
 					{
 						Message = rootNode["error"]["message"].Value;
 					}
