@@ -126,6 +126,7 @@ namespace GarsaVik.Payment
 						ProductManager.Instance.productInstances.Remove (instanceId);
 					}
 					ProductManager.Instance.productInstances.Add (instanceId, packageId);
+					return true;
 				}
 			}
 
