@@ -43,6 +43,14 @@ public class GarsaVikSystemPropertyPluginHandler
 		GarsaVikSystemPropertyPluginHandlerIOS.Init(lUuid,lUrl,lDebug);
         
 	}
+#else
+    /// <summary>
+    /// Requests the system properties. Not supported on this platform.
+    /// </summary>
+    /// <param name="aProperties">a properties.</param>
+    private static void _RequestSystemProperties(string aProperties)
+    {
+    }
 #endif
 
     /// <summary>
