@@ -190,8 +190,8 @@ public class HourlyBonusCollector : MonoBehaviour
         }
         else
         {
-            // With no start time, timeInMin is passed as it is and not converted to seconds.
-            _counterHandler.SetTimer(timeInMin, new CountDownTimer.CountDownTimeExpired(CountDowntimerListener), true);
+            // With no start time, the full wait is used, converted to seconds.
+            _counterHandler.SetTimer(timeInMin * 60d, new CountDownTimer.CountDownTimeExpired(CountDowntimerListener), true);
         }
     }
 }
