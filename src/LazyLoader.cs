@@ -55,6 +55,10 @@ public class LazyLoader : AssetParser, ILazyLoader
 				{
 					if(_ImageURL != null && _ImageURL.Equals((string)dataList[0]))
 					{
+						if(LoaderStatus == ImageLoadStatus.LOADED && _SpriteAnimationGO != null)
+						{
+							_SpriteAnimationGO.SetActive(false);
+						}
 						return;
 					}
 				}
