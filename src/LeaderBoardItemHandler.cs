@@ -65,9 +65,9 @@ public class LeaderBoardItemHandler : AssetParser
         }
         leaderBoardHandler = target as ILeaderBoard;
 		int index = 0;
-		// Index 2 is read whenever the length is over 1, so a two-element list throws. Any index
+		// Index 2 is read only when the list holds a third element. Any index
 		// is also assumed to be within data.ranks.
-		if(dataList.Length > 1 && dataList[2] != null)
+		if(dataList.Length > 2 && dataList[2] != null)
 		{
 			index = (int)dataList[2];
 		}
