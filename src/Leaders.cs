@@ -97,9 +97,9 @@ public class Leaders : MonoBehaviour {
             foreach (PlayerRank rank in rankList) {
                 if (rank.Rank <= 0)
                     continue;
-                // The prefab is instantiated here and then AddChild makes a second copy under the
+                // The prefab is loaded here and AddChild makes the single copy under the
                 // grid.
-                GameObject obj = (GameObject)GameObject.Instantiate(Resources.Load("FriendsListItem"));
+                GameObject obj = (GameObject)Resources.Load("FriendsListItem");
                 
                 if (obj != null)
                 {
