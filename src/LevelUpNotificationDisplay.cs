@@ -87,7 +87,7 @@ public class LevelUpNotificationDisplay : AbstractNotificationDisplay
 
         mNotification.BroadCastKey = BroadcastKeys.ChipBalance;
 
-        if (!string.IsNullOrEmpty(LvlNotif.LevelUpContent.ChipBalance))
+        if (LvlNotif.LevelUpContent != null && !string.IsNullOrEmpty(LvlNotif.LevelUpContent.ChipBalance))
         {
             mNotification.DataObject = LvlNotif.LevelUpContent.ChipBalance;
             target.BroadCastNotification(mNotification);
