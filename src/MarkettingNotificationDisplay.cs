@@ -24,7 +24,7 @@ public class MarkettingNotificationDisplay : AbstractNotificationDisplay
             marNotif = notification.DataObject as Notification.MarkettingNotification;
             // The payload must have JSON content in the first action of its first container, or an
             // error alert is shown and failcase runs.
-            if (marNotif != null && marNotif.Content[0].Actions != null && marNotif.Content[0].Actions.Count > 0 && marNotif.Content[0].Actions[0].Content!= null)
+            if (marNotif != null && marNotif.Content != null && marNotif.Content.Count > 0 && marNotif.Content[0].Actions != null && marNotif.Content[0].Actions.Count > 0 && marNotif.Content[0].Actions[0].Content!= null)
             {
                 JSONNode notifActionContent = marNotif.Content[0].Actions[0].Content as JSONNode;
             }
