@@ -447,8 +447,8 @@ public class DropDownMenu : MonoBehaviour, IDropDownListner
 	public void DeInit()
 	{
 		mIsInitiated = false;
-		// Only one of the two containers is cleared. Item listeners are not removed, so a later
-		// table Init adds duplicate keys.
+		// Only one of the two containers is cleared. Item listeners are not removed here; a later
+		// table Init rebuilds them.
 		if (mAllowPagination && _PaginationHandler != null) {
 			_PaginationHandler.DeInit ();
 		} else if (_DropDownTable != null) {
@@ -504,6 +504,10 @@ public class DropDownMenu : MonoBehaviour, IDropDownListner
 			}
             else if (_DropDownTable != null)
 			{
+				if (mItemListners != null)
+				{
+					mItemListners.Clear ();
+				}
 				for (int index = 0; index < mDataList.Count; index++) {
 					GameObject item = NGUITools.AddChild (_DropDownTable.gameObject, _ListItemPrefab);
 					IDropDownItemListner listner = item.GetComponent<IDropDownItemListner> ();
@@ -514,8 +518,8 @@ public class DropDownMenu : MonoBehaviour, IDropDownListner
 							mItemListners = new Dictionary<int, IDropDownItemListner> ();
 						}
 
-						// Item ids are 0-based list positions. A duplicate key from a second Init
-						// without DeInit throws in Add.
+						// Item ids are 0-based list positions. The listener map is rebuilt on each
+						// table Init.
 						listner.ItemId = index;
 						mItemListners.Add (index, listner);
 					}
@@ -973,9 +977,9 @@ public class CountDownTimer : MonoBehaviour
 		if (mLbl != null) 
 		{
 			string dateTimeStr = !mPrefix ? string.Empty : mLocalizeValue;
-			// The pattern comes from the EnumValue attribute on the current format. For Custom it
-			// is an empty string, and the CustomDateFormat property is not used here.
-			dateTimeStr += dt.ToString( EnumString.GetStringValue(format));
+			// The pattern comes from the EnumValue attribute on the current format. For Custom the
+			// CustomDateFormat property is used.
+			dateTimeStr += dt.ToString( format == DateTimeFormat.Custom ? mCustomFormat : EnumString.GetStringValue(format));
 
 			// The zone's standard name is appended straight after the date text, with no
 			// separator.
