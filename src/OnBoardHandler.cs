@@ -23,7 +23,7 @@ public class OnBoardHandler : MonoBehaviour
 	{
 		if (duration > 0) {
 			yield return new WaitForSeconds (duration);
-			NGUITools.Destroy (this);
+			NGUITools.Destroy (gameObject);
 		}
 	}
 
