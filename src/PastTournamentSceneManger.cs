@@ -362,12 +362,12 @@ public class PastTournamentSceneManger : GarsaVik.GarsaVikSceneManager, IFeature
 
     public override void OnClickBackListener() 
     {
-        // A push visit leaves to the lobby and clears the flag, but if a history view is active
-        // the block below still runs and loads the list view too.
+        // A push visit leaves to the lobby and clears the flag.
         if(isPush)
         {
             isPush = false;
             ViewController.pInstance.LoadView(SylaTixtate.GameLobby);
+            return;
         }
 
         if(ViewController.pInstance.ActiveView == SylaTixtate.PastTournaments.GameResult
@@ -434,9 +434,17 @@ public class PastTournamentSceneManger : GarsaVik.GarsaVikSceneManager, IFeature
             {
                 FillPastTournamentFeatureGames(pastTournamants);
             }
+            else
+            {
+                if(_paginationPastTournamentsFeatureGames.IsIniated)
+                {
+                    _paginationPastTournamentsFeatureGames.SetBusy(false);
+                }
+                StatusDialog.Hide();
+            }
 
-            // The dialog is hidden here only when an alert arrives; otherwise it is hidden by
-            // FillPastTournamentFeatureGames.
+            // The dialog is also hidden here when an alert arrives; otherwise it is hidden above
+            // or by FillPastTournamentFeatureGames.
             if(response.alertinfo != null){
                 AlertDialog.Create(response.alertinfo);
                 StatusDialog.Hide();
@@ -503,6 +511,10 @@ public class PastTournamentSceneManger : GarsaVik.GarsaVikSceneManager, IFeature
                 {
                     ViewController.pInstance.LoadView(SylaTixtate.PastTournaments.PastTournamentsList, ViewLoadProperty.ViewSwitchData(pastTournamants));
                 }
+            }
+            else if(_paginationPastTournaments.IsIniated)
+            {
+                _paginationPastTournaments.SetBusy(false);
             }
 
             // Both branches hide the dialog, so it is also closed when the list came back empty.
