@@ -230,9 +230,9 @@ public static class PickitUtils
 	}
 	public static long ConvertLocalTimeToUTC(this DateTime dateTime)
 	{
-		// Subtract ignores Kind, so no zone shift happens here. Integer division drops
+		// Subtract ignores Kind, so the value is moved to UTC first. Integer division drops
 		// sub-millisecond ticks.
-		TimeSpan duration = dateTime.Subtract (new DateTime (1970, 1, 1));
+		TimeSpan duration = dateTime.ToUniversalTime().Subtract (new DateTime (1970, 1, 1));
 		long milliseconds = duration.Ticks / TimeSpan.TicksPerMillisecond;
 		return milliseconds;
 	}
