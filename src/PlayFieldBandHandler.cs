@@ -75,8 +75,8 @@ public class PlayFieldBandHandler : AssetParser
 	int clickCount = 0;
 	bool tweenInProgress = false;
 	/// <summary>
-	/// Running sum of stakes across the band's spots; it only grows until Reset sets it back to
-	/// zero.
+	/// Running sum of stakes across the band's spots; it only grows until Reset or a band rebuild
+	/// sets it back to zero.
 	/// </summary>
 	double totalPickAmount = 0.00;
 	GameObject uiRoot;
@@ -184,6 +184,8 @@ public class PlayFieldBandHandler : AssetParser
 					mBandTable.padding = new Vector2 (_bandComponents.bandColumns [pfBand.cc - 1].offsetX, _bandComponents.bandColumns [pfBand.cc - 1].offsetY);
 				}
 
+				mPlayFieldRingHandlers.Clear ();
+				totalPickAmount = 0.00d;
 				string adjacentPickPositions = string.Empty;
 				int totalPlate = 0;
 				if (pfBand.pickInfo != null) {
