@@ -27,9 +27,9 @@ public class PlayFieldButtonBarHandler : AbstractPlayFieldType {
 		_pfType = pfType;
 		if(playFieldTypeList != null && playFieldTypeList.Count > 0)
 		{
-			// The loop runs over the buttons, not over the list, so the list must have at least as
-			// many entries as there are buttons.
-			for (int i = 0; i < buttonBar.Length; i++)
+			// The loop runs over the buttons that have a matching entry in the list; any extra
+			// buttons are left without a handler.
+			for (int i = 0; i < buttonBar.Length && i < playFieldTypeList.Count; i++)
 			{
 				buttonBar[i].lbl.text = playFieldTypeList[i].Name;
 				EventDelegate dele = new EventDelegate(this, "OnClickButton");
