@@ -276,7 +276,7 @@ public class PlayMode : MonoBehaviour {
                             SetAlertOnSucess(Localization.Get("PLAYMODE_SOCIAL_DESC"));
                         }
                     }
-                } else if (!string.IsNullOrEmpty(authRes.SessionInfo.UserAccess.ErrorMsg)) {
+                } else if (authRes != null && !string.IsNullOrEmpty(authRes.SessionInfo.UserAccess.ErrorMsg)) {
                     AlertDialogAction actionOk = new AlertDialogAction(AlertButton.OK, "LOGIN");
                     AlertDialogInfo alertDialogInfo = AlertDialogInfo.GetSimpleAlertWithActions(authRes.SessionInfo.UserAccess.ErrorMsg, new List<AlertDialogAction> {
                         actionOk
