@@ -11,6 +11,8 @@ public class PlayerScoreTrack_ItemHandler : GarsaVik.Asset.AssetParser
 {
 	public ScoreBoardItem scoreBoardItem;
 
+	private UnityEngine.Color? defaultHighlightColor;
+
 	public override void SetData (MonoBehaviour target, object obj1=null, object obj2=null, object obj3=null)
 	{
 		if(obj1 != null && obj1.GetType().Equals(typeof(PlayerRank))) 
@@ -25,9 +27,14 @@ public class PlayerScoreTrack_ItemHandler : GarsaVik.Asset.AssetParser
             }
 			if(playerRank != null)
 			{
+				if(!defaultHighlightColor.HasValue)
+				{
+					defaultHighlightColor = scoreBoardItem.BackgroundHighLight.color;
+				}
 				if(playerRank.IsCurrentUser)
 				{
 					scoreBoardItem.BackgroundHighLight.gameObject.SetActive(true);
+					scoreBoardItem.BackgroundHighLight.color = defaultHighlightColor.Value;
 					scoreBoardItem.Score.color = UnityEngine.Color.black;
 					scoreBoardItem.Name.color = UnityEngine.Color.black;
 					scoreBoardItem.Accuracy.color = UnityEngine.Color.black;
@@ -36,8 +43,7 @@ public class PlayerScoreTrack_ItemHandler : GarsaVik.Asset.AssetParser
 				else if(index == 0) 
                 {
 					scoreBoardItem.BackgroundHighLight.gameObject.SetActive(true);
-					// Only this branch sets the highlight colour, so a recycled row keeps whatever
-					// colour was set on it earlier.
+					// The top row uses a black highlight; the current user's row restores the original colour.
 					scoreBoardItem.BackgroundHighLight.color = UnityEngine.Color.black;
 					scoreBoardItem.Score.color = UnityEngine.Color.white;
 					scoreBoardItem.Name.color = UnityEngine.Color.white;
