@@ -131,6 +131,10 @@ public class PriorityQueue
 			}
 		}
 
+		if(!mPriorityKeyCollection.ContainsKey(key))
+		{
+			return null;
+		}
 		return	GetAllItemsOf(key);
 	}
 
@@ -183,7 +187,11 @@ public class PriorityQueue
 			}
 		}
 
-		// If no bucket has items, priority 0 is looked up and throws unless a 0 bucket exists.
+		// If no bucket has items, null is returned.
+		if(!mPriorityKeyCollection.ContainsKey(key))
+		{
+			return null;
+		}
 		return	GetAllItemsOf(key);
 	}
 
@@ -219,19 +227,20 @@ public class PriorityQueue
 	private bool RemovePriority(int key)
 	{
 		int priority = 0;
+		bool found = false;
 
 		foreach(var item in mPriorityKeyCollection)
 		{
 			if(item.Value.Contains(key))
 			{
 				priority = item.Key;
+				found = true;
 				break;
 			}
 		}
 
-		// As in the generic queue, priority 0 is the "not found" value, so keys under priority 0
-		// are left in place.
-		if(priority != 0)
+		// Only a key found in some bucket, priority 0 included, is removed.
+		if(found)
 		{
 			var list = mPriorityKeyCollection[priority];
 			list.Remove(key);
