@@ -191,12 +191,12 @@ public class PriorityQueue<DataType, Key>
 	}
 
 	/// <summary>
-	/// A priority of 0 here means "not found", so a key filed under priority 0 is never unlinked
-	/// and this returns false.
+	/// Returns false if the key is not filed under any priority.
 	/// </summary>
 	private bool RemovePriority(Key key)
 	{
 		int priority = 0;
+		bool found = false;
 
 		if(mPriorityKeyCollection != null)
 		{
@@ -205,11 +205,12 @@ public class PriorityQueue<DataType, Key>
 				if(item.Value != null && item.Value.Contains(key))
 				{
 					priority = item.Key;
+					found = true;
 					break;
 				}
 			}
 
-			if(priority != 0)
+			if(found)
 			{
 				var list = mPriorityKeyCollection[priority];
 				// The empty bucket is dropped only on a later call that finds it already empty;
@@ -273,8 +274,8 @@ public class PriorityQueue<DataType, Key>
 	}
 
 	/// <summary>
-	/// Only the priority map changes; the data is kept. Fails if the key is not filed under a
-	/// non-zero priority.
+	/// Only the priority map changes; the data is kept. Fails if the key is not filed under any
+	/// priority.
 	/// </summary>
 	public bool UpdatePriority(int newPriority , Key key)
 	{
@@ -300,12 +301,14 @@ public class PriorityQueue<DataType, Key>
 	}
 
 	/// <summary>
-	/// Throws on enumeration if nothing was ever added, because the dictionary is created lazily.
+	/// Yields nothing if nothing was ever added, because the dictionary is created lazily.
 	/// </summary>
 	public IEnumerable<Key> Keys
 	{
 		get
 		{
+			if(mKeyDataCollection == null)
+				yield break;
 			foreach(var item in mKeyDataCollection)
 				yield return item.Key;
 		}
