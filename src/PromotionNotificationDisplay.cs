@@ -19,9 +19,9 @@ public class PromotionNotificationDisplay : AbstractNotificationDisplay
 			this.target = target;
 			promoNotif = notification.DataObject as Notification.PromotionNotification;
 			JSONNode data_action;
-			// Content[0] is read before any count check, so an empty Content list throws here
-			// rather than reaching the error alert.
-			if (promoNotif == null || promoNotif.Content[0].Actions == null || promoNotif.Content[0].Actions.Count <= 0 || promoNotif.Content[0].Actions [0].Content == null) {
+			// The Content list is count-checked before Content[0] is read, so an empty Content list
+			// reaches the error alert.
+			if (promoNotif == null || promoNotif.Content == null || promoNotif.Content.Count <= 0 || promoNotif.Content[0].Actions == null || promoNotif.Content[0].Actions.Count <= 0 || promoNotif.Content[0].Actions [0].Content == null) {
 				CreateSimpleAlert (Localization.Get("ERROR_UNABLE_TO_PROCESS"));
 				PickitUtils.Log("ERROR_NOT_ENOUGH_DATA_FOR_NOTIFICATION");
 				failcase();
