@@ -16,7 +16,7 @@ public class ProtipNotificaitonDisplay : AbstractNotificationDisplay {
 			proTipNotif = notification.DataObject as Notification.ProtipNotification;
 			// Requires at least one action with content, even though this class handles no action
 			// clicks itself.
-			if (proTipNotif == null || proTipNotif.Content[0].Actions == null || proTipNotif.Content[0].Actions.Count <= 0 || proTipNotif.Content[0].Actions [0].Content == null) {
+			if (proTipNotif == null || proTipNotif.Content == null || proTipNotif.Content.Count <= 0 || proTipNotif.Content[0].Actions == null || proTipNotif.Content[0].Actions.Count <= 0 || proTipNotif.Content[0].Actions [0].Content == null) {
 				CreateSimpleAlert (Localization.Get("ERROR_UNABLE_TO_PROCESS"));
 				PickitUtils.Log("ERROR_NOT_ENOUGH_DATA_FOR_NOTIFICATION");
 				failcase();
