@@ -67,7 +67,8 @@ public class PurchasePackageListHandler : AssetParser, IOnClickBuyChipPackage, I
         {
             // All three fill steps need the table present, and the purchase callbacks are hooked
             // only on this path, so a screen without a table never hears purchase events.
-            FillPackageList(productList);
+            if (productList != null)
+                FillPackageList(productList);
             FillChipBalance(chipBalance);
             FillDisplayInfo(dispInfo);
 
@@ -193,7 +194,9 @@ public class PurchasePackageListHandler : AssetParser, IOnClickBuyChipPackage, I
         if (statusCode == 200)
         {
             Reset();
-            FillPackageList(ProductManager.Instance.GetAllPackages());
+            List<ProductInfo> productList = ProductManager.Instance.GetAllPackages();
+            if (productList != null)
+                FillPackageList(productList);
         }
         StatusDialog.Hide();
     }
