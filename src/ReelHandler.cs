@@ -57,6 +57,7 @@ public class ReelHandler : AbstractReelHandler
 	private int mRows = 3, mSymbolMiddleIndex;
 	public GarsaVik.Casino.Slot.Symbol[] _SymbolMap;
 	private Coroutine mAnticipateCoroutine;
+	private bool mRecoilPending;
 	
 	/*
 	 * @ method      :  Awake
@@ -210,12 +211,14 @@ public class ReelHandler : AbstractReelHandler
 		mReelItemCentered = false;
 		// A small backward scroll, then spinning starts 0.2 s later to give a recoil effect.
 		_ReelComponents.scrollView.Scroll(-0.4f);
+		mRecoilPending = true;
 		StartCoroutine("SpinRecoilEffect");	
 	}
 
 	private IEnumerator SpinRecoilEffect()
 	{
 		yield return new WaitForSeconds(.2f);
+		mRecoilPending = false;
 		DoSpin = true;
 	}
 	
@@ -236,6 +239,8 @@ public class ReelHandler : AbstractReelHandler
 		if (!stopImmediate && anticipate == true) {
 			mAnticipateCoroutine = StartCoroutine (Anticipate (mIndex, symbolId));
 		} else {
+			StopCoroutine ("SpinRecoilEffect");
+			mRecoilPending = false;
 			if (mAnticipateCoroutine != null) {
 				StopCoroutine (mAnticipateCoroutine);
 				mAnticipateCoroutine = null;
@@ -259,7 +264,8 @@ public class ReelHandler : AbstractReelHandler
 	 * */
 	public override bool IsStopped ()
 	{
-		return !DoSpin;
+		// A reel still in its recoil counts as spinning, so a stop that comes first stops it.
+		return !DoSpin && !mRecoilPending;
 	}
 
 	/*
@@ -403,7 +409,7 @@ public class ReelHandler : AbstractReelHandler
 				mStartIndex -= mSymbolGameObjects.Count;
 			}
 			if (mStartIndex < 0) {
-				mStartIndex = mSymbolGameObjects.Count - 1;
+				mStartIndex += mSymbolGameObjects.Count;
 			} 
 			mViewSymbols.Add (mSymbolGameObjects [mStartIndex].GetComponent<ISymbol> ());	
 			mStartIndex++;
