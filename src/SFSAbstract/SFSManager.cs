@@ -218,12 +218,9 @@ namespace SFSAbstract
         {
             if (mSFSServer != null)
             {
-                if (mSFSServer.IsConnected)
-                {
-                    // Queued events are handled only while the socket is open, so all callbacks
-                    // run on the Unity main thread.
-                    mSFSServer.ProcessEvents();
-                }
+                // Queued events, connect failures and drops included, are handled while a client
+                // exists, so all callbacks run on the Unity main thread.
+                mSFSServer.ProcessEvents();
             }
         }
 
@@ -569,7 +566,10 @@ namespace SFSAbstract
         private IEnumerator Reconnect(string ip, int port, bool autoLogin, SfsServerCallBack callBack)
         {
             //Conduct An Explicit Wait
-            yield return mSFSServer == null;
+            while (mSFSServer != null)
+            {
+                yield return null;
+            }
             //NOw  Reconnect
             ConnectSfs(ip, port, autoLogin, true, callBack);
         }

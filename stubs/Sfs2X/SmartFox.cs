@@ -308,7 +308,7 @@ namespace Sfs2X
                     foreach (RawEvent raw in events)
                     {
                         // The connection is open from the moment its reply is here, so that
-                        // ProcessEvents (which SFSManager calls only while connected) delivers it.
+                        // ProcessEvents delivers it.
                         if (isConnect && raw.Type == SFSEvent.CONNECTION && IsTrue(raw.Params, "success"))
                         {
                             mConnected = true;
