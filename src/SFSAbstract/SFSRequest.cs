@@ -498,15 +498,15 @@ namespace SFSAbstract
             this.SfsCallBack(false, SFSResponseType.ConnectionFaileure, null, message);
         }
         /// <summary>
-        /// While busy, failure is reported through SfsCallBack as an ExtensionRequest. That reaches
-        /// the generic path at the end, which clears IsBusy even though the busy owner has not
-        /// finished.
+        /// While busy, failure is reported straight to the general listener as an ExtensionRequest,
+        /// so IsBusy stays with the request that holds it.
         /// </summary>
         public void SendPublicMessage(string message)
         {
             if (SFSManager.IsBusy)
             {
-                this.SfsCallBack(false, SFSResponseType.ExtensionRequest, null, "SFS Server Is Busy");
+                if (this.mListner != null)
+                    this.mListner.SFSResponse(ResponseStatus.SFSBusy, SFSResponseType.ExtensionRequest, "Null", null, "SFS Server Is Busy");
                 return;
             }
             this.mSfsManger.SendPublicMessage(message, null, this.SfsCallBack);
@@ -518,7 +518,8 @@ namespace SFSAbstract
         {
             if (SFSManager.IsBusy)
             {
-                this.SfsCallBack(false, SFSResponseType.ExtensionRequest, null, "SFS Server Is Busy");
+                if (this.mListner != null)
+                    this.mListner.SFSResponse(ResponseStatus.SFSBusy, SFSResponseType.ExtensionRequest, "Null", null, "SFS Server Is Busy");
                 return;
             }
             this.mSfsManger.SendPrivateMessage(message, buddyid, null, SfsCallBack);
@@ -847,7 +848,11 @@ namespace SFSAbstract
                             return;
                         }
                         else
+                        {
+                            this.mGameRequestType = this.mExtensionType = this.mGameJSONData = string.Empty;
+                            this.mDoForceReconnect = false;
                             GarsaVik.NetworkServices.GarsaVikNetworkManager.GetLobbyData();
+                        }
 
                     }
                     break;
