@@ -124,6 +124,7 @@ public class ScrollConrol : AssetParser {
 	/// must already be filled by SetAsset.
 	/// </summary>
 	public void StopScroll(){
+		StopCoroutine ("StartScroll");
 		doScroll = false;
 		if ( _grid != null && _symbolTable == null)
 		{
@@ -155,6 +156,7 @@ public class ScrollConrol : AssetParser {
 	}
 	
 	public void ForceStopScroll(){
+		StopCoroutine ("StartScroll");
 		doScroll = false;
 		if ( _grid != null && _symbolTable == null)
 		{
