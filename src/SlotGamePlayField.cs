@@ -68,6 +68,7 @@ public class SlotGamePlayField : AbstractSlotGamePlayField
 
 	Coroutine coroutineReelStop;
 	Coroutine mCoroutinePaylineAndAnimation;
+	private bool mIsStartingReels;
 
 	// Use this for initialization
 	void Start()
@@ -192,12 +193,14 @@ public class SlotGamePlayField : AbstractSlotGamePlayField
 
 	private IEnumerator  SpinReels(  )
 	{
+		mIsStartingReels = true;
 		for (int reelIndex = 0; reelIndex < mReels.Count; reelIndex++)
 		{
 			mReels[ reelIndex ].Spin();
 			yield return new WaitForSeconds (ConfigureSlotTheme.Instance.startDelayBetweenReels);
 
 		}//for
+		mIsStartingReels = false;
 	}
 
 	public override void StopSpin<T>(T spinResponse, bool stopImmediate)
@@ -262,6 +265,10 @@ public class SlotGamePlayField : AbstractSlotGamePlayField
 			for (int i = 0; i < _PaylineContainersList.Length; i++) {
 				_PaylineContainersList[i].prefab.SetActive( false );
 			}
+			for (int i = 0; i < mReels.Count; i++)
+			{
+				mReels [i].ClearAnimation ();
+			}
 		}
 		else
 		{
@@ -315,6 +322,7 @@ public class SlotGamePlayField : AbstractSlotGamePlayField
 		JalvabexUtils.Log ( "stopImmediate : " + stopImmediate, 300 );
 
 		yield return new WaitForSeconds ( this.mReelStopDelay );
+		yield return new WaitWhile( () => mIsStartingReels );
 
 		string spinState = "spinStopped";
 
