@@ -67,9 +67,8 @@ public class SlotGameSettings : GarsaVik.GarsaVikSceneManager.PopupManager
 						if (response.alertinfo != null) {
 								AlertDialog.Create (response.alertinfo);
 						}
-						// Throws when responseData is null, and then the status dialog is not
-						// hidden.
-						JalvabexUtils.Log ("default : " + response.responseData.ToString(), 300);
+						// responseData may be null here; the concatenation handles that.
+						JalvabexUtils.Log ("default : " + response.responseData, 300);
 						break;
 				}
 				// Closes the status dialog that Init opened, whichever branch ran.
