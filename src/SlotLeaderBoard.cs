@@ -157,7 +157,7 @@ using UnityEngine;
 								List<Transform> childList = _leaderBoardControls.tableLeaderBoard.GetChildList ();
 								for (int i=0; i<childList.Count; i++) {
 										GarsaVik.Tournament.LeaderBoard.LeaderBoardItemHandler itemHandler = childList [i].GetComponent <GarsaVik.Tournament.LeaderBoard.LeaderBoardItemHandler> ();
-										if (itemHandler._leaderBoardItemControls.sprtImg != null) {
+										if (itemHandler != null && itemHandler._leaderBoardItemControls.sprtImg != null) {
 												transList.Add (childList [i]);
 										}
 								}
