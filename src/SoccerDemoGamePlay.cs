@@ -133,8 +133,7 @@ public class SoccerDemoGamePlay : AbstractDemoGamePlay
                         dur["des"].Value = des.ToString();
                     }
 
-                    // dref is generated once for the join payload and again below, so the join
-                    // data and the first drive may carry different refs.
+                    // The join payload and the field carry the same dref.
                     dref = GeneratePref();
                     if (ndi["dref"] != null)
                     {
@@ -149,7 +148,6 @@ public class SoccerDemoGamePlay : AbstractDemoGamePlay
                     // is 30 to 60.
                     ndss = des;
                     ndes = des + DRIVE_DURATION;
-                    dref = GeneratePref();
 
                     waitForNextEventInSecs = GetWaitPeriod();
                 }
@@ -681,6 +679,7 @@ public class SoccerDemoGamePlay : AbstractDemoGamePlay
                         PickitUtils.Log("User has not made any picks to resolve @ " + DateTime.Now.ToString(), 300);
                     }
                     waitForNextEventInSecs = GetWaitPeriod();
+                    pickResolvedTime = DateTime.MinValue;
                 }
                 else if (driveCloseTime != DateTime.MinValue)
                 {
