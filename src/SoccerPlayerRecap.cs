@@ -47,7 +47,8 @@ using GarsaVik.Notifications;
 						} catch (Exception e) {
 								JalvabexUtils.Log ("JSON Parsing Failed : " + e.Message + "\nContent : " + aData, 300);
 								
-								// On a parse failure the pagination busy flag is left set.
+								// On a parse failure the pagination busy flag is cleared.
+								pagination.SetBusy (false);
 								return;
 						}		
 						// The first response initializes pagination. Later ones only update the
