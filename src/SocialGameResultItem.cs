@@ -150,14 +150,14 @@ public class SocialGameResultItem : TimeCounter
                         FillCustomLabel(_GameStartTime,userGame.GameStart,LabelCasing.Upper);
                     if(!string.IsNullOrEmpty(userGame.DriveDuration) && _DriveDuration != null)
                         FillCustomLabel(_DriveDuration,userGame.DriveDuration,LabelCasing.Upper);
-                    // The symbol is cleared and then set. The amount is appended with += rather
-                    // than assigned, so whatever text the item already holds stays in front of it.
+                    // The symbol is cleared and then set. The amount is assigned, replacing
+                    // whatever text the item already holds.
                     if (_PrizePoolLabel.CurrencySymbol != null && !string.IsNullOrEmpty(userGame.Cs))
                     {
                         _PrizePoolLabel.CurrencySymbol.text = string.Empty;
                         _PrizePoolLabel.CurrencySymbol.text = userGame.Cs;
                         if (_PrizePoolLabel.CurrencyItem != null)
-                            _PrizePoolLabel.CurrencyItem.text += PickitUtils.ConvertLargeNumberToMetrics(userGame.PotSize);
+                            _PrizePoolLabel.CurrencyItem.text = PickitUtils.ConvertLargeNumberToMetrics(userGame.PotSize);
                     }
                     else 
                     {
