@@ -15,7 +15,7 @@ public class SpecialOfferNotificationDisplay : AbstractNotificationDisplay
 			JSONNode data_action;
 			// Besides action content, a special offer needs currency info and at least one product
 			// before any pop-up is built.
-			if (sploffNotif == null || sploffNotif.Content[0].Actions == null || sploffNotif.Content[0].Actions.Count <= 0 || sploffNotif.Content[0].Actions [0].Content == null || sploffNotif == null || sploffNotif.CurrencyInfo == null || sploffNotif.ProductList == null || sploffNotif.ProductList.Count <= 0) {
+			if (sploffNotif == null || sploffNotif.Content == null || sploffNotif.Content.Count <= 0 || sploffNotif.Content[0].Actions == null || sploffNotif.Content[0].Actions.Count <= 0 || sploffNotif.Content[0].Actions [0].Content == null || sploffNotif == null || sploffNotif.CurrencyInfo == null || sploffNotif.ProductList == null || sploffNotif.ProductList.Count <= 0) {
 				CreateSimpleAlert (Localization.Get("ERROR_UNABLE_TO_PROCESS"));
 				PickitUtils.Log("ERROR_NOT_ENOUGH_DATA_FOR_NOTIFICATION");
 				failcase();
@@ -63,9 +63,9 @@ public class SpecialOfferNotificationDisplay : AbstractNotificationDisplay
 							// action a pairs with ProductList[a]; for example, the second action
 							// buys the second product.
 							for(int c = 0; c < sploffNotif.Content.Count ; c ++){
-								for(int a = 0 ; a < sploffNotif.Content[c].Actions.Count ;a++)
+								for(int a = 0 ; sploffNotif.Content[c].Actions != null && a < sploffNotif.Content[c].Actions.Count ;a++)
 								{
-									if(sploffNotif.Content[c].Actions[a] != null && notifAction.Equals(sploffNotif.Content[c].Actions[a])){
+									if(sploffNotif.Content[c].Actions[a] != null && a < sploffNotif.ProductList.Count && notifAction.Equals(sploffNotif.Content[c].Actions[a])){
 										ProcessPromotion (sploffNotif.ProductList[a]);
 										// This break leaves only the inner loop, so later
 										// containers are still searched.
