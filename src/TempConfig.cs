@@ -48,9 +48,8 @@ public class TempConfig : MonoBehaviour {
 			appVersionTxt.text = "1.0.4";
 		}
 		
-		if (authURLInputField != null) {
-			// Checks the input field but writes the label, so activeAuthURL must be assigned
-			// whenever authURLInputField is.
+		if (activeAuthURL != null) {
+			// Checks the label that it writes, so either field may be left unassigned.
 			activeAuthURL.text = ApplicationProperty.AuthServerUrl;
 		}
 
