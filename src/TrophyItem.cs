@@ -34,6 +34,10 @@ public class TrophyItem : AssetParser
 
     public override void SetData(MonoBehaviour target, object obj1 = null, object obj2 = null, object obj3 = null)
     {
+        if (target is UserProfile)
+        {
+            Parent = (UserProfile)target;
+        }
         // A null obj1 keeps the previously stored trophy rather than clearing it.
         if (obj1 != null)
         {
