@@ -70,6 +70,7 @@ public class UILableIncrementEffect : MonoBehaviour {
 		
 		// Writes the exact final value after the loop.
 		_label.text = "$" + JalvabexUtils.ConvertWesternFormat(mCurrentBalance);
+		mPrevBalance = mCurrentBalance;
 
         yield return new WaitForSeconds(0.2f);
 		
