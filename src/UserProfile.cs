@@ -484,6 +484,7 @@ public class UserProfile : GarsaVik.GarsaVikSceneManager {
 				// On success the list is closed and the header label and jersey are updated from
 				// the team chosen, not from the response.
 				favTeam.SetActive(false);
+				upRes.FavTeam = setUserFavTeam;
 				if(favTeamName!= null)
 				{
 					favTeamChevron.transform.localEulerAngles = new Vector3(0,0,90.0f);
@@ -612,19 +613,19 @@ public class UserProfile : GarsaVik.GarsaVikSceneManager {
 			if (setAvatharurl != null)
 			{
 				PlayerPrefs.SetString("AV", setAvatharurl.Url);
-				// The stored Url is rewritten to the full S3 path before it is copied into upRes,
+				// The full S3 path is built from the short Url before it is copied into upRes,
 				// so the value saved in "AV" stays the short form. The user-variable update
 				// rebuilds the full path from that short form.
-				setAvatharurl.Url = Constants.GetS3Path(Constants.S3PATH.Avatar) + setAvatharurl.Url;
+				string avFullUrl = Constants.GetS3Path(Constants.S3PATH.Avatar) + setAvatharurl.Url;
 				ViewController.pInstance.LoadView(SylaTixtate.UserProfile.UserProfile);
 				LazyLoader[] loaders = userAvatar.GetComponentsInChildren<LazyLoader> (true);
 				foreach (LazyLoader loader in loaders) {
-					loader.SetData (this, setAvatharurl.Url);
+					loader.SetData (this, avFullUrl);
 				}
 			}
 			// This line runs outside the null check above, so a success response with no pending
 			// avatar choice reaches setAvatharurl.Url while it is null.
-			upRes.CurrentAvatharUrl = setAvatharurl.Url;
+			upRes.CurrentAvatharUrl = Constants.GetS3Path(Constants.S3PATH.Avatar) + setAvatharurl.Url;
 			//update user variable
 			SFSAbstract.SFSManager.RequestHandler.UpdateUserVariables(PlayerPrefs.GetString("UN"), Constants.GetS3Path(Constants.S3PATH.Avatar) + PlayerPrefs.GetString("AV"),"nic");
 			
