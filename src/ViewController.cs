@@ -332,6 +332,7 @@ public class ViewController : MonoBehaviour,IViewControllerStatusHandler
             if (!DoAllowSwitch(viewId, requestedConfig))
             {
                 yield return LoadViewStatus.ViewLoadFailed;
+                yield break;
             }
 
             // A view with its own loader is first passed to that loader, which becomes the handler
@@ -367,6 +368,11 @@ public class ViewController : MonoBehaviour,IViewControllerStatusHandler
                     // the status.
                     LoadView(requestedConfig);
                 }
+            }
+            else
+            {
+                LoadView(requestedConfig);
+            }
                 while(true)
                 {
                     switch (this.Status)
@@ -380,11 +386,10 @@ public class ViewController : MonoBehaviour,IViewControllerStatusHandler
                         case ViewControllerStatus.Free:
                         case ViewControllerStatus.OnHold:
                             yield return LoadViewStatus.Success;
-                            break;
+                            yield break;
 
                     }
 
-            }
             }
         }
     }
@@ -570,9 +575,12 @@ public class ViewController : MonoBehaviour,IViewControllerStatusHandler
                 if (pResponseData != null)
                 {
                     HTTPResponse response = pResponseData as HTTPResponse;
-                    AlertDialogInfo alertInfo = response.alertinfo;
-                    alertInfo.actionCB = GarsaVikNetworkManager.AlertDialogActionListener;
-                    AlertDialog.Create(alertInfo);
+                    if (response.alertinfo != null)
+                    {
+                        AlertDialogInfo alertInfo = response.alertinfo;
+                        alertInfo.actionCB = GarsaVikNetworkManager.AlertDialogActionListener;
+                        AlertDialog.Create(alertInfo);
+                    }
                 }
                 break;
             case LoadViewError.Alert:
@@ -1010,6 +1018,7 @@ public class ViewController : MonoBehaviour,IViewControllerStatusHandler
         {
             mActiveViewLoader.ClearLoader();
         }
+        mActiveViewLoader = null;
 
         if (mActiveLoadConfig.DoShowStatusDialouge)
         {
@@ -1040,6 +1049,7 @@ public class ViewController : MonoBehaviour,IViewControllerStatusHandler
         {
             mActiveViewLoader.ClearLoader();
         }
+        mActiveViewLoader = null;
 
         // The status dialog is hidden when no config remains, because it may have been shown under
         // a config that is now gone.
@@ -1068,6 +1078,12 @@ public class ViewController : MonoBehaviour,IViewControllerStatusHandler
                 AlertDialog.Create(alertInfo);
                 StatusDialog.Hide();
                 mActiveLoadConfig = null;
+                if (mActiveViewLoader != null)
+                {
+                    mActiveViewLoader.ClearLoader();
+                }
+                mActiveViewLoader = null;
+                SetStatus(ViewControllerStatus.Free, this);
 
                 return true;
             }
