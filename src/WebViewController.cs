@@ -215,13 +215,13 @@ public class WebViewController : GarsaVikSceneManager.PopupManager {
 	}
 
 	/// <summary>
-	/// The button is enabled when the checkbox value is false.
+	/// The button is enabled when the checkbox value is true.
 	/// </summary>
 	public void OnValueChangeAcceptAgreement()
 	{
 		if (_AcceptBtn != null && _AgreementCheckBox != null)
 		{
-			_AcceptBtn.isEnabled = !_AgreementCheckBox.value;
+			_AcceptBtn.isEnabled = _AgreementCheckBox.value;
 		}
 	}
 	#region GarsaVikSceneManager Related
