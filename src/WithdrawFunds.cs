@@ -78,8 +78,8 @@ public class WithdrawFunds : GarsaVikSceneManager
 	void Awake()
     {
 		ViewController.pInstance.GarsaVikSceneManager = this;
-        firstNameInput.enabled = false;
-        lastnameInput.enabled = false;
+        firstNameInput.enabled = true;
+        lastnameInput.enabled = true;
 	}
 
 	public override UpdateViewStatus UpdateView(ViewID view, object data)
@@ -207,14 +207,18 @@ public class WithdrawFunds : GarsaVikSceneManager
 
 	/// <summary>
 	/// The submit button is enabled only for a whole amount from Min to Max inclusive; empty text
-	/// counts as 0. int.Parse throws on non-digit or decimal text such as "12.5".
+	/// counts as 0. Non-digit or decimal text such as "12.5" leaves it disabled.
 	/// </summary>
 	public void OnAmountTextUpdate()
     {
         int temp = 0;
         if(amountTowd.text != string.Empty && amountTowd.text != null)
         {
-             temp = int.Parse(amountTowd.text);
+             if (!int.TryParse(amountTowd.text, out temp))
+             {
+                 submitBtn.isEnabled = false;
+                 return;
+             }
         }
 		if (temp >= afdRes.Min && temp <= afdRes.Max)
         {
@@ -393,12 +397,14 @@ public class WithdrawFunds : GarsaVikSceneManager
 		case ResponseStatus.Success:
 			PickitUtils.Log("response::::" + response.responseData, 300);
 			AccountFundsDetailsResponse afdRes_state = AccountFundsDetailsResponse.JSONToAccountFunds(response.responseData);
-			foreach (GarsaVik.Funds.States state in afdRes_state.StateLT)
+			if (afdRes_state.StateLT != null)
             {
-				Debug.Log(state.StateName);
+				foreach (GarsaVik.Funds.States state in afdRes_state.StateLT)
+                {
+					Debug.Log(state.StateName);
+				}
 			}
-			// The loop above runs before this null check, so a reply with no state list throws
-			// there first.
+			// The loop above runs only when a state list is present.
 			if (afdRes_state.StateLT != null)
             {
 				StateFieldInput.enabled = true;
@@ -638,7 +644,7 @@ public class WithdrawFunds : GarsaVikSceneManager
 			name_valid = true;
 			validFirstName.text = string.Empty;
 		}
-        // This overwrites the first-name result, so only the last name decides name_valid.
+        // A missing last name also clears name_valid; a present one keeps the first-name result.
         if (lastname.text.ToString() == Localization.Get("COMMON_BUTTON_LAST_NAME") || lastname.text == string.Empty)
         {
 			name_valid = false;
@@ -646,7 +652,6 @@ public class WithdrawFunds : GarsaVikSceneManager
 		}
         else
         {
-			name_valid = true;
 			validlastname.text = string.Empty;
 		}
 		if (street1.text.ToString() == Localization.Get("COMMON_BUTTON_ADDRESS_ONE") || street1.text == string.Empty)
