@@ -71,8 +71,8 @@ public class line2 : MonoBehaviour {
 			m_ori = points[1];
 			m_des = points[2];
 			dist = Vector3.Distance(m_ori, m_des);
-			// Starts from 1 rather than 0, so the second segment begins one unit past point 1.
-			x = Mathf.Lerp (1, dist, counter2);
+			// Starts from 0, so the second segment grows from point 1.
+			x = Mathf.Lerp (0, dist, counter2);
 			Debug.Log ("dist="+dist);		
 			m_cp = x * Vector3.Normalize (m_des - m_ori) + m_ori;
 			Debug.Log ("cp2="+m_cp);
