@@ -69,9 +69,9 @@ public class line21 : MonoBehaviour {
 			m_ori = points[1];
 			m_des = points[2];
 			dist = Vector3.Distance(m_ori, m_des);
-			// Lerp from 1 means the second segment starts one unit along from point 1, then
+			// Lerp from 0 means the second segment starts at point 1, then
 			// reaches point 2 once counter2 hits 1.
-			x = Mathf.Lerp (1, dist, counter2);
+			x = Mathf.Lerp (0, dist, counter2);
 			Debug.Log ("dist="+dist);		
 			m_cp = x * Vector3.Normalize (m_des - m_ori) + m_ori;
 			Debug.Log ("cp2="+m_cp);
