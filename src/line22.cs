@@ -23,6 +23,7 @@ public class line22 : MonoBehaviour
 
     void Update()
     {
+        RenderLine();
     }
 
     void RenderLine()
@@ -44,8 +45,9 @@ public class line22 : MonoBehaviour
         // reach full distance after 20 calls.
         counter += 0.1f / speed;
         lepVal = Mathf.Lerp(0f, distance, counter);
+        point = lepVal * direction + positions[positions.Length - 2];
 
-        // Only vertex 1 is moved; lepVal is still 0 inside the loop, so point equals positions[1].
+        // Only vertex 1 is moved, to lepVal along the last segment starting from positions[1].
         lr.SetPosition(1, point);
     }
 }
