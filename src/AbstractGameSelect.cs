@@ -122,7 +122,7 @@ public abstract class AbstractGameSelect : GarsaVikSceneManager, IFeatureGame, I
 		HTTPManager.Instance.PostRequest(hTTPRequest, 50, true);
 	}
 	/// <summary>
-	/// IsLevelProcessed is set on every path but the Success-with-alert one, which returns early.
+	/// IsLevelProcessed is set on every path.
 	/// </summary>
 	public void AvailableUserGamesListener(HTTPResponse response)
 	{
@@ -135,7 +135,7 @@ public abstract class AbstractGameSelect : GarsaVikSceneManager, IFeatureGame, I
 			{
 				response.alertinfo.actionCB = new AlertResponseDelegate(GarsaVikNetworkManager.AlertDialogActionListener);
 				AlertDialog.Create(response.alertinfo);
-				return;
+				StatusDialog.Hide();
 			}
 			else
 			{
