@@ -110,7 +110,7 @@ public class LevelSlider : MonoBehaviour,IBroadcastListner {
 					Notification.LevelingData pData = (Notification.LevelingData)data[i];
 					// LevelPoints holds the percentage, and the label below shows it next to the
 					// XP and end points.
-					if(pData != null && !string.IsNullOrEmpty(pData.LevelUpContent.LevelPoints))
+					if(pData != null && pData.LevelUpContent != null && !string.IsNullOrEmpty(pData.LevelUpContent.LevelPoints))
 					{
 						if(_level != null)
 							_level.text = "LEVEL "+pData.LevelUpContent.Level;
