@@ -60,7 +60,7 @@ public class LoyaltyNotificationDisplay : AbstractNotificationDisplay
         // string as data.
         mNotification.BroadCastKey = BroadcastKeys.ChipBalance;
 
-        if (!string.IsNullOrEmpty(LvlNotif.LevelUpContent.ChipBalance))
+        if (LvlNotif.LevelUpContent != null && !string.IsNullOrEmpty(LvlNotif.LevelUpContent.ChipBalance))
         {
             mNotification.DataObject = LvlNotif.LevelUpContent.ChipBalance;
             target.BroadCastNotification(mNotification);
