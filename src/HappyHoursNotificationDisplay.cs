@@ -22,7 +22,7 @@ public class HappyHoursNotificationDisplay : AbstractNotificationDisplay
             
             // The payload must have JSON content in the first action of its first container, or an
             // error alert is shown and failcase runs.
-            if (hhNotif != null && hhNotif.Content[0].Actions != null && hhNotif.Content[0].Actions.Count > 0 && hhNotif.Content[0].Actions[0].Content!= null)
+            if (hhNotif != null && hhNotif.Content != null && hhNotif.Content.Count > 0 && hhNotif.Content[0].Actions != null && hhNotif.Content[0].Actions.Count > 0 && hhNotif.Content[0].Actions[0].Content!= null)
             {
                 ;
             }
