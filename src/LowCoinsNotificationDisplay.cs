@@ -23,7 +23,7 @@ public class LowCoinsNotificationDisplay : AbstractNotificationDisplay
             lowCoinsNotif = notification.DataObject as Notification.LowCoinsNotification;
             // The payload must have JSON content in the first action of its first container, or an
             // error alert is shown and failcase runs.
-            if (lowCoinsNotif != null && lowCoinsNotif.Content[0].Actions != null
+            if (lowCoinsNotif != null && lowCoinsNotif.Content != null && lowCoinsNotif.Content.Count > 0 && lowCoinsNotif.Content[0].Actions != null
                 && lowCoinsNotif.Content[0].Actions.Count > 0 && lowCoinsNotif.Content[0].Actions[0].Content!= null)
             {
                 ;
