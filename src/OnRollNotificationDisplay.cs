@@ -14,10 +14,6 @@ public class OnRollNotificationDisplay : AbstractNotificationDisplay {
 	
 	#region Notification Callback
 	
-	/// <summary>
-	/// Content[0] is indexed before any count check, so an empty Content list throws instead of
-	/// reaching the error alert.
-	/// </summary>
 	public override void DisplayNotification (NotificationManager target, GarsaVik.Notifications.Notification notification,  params object[] data) {
 		if (target != null && target is NotificationManager && notification != null) {
 			
@@ -26,7 +22,7 @@ public class OnRollNotificationDisplay : AbstractNotificationDisplay {
 			this.onRollNotif = notification.DataObject as GarsaVik.Notifications.Notification.OnRollNotification;
 
 			//START DIAGNOSTICS
-			if (this.onRollNotif == null || this.onRollNotif.Content[0].Actions == null || this.onRollNotif.Content[0].Actions.Count <= 0 || this.onRollNotif.Content[0].Actions[0].Content == null) {
+			if (this.onRollNotif == null || this.onRollNotif.Content == null || this.onRollNotif.Content.Count <= 0 || this.onRollNotif.Content[0].Actions == null || this.onRollNotif.Content[0].Actions.Count <= 0 || this.onRollNotif.Content[0].Actions[0].Content == null) {
 				// Shows an alert and calls failcase() when the first action has no content, so no
 				// popup appears without a purchase to start.
 				CreateSimpleAlert (Localization.Get ("ERROR_UNABLE_TO_PROCESS"));
