@@ -14,10 +14,6 @@ public class MoreCoinsNotificationDisplay : AbstractNotificationDisplay {
 	
 	#region Notification Callback
 	
-	/// <summary>
-	/// Content[0] is read before Actions is checked, so an empty Content list throws here instead
-	/// of reaching the error alert.
-	/// </summary>
 	public override void DisplayNotification (NotificationManager target, GarsaVik.Notifications.Notification notification,  params object[] data) {
 		if (target != null && target is NotificationManager && notification != null) {
 			
@@ -26,7 +22,7 @@ public class MoreCoinsNotificationDisplay : AbstractNotificationDisplay {
 			this.moreCoinsNotif = notification.DataObject as GarsaVik.Notifications.Notification.MoreCoinsNotification;
 
 			//START DIAGNOSTICS
-			if (this.moreCoinsNotif == null || this.moreCoinsNotif.Content[0].Actions == null || this.moreCoinsNotif.Content[0].Actions.Count <= 0 || this.moreCoinsNotif.Content[0].Actions[0].Content == null) {
+			if (this.moreCoinsNotif == null || this.moreCoinsNotif.Content == null || this.moreCoinsNotif.Content.Count <= 0 || this.moreCoinsNotif.Content[0].Actions == null || this.moreCoinsNotif.Content[0].Actions.Count <= 0 || this.moreCoinsNotif.Content[0].Actions[0].Content == null) {
 				// Shows an alert and calls failcase() when the first action has no content, so
 				// nothing is shown that has no purchase to start.
 				CreateSimpleAlert (Localization.Get ("ERROR_UNABLE_TO_PROCESS"));
