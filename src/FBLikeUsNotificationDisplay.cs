@@ -14,9 +14,9 @@ public class FBLikeUsNotificationDisplay : AbstractNotificationDisplay
 		if (target != null && target is NotificationManager && notification != null) {
 			this.target = target;
 			this.fbNotif = (notification.DataObject as Notification.FBLikeUsNotification);
-			// All four checks are needed before first Content[0].Actions[0].Content is used.
+			// All six checks are needed before first Content[0].Actions[0].Content is used.
 			// Missing data shows a generic error and frees the manager.
-			if (this.fbNotif == null || this.fbNotif.Content[0].Actions == null || this.fbNotif.Content[0].Actions.Count <= 0 || this.fbNotif.Content[0].Actions[0].Content == null) {
+			if (this.fbNotif == null || this.fbNotif.Content == null || this.fbNotif.Content.Count <= 0 || this.fbNotif.Content[0].Actions == null || this.fbNotif.Content[0].Actions.Count <= 0 || this.fbNotif.Content[0].Actions[0].Content == null) {
 				this.CreateSimpleAlert (Localization.Get ("ERROR_UNABLE_TO_PROCESS"));
 				PickitUtils.Log ("ERROR_NOT_ENOUGH_DATA_FOR_NOTIFICATION", 300);
 				this.failcase ();
