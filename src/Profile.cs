@@ -237,15 +237,15 @@ public class Profile : GarsaVikSceneManager
                         // in-memory copy below, so the stored value never carries the prefix
                         // twice.
                         PlayerPrefs.SetString("AV", setAvatharurl.Url);
-                        setAvatharurl.Url = Constants.GetS3Path(Constants.S3PATH.Avatar) + setAvatharurl.Url;
+                        string avFullUrl = Constants.GetS3Path(Constants.S3PATH.Avatar) + setAvatharurl.Url;
                         LazyLoader[] assets = userAvatar.GetComponentsInChildren<LazyLoader>(true);
                         foreach (LazyLoader lazy in assets)
-                            lazy.SetAsset(this, setAvatharurl.Url);
+                            lazy.SetAsset(this, avFullUrl);
                         avtharWindow.SetActive(false);
                     }
                     // Outside the null check above, so a success while setAvatharurl is null
                     // throws here.
-                    _Profile.profileRes.CurrentAvatharUrl = setAvatharurl.Url;
+                    _Profile.profileRes.CurrentAvatharUrl = Constants.GetS3Path(Constants.S3PATH.Avatar) + setAvatharurl.Url;
                     // Pushes the new name and full avatar URL to SmartFoxServer user variables so
                     // chat shows the change.
                     SFSManager.RequestHandler.UpdateUserVariables(PlayerPrefs.GetString("UN"), Constants.GetS3Path(Constants.S3PATH.Avatar) + PlayerPrefs.GetString("AV"), "nic");
