@@ -44,12 +44,11 @@ public class line : MonoBehaviour {
 	    
 	// Update is called once per frame
 	void Update () {
-		
-		
+		RenderLine ();
 	}
 	
 	/// <summary>
-	/// Called once from Start, so counter only gets one step of 0.1 / speed.
+	/// Called from Start and then every frame; each call advances counter by 0.1 / speed.
 	/// </summary>
 	void RenderLine()
 	{
@@ -65,15 +64,14 @@ public class line : MonoBehaviour {
 			
 			dir = (positions[i+1]-positions[i]).normalized;
 			
-			// Uses dtm from the previous iteration, which stays 0 here, so midpoint is the start
-			// of the last segment.
 			midpoint = dtm*dir + positions[i];
 
 
 		}	
-		// With speed 2 this is 0.05, so dtm is 5% of the last segment's length.
+		// With speed 2 each call adds 0.05, so dtm reaches the last segment's length after 20 calls.
 		counter += .1f / speed;
 		dtm = Mathf.Lerp (0, dist, counter);
+		midpoint = dtm*dir + positions[positions.Length-2];
 		lr.SetPosition (1, midpoint);
 	}
 }
