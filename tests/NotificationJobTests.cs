@@ -114,6 +114,30 @@ public class NotificationJobTests
 		}
 	}
 
+	// A game server message as a push file: one Notification extension response.
+	static string Push(string response)
+	{
+		string file = Path.Combine(Path.GetTempPath(), "garsavik-push-" + Guid.NewGuid().ToString("N") + ".json");
+		File.WriteAllText(file, "{\"events\":[{\"type\":\"extensionResponse\",\"params\":{\"cmd\":\"Notification\",\"params\":{\"response\":\"" + response.Replace("\"", "\\\"") + "\"}}}]}");
+		return "push " + file;
+	}
+
+	[Fact]
+	public void ANotificationNotToShowNowOrWithoutContentLeavesTheManagerFreeForTheNext()
+	{
+		using (Game game = new Game())
+		{
+			string[] screens = Screens(JobTests.Played(game, GuestLogin.Concat(new[] {
+				Push("{\"notif\":{\"key\":\"LVL\",\"id\":\"n-lvl-5\",\"lvlNotif\":{\"vtyp\":\"T1\",\"cont\":[{\"head\":\"Level 5\",\"msg\":\"Later\",\"act\":[{\"typ\":\"BTN\",\"txt\":\"Collect\",\"cmd\":\"CLOSE\"}]}]}}}"), "wait 2",
+				Push("{\"notif\":{\"key\":\"MAR\",\"id\":\"n-mar-1\",\"imd\":true,\"marNotif\":{\"vtyp\":\"T2\"}}}"), "wait 2", "show",
+				"call AlertDialogItem.OnClickButtonOk", "wait 1", "push pushes/level-up.json", "wait 2", "show" }).ToArray()));
+			Assert.Equal(3, screens.Length);
+			Assert.Contains("CasinoLobby/AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"ERROR_UNABLE_TO_PROCESS\"", screens[1]);
+			Assert.DoesNotContain("Exception: System.NullReferenceException", screens[1]);
+			Assert.Contains("UI Root/Notification/Heading  UILabel.text=\"Level up!\"", screens[2]);
+		}
+	}
+
 	[Fact]
 	public void ADeepLinkWithoutAUrlQueuesNothingAndOneWithItsUrlIsShownAsItsNotification()
 	{

@@ -60,6 +60,22 @@ public class ProfileMoneyJobTests
 	}
 
 	[Fact]
+	public void ChoosingTheFirstTeamOrAvatarAgainSendsItAndTheAvatarUrlCarriesThePathOnce()
+	{
+		using (Game game = new Game())
+		{
+			string output = JobTests.Played(game, ToProfile.Concat(new[] { "call UserProfile.ShowFavTeam", "wait 3", "press UserProfile/favTeamGrid/Team/SelectedTeam_txt#2", "wait 3",
+				"call UserProfile.ShowFavTeam", "wait 3", "press UserProfile/favTeamGrid/Team/SelectedTeam_txt#1", "wait 3",
+				"call UserProfile.OnClickAvathar", "wait 3", "press UserProfile/avatharTable/UserProfile_EditProfilePicture_Gallery_listItem(Clone)#1", "wait 3",
+				"call UserProfile.OnClickAvathar", "wait 3", "press UserProfile/avatharTable/UserProfile_EditProfilePicture_Gallery_listItem(Clone)#2", "wait 3",
+				"call UserProfile.OnClickAvathar", "wait 3", "press UserProfile/avatharTable/UserProfile_EditProfilePicture_Gallery_listItem(Clone)#1", "wait 3" }).ToArray());
+			Assert.Contains("POST /telnera-auth/auth/userprofile/set -> 200 {\"ftid\":\"t-12\"}", output);
+			string last = output.Split('\n').Last(l => l.StartsWith("POST /sfs/setuservariables"));
+			Assert.Matches("\"url\":\"http://127.0.0.1:\\d+/assets/avatars/av_02.png\"", last);
+		}
+	}
+
+	[Fact]
 	public void TheWalletShowsTheFundsThenWithdrawListsCountriesAndStatesShowsThePolicyAndSubmits()
 	{
 		using (Game game = new Game())
@@ -206,6 +222,23 @@ public class ProfileMoneyJobTests
 			Assert.Contains("AddFunds/AlertDialog(Clone)/CustomLabelItem  UILabel.text=\"ADDFUNDS_PACKAGE_DESCRIPTION\"", screens[2]);
 			Assert.DoesNotContain("/withdraw/complete", screens[2]);
 			Assert.DoesNotContain("/purchase/select", screens[2]);
+		}
+	}
+
+	[Fact]
+	public void AWithdrawAmountThatIsNoWholeNumberOrAMissingFirstNameSendsNothing()
+	{
+		using (Game game = new Game())
+		{
+			string[] screens = Screens(JobTests.Played(game, ToWallet.Concat(new[] { "call AccountFunds.OnClickWithdrawFunds", "wait 5",
+				"call WithdrawFunds.OpenCountryList", "press WithdrawFunds/countryPagination/countryGrid/item0/OnClick", "wait 3",
+				"call WithdrawFunds.OpenStateList", "press WithdrawFunds/stateGrid/state_item(Clone)",
+				"set WithdrawFunds.amountTowd 12.5", "set WithdrawFunds.amountTowd 50", "set WithdrawFunds.lastname Lee",
+				"set WithdrawFunds.street1 1 Main St", "set WithdrawFunds.street2 Apt 2", "set WithdrawFunds.city Salem", "set WithdrawFunds.zip 97301",
+				"press WithdrawFunds/submitBtn", "wait 3", "show" }).ToArray()));
+			Assert.DoesNotContain("error: ", screens[0]);
+			Assert.Contains("WithdrawFunds/validFirstName  UILabel.text=\"COMMON_LABEL_VALIDATE_WITHDRAW_FULLNAME\"", screens[1]);
+			Assert.DoesNotContain("/withdraw/complete", screens[1]);
 		}
 	}
 
