@@ -211,13 +211,13 @@ public class SoccerQuickPicksPlayField : AbstractPlayField
     {
         OddsInfo oddsInfo = UnityEngine.JsonUtility.FromJson<OddsInfo>(jsonData);
         // The band is looked up by the first odd item's pp, matched as a substring of the handler
-        // key; First() throws if no key contains it.
+        // key; none matching leaves it null.
         if (oddsInfo != null && oddsInfo.odds != null && oddsInfo.odds.OddItems.Count > 0)
         {
             PlayFieldBandHandler targetBandHandler = null;
             if (mPlayFieldBandHandlers.Count > 0)
             {
-                targetBandHandler = mPlayFieldBandHandlers.Where(x => x.Key.Contains(oddsInfo.odds.OddItems[0].pp)).First().Value;
+                targetBandHandler = mPlayFieldBandHandlers.Where(x => x.Key.Contains(oddsInfo.odds.OddItems[0].pp)).FirstOrDefault().Value;
             }
             if (targetBandHandler != null)
             {
@@ -270,7 +270,7 @@ public class SoccerQuickPicksPlayField : AbstractPlayField
                 // Only the first pick item of each entry is used to find its band and amount.
                 PickItem item = picks.pi[0];
                 PlayFieldBandHandler targetBandHandler = null;
-                targetBandHandler = mPlayFieldBandHandlers.Where(x => x.Key.Contains(item.pp)).First().Value;
+                targetBandHandler = mPlayFieldBandHandlers.Where(x => x.Key.Contains(item.pp)).FirstOrDefault().Value;
                 if (targetBandHandler != null)
                 {
                     targetBandHandler.SetPickAmount(item.pp, picks.tpa);
@@ -345,7 +345,7 @@ public class SoccerQuickPicksPlayField : AbstractPlayField
                 if (!mGameScreenHeaderHandler.IsDrivePicksAllowed)
                 {
                     PlayFieldBandHandler targetBandHandler = null;
-                    targetBandHandler = mPlayFieldBandHandlers.Where(x => x.Key.Contains(item.pp)).First().Value;
+                    targetBandHandler = mPlayFieldBandHandlers.Where(x => x.Key.Contains(item.pp)).FirstOrDefault().Value;
                     if (targetBandHandler != null && targetBandHandler.IsBandOpened)
                     {
                         targetBandHandler.ShowPickResult(item.pp, item.ps);
