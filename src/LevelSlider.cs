@@ -71,7 +71,7 @@ public class LevelSlider : MonoBehaviour,IBroadcastListner {
 		// The check is on ExpPoints, but LevelPoints is the value parsed, and float.Parse throws
 		// on text that is not a number.
 		if(pData != null && pData.LevelUpContent != null && (!string.IsNullOrEmpty(pData.LevelUpContent.ExpPoints) ))
-			SetLevelSlider(float.Parse(pData.LevelUpContent.LevelPoints));
+			SetLevelSlider(float.Parse(pData.LevelUpContent.LevelPoints, System.Globalization.CultureInfo.InvariantCulture));
 
 	}
 
@@ -114,7 +114,7 @@ public class LevelSlider : MonoBehaviour,IBroadcastListner {
 					{
 						if(_level != null)
 							_level.text = "LEVEL "+pData.LevelUpContent.Level;
-						SetLevelSlider(float.Parse(pData.LevelUpContent.LevelPoints));
+						SetLevelSlider(float.Parse(pData.LevelUpContent.LevelPoints, System.Globalization.CultureInfo.InvariantCulture));
 						if(_pointDistribution != null)
 							_pointDistribution.text = "XP - [73BDE1FF]"+pData.LevelUpContent.ExpPoints+" /[FFFFFF] "+pData.LevelUpContent.EndPoints+"([73BDE1FF]"+pData.LevelUpContent.LevelPoints+"%[FFFFFF] )";
 
