@@ -82,7 +82,7 @@ namespace GarsaVik.Casino.Header
                 mUserlevlPercent = value;
                 // Expects a numeric percent string; "75" gives a slider value of 0.75, and a
                 // non-numeric string throws.
-                _HeaderComponents._LevelSlider._progressBar.value = (float.Parse(mUserlevlPercent) / 100);
+                _HeaderComponents._LevelSlider._progressBar.value = (float.Parse(mUserlevlPercent, System.Globalization.CultureInfo.InvariantCulture) / 100);
             }
         }
 
