@@ -49,7 +49,7 @@ public class LoyaltyPopupHandler : GarsaVik.Asset.AssetParser {
 						{
 							// LevelPercent arrives as a percentage string, so "45" becomes a
 							// slider value of 0.45. A non-numeric string makes float.Parse throw.
-							progressVal = float.Parse(loyaltyInfo.UserInfo.LevelPercent)/100;
+							progressVal = float.Parse(loyaltyInfo.UserInfo.LevelPercent, System.Globalization.CultureInfo.InvariantCulture)/100;
 							// The slider is set after a short delay, not at once.
 							StartCoroutine(FillProgressBar());
 						}
