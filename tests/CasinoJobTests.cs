@@ -78,6 +78,14 @@ public class CasinoJobTests
 	}
 
 	[Fact]
+	public void AStopRightAfterASpinStopsEveryReelOnTheAnswersSymbols()
+	{
+		string output = Played(Native, Then("call SlotGameControls.OnClickSpin", "wait 0.2", "call SlotGameControls.OnClickStop", "wait 5", "show"));
+		Assert.Equal("2 orange, 3 plum, 4 wild | 3 bell, 4 plum, 5 wild | 4 melon, 5 plum, 6 seven | 2 cherry, 3 lemon, 4 orange | 3 cherry, 4 lemon, 5 orange",
+			Reels(output.Substring(output.LastIndexOf("\nDeepLink\n"))));
+	}
+
+	[Fact]
 	public void TheNextBetAndPaylineSetTheTotalBetAndShowTheChosenLines()
 	{
 		string screen = Played(Native, Then("press SlotGameControls/betAmounts/btnNext", "press SlotGameControls/payLines/btnNext", "wait 1", "show"));

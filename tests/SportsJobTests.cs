@@ -286,7 +286,7 @@ public class SportsJobTests
 		Assert.Contains("POST /telnera-sports/game/gamehistoryresult -> 200", screens[2]);
 		Assert.Contains("GameResult_History_Parent/gameResultPrefab(Clone)/MsgHeaderSubtext  UILabel.text=\"You finished 2nd of 10\"", screens[2]);
 		Assert.Contains("PastTournamentSceneManger/TournamentName  UILabel.text=\"Opening Night\"", screens[2]);
-		Assert.Contains("POST /telnera-sports/game/playhistory/V2.0 -> 200", screens[3]);
+		Assert.Matches("POST /telnera-sports/game/playhistory/V2.0 -> 200 .*\"fromIndx\":\"1\",\"toIndx\":\"10\"", screens[3]);
 		Assert.Contains("GameResult_History_Parent/gameHistoryPrefab(Clone)/pagination/Prefab(Clone)/betPosition  UILabel.text=\"Punt-Punt\"", screens[3]);
 	}
 
