@@ -5,7 +5,7 @@ using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
-// Issue 7 (the project's own missing types): HttpRefactoring.AuthRequest builds the auth server's
+// HttpRefactoring.AuthRequest builds the auth server's
 // URL and body, with the location that LocationManager hands to the listener, and its error path.
 public class AuthRequestTests
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 5 (SimpleJSON stand-in): the sign-in reply read by AutheticationResponse.ToJson (each
+// The sign-in reply read by AutheticationResponse.ToJson (each
 // section re-parsed from its node's JSON text) and the flat AuthResponse, with keys present and
 // missing, and the defaults src takes for missing keys.
 public class AuthResponseJsonTests

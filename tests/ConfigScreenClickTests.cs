@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 4 (NGUI stand-in): clicks on the config screen's widgets, wired as the scene wires them,
+// Clicks on the config screen's widgets, wired as the scene wires them,
 // reach TempConfig's handlers, which set the screen's input and label.
 public class ConfigScreenClickTests
 {

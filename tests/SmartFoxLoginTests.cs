@@ -3,7 +3,7 @@ using SFSAbstract;
 using UnityEngine;
 using Xunit;
 
-// Issue 6 (SmartFox stand-in): SFSManager connects to the server stand-in, logs in on its own
+// SFSManager connects to the server stand-in, logs in on its own
 // (auto login with the saved session), and the login's lobby data reaches SFSRequest's handler,
 // which applies it and tells the auth listener.
 public class SmartFoxLoginTests

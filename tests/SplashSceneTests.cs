@@ -3,9 +3,9 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issue 3 (Unity stand-in) through the splash scene: Awake, Start and the StartApp coroutine of
+// The splash scene: Awake, Start and the StartApp coroutine of
 // SplashSceneManager, whose location lookup hands over to GpsListner, which sends the version check
-// (issue 7: LocationManager) that ValidateVersionListner then reads.
+// that ValidateVersionListner then reads.
 public class SplashSceneTests
 {
 	[Fact]
