@@ -105,8 +105,8 @@ public class SwipeViewHandler : MonoBehaviour {
 				#region Previous Button Events
 				if (_btnPrev != null)
 				{
-						// AttachTo adds the handler each time, so repeated calls to Refresh can
-						// stack handlers on the buttons.
+						// AttachTo removes an equal handler before putting this one first, so
+						// repeated calls to Refresh do not stack handlers on the buttons.
 						EventDelegate prevEvent = new EventDelegate (this, "OnClickPrev");
 						prevEvent.AttachTo (_btnPrev.onClick);
 				}
