@@ -185,9 +185,7 @@ public class CasinoJobTests
 	[Fact]
 	public void AnHourlyBonusAnswerWithoutAStartTimeCountsDownTheWholeWait()
 	{
-		string overrides = Path.Combine(Path.GetTempPath(), "garsavik-hourly-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.Combine(overrides, "telnera-auth", "collect"));
-		File.WriteAllText(Path.Combine(overrides, "telnera-auth", "collect", "hourlybonus.json"),
+		string overrides = Overrides(null, "telnera-auth/collect/hourlybonus",
 			"{\"hourlyBonus\":{\"status\":\"RUNNING\",\"timerValue\":60,\"coins\":1000,\"chips\":{\"balance\":\"26000\",\"bonusBalance\":\"0\"}}}");
 		string output = Played(overrides, (ToLobby + "\ncall HourlyBonusCollector.OnClickCollect\nwait 3\nshow").Split('\n'));
 		Assert.Matches(@"HourlyBonusCollector/counterHandler/mLbl  UILabel.text=""(60:00|59:5\d)""", output);
