@@ -143,16 +143,14 @@ public class Settings : GarsaVikSceneManager, IAbstractUISettingMenu
 
 		else if(view == SylaTixtate.Settings.PrivacyPolicy)
 		{
-			// This coroutine opens terms of service, not the privacy policy.
-			StartCoroutine("PlaySoundTOS");
+			StartCoroutine("PlaySoundPOP");
 			return UpdateViewStatus.Complete;
 
 		}
 		
 		else if(view == SylaTixtate.Settings.TermsOfService)
 		{
-			// This coroutine opens the privacy policy.
-			StartCoroutine("PlaySoundPOP");
+			StartCoroutine("PlaySoundTOS");
 			return UpdateViewStatus.Complete;
 		}
 		else if(view == SylaTixtate.Settings.SelfExclusionPage)
