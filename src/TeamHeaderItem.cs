@@ -101,29 +101,30 @@ public class TeamHeaderItem : AssetParser
                     for (int j = 0; j < _TeamList.Length; j++)
                     {
                         geFantasy = list[j];
+                        GameData.GameEvent game = geFantasy.GameEventList[0];
 
                         long timestamp = -1;
-                        long.TryParse(ge.UTCStartDate, out timestamp);
+                        long.TryParse(game.UTCStartDate, out timestamp);
 
-                        if (weekLabel != null) weekLabel.text = Localization.Get("TEAM_HEADER_LABEL_WEEK") + " " + ge.Week;
-                        FillTeamHeaderData(_TeamList[j], ge.HomeTeam, ge.AwayTeam, PickitUtils.ConvertUTCToLocalTime(timestamp));
+                        if (weekLabel != null) weekLabel.text = Localization.Get("TEAM_HEADER_LABEL_WEEK") + " " + game.Week;
+                        FillTeamHeaderData(_TeamList[j], game.HomeTeam, game.AwayTeam, PickitUtils.ConvertUTCToLocalTime(timestamp));
 
                         if (_ButtonLabel != null && _ButtonLabel.Button != null)
                         {
                             _ButtonLabel.Button.SetButtonInfo(geFantasy.EventId);
                         }
 
-                        if (IsTeamNameWithScore && (_HomeTeamHeadingWithScore != null) && (!string.IsNullOrEmpty(ge.Htscore)) && (!string.IsNullOrEmpty(ge.HomeTeam.TeamAbbr)))
-                            _HomeTeamHeadingWithScore.text = ge.HomeTeam.TeamAbbr + " - " + ge.Htscore;
+                        if (IsTeamNameWithScore && (_HomeTeamHeadingWithScore != null) && (!string.IsNullOrEmpty(game.Htscore)) && (!string.IsNullOrEmpty(game.HomeTeam.TeamAbbr)))
+                            _HomeTeamHeadingWithScore.text = game.HomeTeam.TeamAbbr + " - " + game.Htscore;
 
-                        if (IsTeamNameWithScore && (_AwayTeamHeadingWithScore != null) && (!string.IsNullOrEmpty(ge.Atscore)) && (!string.IsNullOrEmpty(ge.AwayTeam.TeamAbbr)))
-                            _AwayTeamHeadingWithScore.text = ge.AwayTeam.TeamAbbr + " - " + ge.Atscore;
+                        if (IsTeamNameWithScore && (_AwayTeamHeadingWithScore != null) && (!string.IsNullOrEmpty(game.Atscore)) && (!string.IsNullOrEmpty(game.AwayTeam.TeamAbbr)))
+                            _AwayTeamHeadingWithScore.text = game.AwayTeam.TeamAbbr + " - " + game.Atscore;
 
-                        if (_TeamList[j].AdmID != null && (!string.IsNullOrEmpty(ge._UserGame.Trid)))
-                            _TeamList[j].AdmID.text = Localization.Get("COMMON_ADM_ID") + ge._UserGame.Trid;
+                        if (_TeamList[j].AdmID != null && (!string.IsNullOrEmpty(game._UserGame.Trid)))
+                            _TeamList[j].AdmID.text = Localization.Get("COMMON_ADM_ID") + game._UserGame.Trid;
 
                         if (_TeamList[j].EntryFee != null)
-                            _TeamList[j].EntryFee.text = Localization.Get("COMMON_ENTRY_FEE") + ge._UserGame.Cs + ge._UserGame.EntryFee.ConvertLargeNumberToMetrics();
+                            _TeamList[j].EntryFee.text = Localization.Get("COMMON_ENTRY_FEE") + game._UserGame.Cs + game._UserGame.EntryFee.ConvertLargeNumberToMetrics();
                     }
                 }
 
