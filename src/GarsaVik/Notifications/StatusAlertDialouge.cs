@@ -82,6 +82,7 @@ namespace GarsaVik.Notifications
     public void DestroyAlert()
     {
 				GameObject.Destroy(this.gameObject);
+				if (mInstance == this) mInstance = null;
         RefreshQueue();
     }
 
