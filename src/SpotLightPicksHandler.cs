@@ -38,9 +38,8 @@ public class SpotLightPicksHandler : AbstractSpotLightPicks{
             // Marks the first dot, which is the extra one added before the loop.
             IndicatorDots[0].GetComponent<PlayfieldTypePagination>().EnableIndication = true;  // bugfix for code didnot start with 0
             _ParentPageGrid.GetComponent<UIGrid>().Reposition();
-            // The dialog is hidden only when bands exist; with none it stays open.
-            StatusDialog.Hide();
         }
+        StatusDialog.Hide();
     }
     
 }
